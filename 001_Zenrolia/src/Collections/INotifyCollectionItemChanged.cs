@@ -1,0 +1,9 @@
+using System;
+
+namespace Zenrolia.Collections
+{
+  public interface INotifyCollectionItemChanged
+  {
+    event EventHandler<NotifyCollectionItemChangedEventArgs> itemChanged;
+  }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Zenrolia.Collections
+{
+  public interface INotifyCollectionItemChanging
+  {
+    event EventHandler<NotifyCollectionItemChangingEventArgs> itemChanging;
+  }
+}

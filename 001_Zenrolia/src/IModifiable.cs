@@ -1,0 +1,7 @@
+namespace Zenrolia
+{
+  public interface IModifiable
+  {
+    void markAsModified();
+  }
+}

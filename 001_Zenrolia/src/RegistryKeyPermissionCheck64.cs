@@ -1,0 +1,9 @@
+namespace Zenrolia
+{
+  public enum RegistryKeyPermissionCheck64
+  {
+    Default,
+    ReadSubTree,
+    ReadWriteSubTree,
+  }
+}

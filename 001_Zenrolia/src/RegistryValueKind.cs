@@ -1,0 +1,13 @@
+namespace Zenrolia
+{
+  public enum RegistryValueKind
+  {
+    Unknown,
+    String,
+    ExpandString,
+    Binary,
+    DWord,
+    MultiString = 7,
+    QWord = 11,
+  }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Zenrolia
+{
+  [Flags]
+  public enum RegistryValueOptions
+  {
+    None = 0,
+    DoNotExpandEnvironmentNames = 1,
+  }
+}

@@ -1,0 +1,37 @@
+using System.Text;
+
+// Disable warning: Missing XML comment for publicly visible type or member
+#pragma warning disable 1591
+
+namespace Zenrolia.Robotics.Controllers.V0V1
+#pragma warning restore 1591
+{
+    internal partial class ControllerCompatibility
+    {
+        /// <summary>
+        /// Names of the configuration, I/O and tool files that the resource strings are paired with
+        /// for this generation.
+        /// </summary>
+        protected const string GetPathRobotsTemplateCfg = "versions.cfx";
+        protected const string GetPathOption = "options.cfx";
+        protected const string GetPathBIO = "bio.cfx";
+        protected const string GetPathBIO2 = "bio2.cfx";
+        protected const string GetPathMIO = "mio.cfx";
+        protected const string GetPathSIO = "sio.cfx";
+        protected const string GetPathCanIO = "can.cfx";
+        protected const string GetPathAsiIO = "asi.cfx";
+        public const string GetPathVAL3Language = "val3.cfx";
+        protected const string ApplicomIOFileName = "applicom";
+        protected const string ApplicomModbusName = "io";
+        protected const string ApplicomModbusConfigFile = "configTag.xml";
+        protected const string ModbusModbusName = "modbus";
+        protected const string ModbusModbusConfigFile = "modbus.xml";
+        protected const string VAL3CompilerFileName = "v3_pjx.exe";
+
+        /// <summary>
+        /// Matches the encoding property; every generation that does not override encoding shares
+        /// this value.
+        /// </summary>
+        private static readonly Encoding s_encodingCfx = Encoding.GetEncoding("ISO-8859-1");
+    }
+}

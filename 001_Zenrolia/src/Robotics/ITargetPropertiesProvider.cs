@@ -1,0 +1,12 @@
+using Zenrolia.Robotics.Target;
+
+namespace Zenrolia.Robotics
+{
+	/// <summary>
+	/// Supplies target properties.
+	/// </summary>
+	public interface ITargetPropertiesProvider
+	{
+		TargetProperties TargetProperties { get; }
+	}
+}

@@ -1,0 +1,120 @@
+using Zenrolia.Logger;
+using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
+
+namespace Zenrolia.Robotics.Language
+{
+	/// <summary>
+	/// Parser of compiler output messages
+	/// </summary>
+	[Serializable]
+	internal static class CompilerOutputParser
+	{
+		/// <summary>
+		/// Matches "-escape" or "-I" followed by '-', '/' or '\'. A line without any of these
+		/// becomes a plain MESSAGE.
+		/// </summary>
+		private static readonly Regex m_regExMessage = new Regex(@"-(escape|I(-|/|\\))");
+		/// <summary>
+		/// Example: "ERROR in file a.pgx line 12 : bad" gives Severity "ERROR", FileName "a.pgx",
+		/// LineNumber "12" and ErrorMessage "bad". French keywords are accepted too.
+		/// </summary>
+		private static readonly Regex m_regExError = new Regex(@"^(?<Severity>(ERROR|Warning|Erreur|Avertissement)) (in|dans) (file |fichier )?(?<FileName>.*) line (?<LineNumber>\d*) : (?<ErrorMessage>.*)$");
+
+		/// <summary>
+		/// Translate a raw string into a Log Message Object depending on the kind of raw info (PDL2 , VAL3, make, etc...)
+		/// </summary>
+		/// <param name="x_rawText"> string containing the raw info comming from the VAL3 compiler</param>
+		public static LogMessage parseRawText(string x_rawText)
+		{
+			LogMessage val3LogMessage;
+
+			// check to see if the line is special make message
+			var match = m_regExMessage.IsMatch(x_rawText);
+			if (match)
+			{
+				val3LogMessage = parseMatch(x_rawText);
+			}
+			else
+			{
+				val3LogMessage = new LogMessage(SeverityType.MESSAGE, x_rawText);
+			}
+
+			return val3LogMessage;
+		}
+
+		/// <summary>
+		/// Only "warning", compared case-insensitively, maps to WARNING. Anything else, including
+		/// "ERROR", "Erreur", "Avertissement" or an empty string, stays MESSAGE.
+		/// </summary>
+		private static SeverityType parseSeverity(string x_rawSeverity)
+		{
+			var severity = SeverityType.MESSAGE;
+
+			if (!string.IsNullOrEmpty(x_rawSeverity))
+			{
+				if (StringComparer.InvariantCultureIgnoreCase.Compare(x_rawSeverity, "warning") == 0)
+				{
+					severity = SeverityType.WARNING;
+				}
+			}
+
+			return severity;
+		}
+
+		private static LogMessage parseMatch(string x_rawText)
+		{
+			var mcollection = m_regExMessage.Match(x_rawText);
+			string value = null;
+
+			string rawSeverity = mcollection.Groups["Severity"].Value;
+
+			var val3Match = m_regExError.Match(mcollection.Groups["Severity"].Value);
+
+			if (val3Match.Success)
+			{
+				string rawSeverity2 = val3Match.Groups["Severity"].Value;
+				string rawErrorType = val3Match.Groups["ErrorType"].Value;
+				string rawItemType = val3Match.Groups["ItemType"].Value;
+				string name = val3Match.Groups["ItemInvolved"].Value;
+
+				var severity = parseSeverity(rawSeverity2);
+				var lineNumber = Convert.ToInt32(mcollection.Groups["LineNumber"].Value, CultureInfo.InvariantCulture);
+
+				// The item type chooses the log message class. Local, parameter and global entries
+				// also carry the involved item's name.
+				switch (rawItemType)
+				{
+					case "line":
+						// Under "line", the name "program" produces a code error and every other
+						// name produces a program error.
+						switch (name)
+						{
+							case "program":
+								return new LogCompileCodeError(severity, mcollection.Groups["ErrorMessage"].Value, mcollection.Groups["FileName"].Value, lineNumber, rawErrorType);
+
+							default:
+								return new LogCompileProgramError(severity, mcollection.Groups["ErrorMessage"].Value, mcollection.Groups["FileName"].Value, lineNumber, rawErrorType);
+						}
+					case "local":
+						return new LogCompileLocalError(severity, mcollection.Groups["ErrorMessage"].Value, mcollection.Groups["FileName"].Value, lineNumber, rawErrorType, name);
+					case "parameter":
+						return new LogCompileParameterError(severity, mcollection.Groups["ErrorMessage"].Value, mcollection.Groups["FileName"].Value, lineNumber, rawErrorType, name);
+					case "library":
+						return new LogCompileLibraryError(severity, mcollection.Groups["ErrorMessage"].Value, mcollection.Groups["FileName"].Value, lineNumber, rawErrorType);
+					case "global":
+						return new LogCompileGlobalDataError(severity, mcollection.Groups["ErrorMessage"].Value, mcollection.Groups["FileName"].Value, lineNumber, rawErrorType, name);
+					default:
+						return new LogCompileFileError(severity, mcollection.Groups["ErrorMessage"].Value, mcollection.Groups["FileName"].Value, lineNumber);
+				}
+			}
+			else
+			{
+				var severity = parseSeverity(rawSeverity);
+				value = mcollection.Groups["FileName"].Value;
+				return new LogCompileFileError(severity, mcollection.Groups["ErrorMessage"].Value, value, Convert.ToInt32(mcollection.Groups["LineNumber"].Value, CultureInfo.InvariantCulture));
+			}
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+
+namespace Zenrolia.Robotics.Language
+{
+	/// <summary>
+	/// Shape of a parameter.
+	/// </summary>
+	public enum ParameterKind
+	{
+		Array,
+		Hashtable,
+		Element,
+	}
+}

@@ -1,0 +1,14 @@
+namespace Zenrolia.Robotics.Language.Serialization
+{
+	/// <summary>
+	/// File format for DAT file.
+	/// </summary>
+    public enum DataFormat
+	{
+		/// <summary>
+		/// DAT formats.
+		/// </summary>
+		DATA_V0,
+		DATA_V2
+	}
+}

@@ -1,0 +1,5 @@
+namespace Zenrolia.Robotics.Soap.Exceptions {
+    public class SchedulingModeException : CustomSoapException {
+        public SchedulingModeException() {  }
+    }
+}

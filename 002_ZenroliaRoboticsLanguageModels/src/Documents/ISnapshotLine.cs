@@ -1,0 +1,7 @@
+namespace Zenrolia.Robotics.Language.Models.Documents
+{
+    internal interface ISnapshotLine
+    {
+        int LineStartOffset { get; }
+    }
+}

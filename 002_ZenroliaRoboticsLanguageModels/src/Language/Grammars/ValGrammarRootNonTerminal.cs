@@ -1,0 +1,6 @@
+namespace Zenrolia.Robotics.Language.Models.Language.Grammars {
+  public enum ValGrammarRootNonTerminal {
+    CompilationUnit,
+    Expression
+  }
+}

@@ -1,0 +1,7 @@
+namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Indentation {
+  internal enum Indentation {
+    More,
+    Less,
+    Same
+  }
+}

@@ -1,0 +1,6 @@
+namespace Zenrolia.Robotics.Language.Models.Types {
+  public enum Accessibility {
+    Public,
+    Private
+  }
+}

@@ -1,0 +1,9 @@
+namespace Zenrolia.Robotics.Language.Models.Types
+{
+    public sealed class ValAnyType : ValType
+    {
+        public ValAnyType() : base("*", null)
+        {
+        }
+    }
+}

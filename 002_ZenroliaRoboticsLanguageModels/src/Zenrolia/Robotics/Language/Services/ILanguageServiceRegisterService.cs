@@ -1,0 +1,7 @@
+using ActiproSoftware.Text.Implementation;
+
+namespace Zenrolia.Robotics.Language.Services {
+  public interface ILanguageServiceRegisterService {
+    void RegisterService(SyntaxLanguage language);
+  }
+}
