@@ -141,9 +141,8 @@ namespace Zenrolia
             else
             {
                 // Below the minimum the floor is already negative. For example value -30, minimum
-                // 0, modulus 360 gives -1, so the result is -30 + 2*360 = 690, and that fails the
-                // maximum check.
-                result = value + ((1 - toSubstract) * modulus);
+                // 0, modulus 360 gives -1, so the result is -30 + 360 = 330.
+                result = value - toSubstract * modulus;
             }
 
             // Only the upper bound is checked; the result is true when the reduced value does not

@@ -69,7 +69,7 @@ namespace Zenrolia
                     valstr = $"{ver[0]}.{(ver.Count > 1 ? ver[1] : 0)}.{(ver.Count > 2 ? ver[2] : 0)}.{(ver.Count > 3 ? ver[3] : 0)}";
                     ret = new Version(valstr);
 
-                    if (curPos > 0)
+                    if (curPos >= 0)
                     {
                         reminder = a.Substring(0, (int)valStartPos);
                     }

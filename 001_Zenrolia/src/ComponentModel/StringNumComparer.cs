@@ -90,8 +90,8 @@ namespace Zenrolia.ComponentModel
         /// <summary>
         /// Returns where the trailing number starts, past its leading zeros, or -1. "abc12" gives
         /// 3; "abc007" gives 5, so the zeros stay in the prefix "abc00"; "abc" and "abc00" give -1
-        /// because no non-zero digit follows the last non-digit; an all-digit "123" gives 2,
-        /// splitting into "12" and "3"; null or empty gives -1.
+        /// because no non-zero digit follows the last non-digit; an all-digit "123" gives 0,
+        /// so the whole string is the number; null or empty gives -1.
         /// </summary>
         private static int GetSplitIndex(string x_obj)
         {
@@ -104,7 +104,7 @@ namespace Zenrolia.ComponentModel
 
                 if (result == -1)
                 {
-                    result = x_obj.Length - 1;
+                    result = Array.FindIndex(x_obj.ToCharArray(), a => a != '0');
                 }
                 else
                 {

@@ -74,9 +74,9 @@ namespace Zenrolia.ComponentModel
 			bool isValid = true;
 			if (value is string stringValue && !string.IsNullOrEmpty(stringValue))
 			{
-				// The separators checked here differ from ConvertFrom: ';' is not accepted and ' '
-				// is, and empty parts such as those in "1,,2" fail.
-				isValid = stringValue.Split(new[] { ' ', '-', ',' }).Select(s => s).All(indexString => isValid &&
+				// ' ' is accepted here besides the separators of ConvertFrom, and empty parts such as
+				// those in "1,,2" fail.
+				isValid = stringValue.Split(new[] { ' ', '-', ',', ';' }).Select(s => s).All(indexString => isValid &&
 				                                                                                       ushort.TryParse(indexString, out _));
 			}
 			return isValid;
@@ -119,8 +119,8 @@ namespace Zenrolia.ComponentModel
 					}
 
 					// Writes the end of the previous run and the new start in one step, e.g.
-					// {1,2,3,7} gives "1" then "-3" is not written; the output is "1;3-7".
-					stringValue += string.Format(";{0}-{1}", sortedSelectedFrames[index - 1], sortedSelectedFrames[index]);
+					// {1,2,3,7} gives "1", then "-3,7"; the output is "1-3,7".
+					stringValue += string.Format("-{0},{1}", sortedSelectedFrames[index - 1], sortedSelectedFrames[index]);
 					previousRangeStartIndex = index;
 				}
 

@@ -1,4 +1,3 @@
-using Zenrolia.Robotics.Dialog;
 using Zenrolia.IO.Path;
 using Zenrolia.Robotics.Arms;
 using Zenrolia.Robotics.Settings;

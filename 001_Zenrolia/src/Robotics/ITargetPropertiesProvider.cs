@@ -1,4 +1,3 @@
-using Zenrolia.Robotics.Target;
 
 namespace Zenrolia.Robotics
 {

@@ -1,5 +1,4 @@
 using System;
-using Zenrolia.Robotics.Target;
 
 
 namespace Zenrolia.Robotics

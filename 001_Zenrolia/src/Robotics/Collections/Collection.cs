@@ -20,7 +20,6 @@ using Zenrolia.Robotics.Language;
 using Zenrolia.Robotics.Language.Serialization;
 using Zenrolia.Robotics.Language.Types;
 using Zenrolia.Robotics.Language.Values;
-using Zenrolia.Robotics.Utils;
 using Zenrolia.Collections;
 
 namespace Zenrolia.Robotics.Collections

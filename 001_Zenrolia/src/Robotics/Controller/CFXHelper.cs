@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Zenrolia.Robotics.Language;
-using Zenrolia.Robotics.Language.VariableCategory;
 using Zenrolia.Robotics.Language.Types;
 using Zenrolia.Robotics.Language.Values;
 using System.Xml.Linq;

@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 using Zenrolia.Robotics.Arms;
 using Zenrolia.IO;
-using Zenrolia.Robotics.Version;
+using Zenrolia.Robotics.Versions;
 
 namespace Zenrolia.Robotics.Controller
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Zenrolia.Robotics.Arms;
 using Zenrolia.Robotics.Language;
-using Zenrolia.Robotics.Language.VariableCategory;
 using Zenrolia.Robotics.Language.Types;
 using Zenrolia.Robotics.Language.Values;
 using Zenrolia.IO.Path;

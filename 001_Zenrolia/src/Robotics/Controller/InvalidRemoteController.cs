@@ -1,7 +1,6 @@
 using System;
 using Zenrolia.Robotics.Language;
 using System.IO;
-using Zenrolia.Robotics.Language.VariableCategory;
 using Zenrolia.Robotics.Language.Types;
 using Zenrolia.Robotics.Language.Values;
 using Zenrolia.Robotics.Arms;

@@ -8,7 +8,6 @@ using Zenrolia.Diagnostics;
 using Zenrolia.IO.Path;
 using Zenrolia.Robotics.Language.Serialization;
 using Zenrolia.Robotics.Language.Types;
-using Zenrolia.Robotics.Serialization;
 using Zenrolia.Trace;
 
 namespace Zenrolia.Robotics.Language {

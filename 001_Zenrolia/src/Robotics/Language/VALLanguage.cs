@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Zenrolia.DataModel;
 using Zenrolia.Robotics.Language.Types;
 
 namespace Zenrolia.Robotics.Language {

@@ -8,7 +8,6 @@ using System.Text.RegularExpressions;
 using Zenrolia.IO;
 using Zenrolia.IO.Path;
 using Zenrolia.Logger;
-using Zenrolia.Robotics.Io;
 using Zenrolia.Robotics.Language.Serialization;
 using Zenrolia.Robotics.Language.Types;
 

@@ -7,7 +7,6 @@ namespace Zenrolia.Robotics.Language
 	using Zenrolia.Robotics.Language.Serialization;
 	using Zenrolia.Robotics.Language.Types;
 	using Zenrolia.Robotics.Language.Values;
-	using Zenrolia.Robotics.Language.Values.Serialization;
 	using System;
 	using System.Collections.Generic;
 	using System.Collections.Specialized;

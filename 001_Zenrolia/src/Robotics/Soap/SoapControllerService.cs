@@ -8,15 +8,10 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Threading;
 
-using Zenrolia.Robotics.Language.Execution;
-using Zenrolia.Robotics.Soap.DynamicTypes;
-using Zenrolia.Robotics.Unit;
 using Zenrolia.Robotics.Values;
 
-using Tasks = System.Collections.Generic.List<System.Tuple<Zenrolia.Robotics.Language.RoboticsTask, System.Threading.EventWaitHandle>>;
 using Zenrolia.Robotics.Language;
 using Zenrolia.Robotics.Language.Types;
-using Zenrolia.Robotics.Configurations.Robot;
 
 namespace Zenrolia.Robotics.Soap
 {

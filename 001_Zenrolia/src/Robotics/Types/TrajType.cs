@@ -6,7 +6,6 @@
  */
 using System;
 using System.Collections.Generic;
-using Zenrolia.Robotics.Language.Exceptions;
 using Zenrolia.Robotics.Language.Serialization;
 using Zenrolia.Robotics.Language.Types;
 using Zenrolia.Robotics.Language.Values;

@@ -10,7 +10,7 @@ using System.Globalization;
 
 
 using j = System.String;
-namespace Zenrolia.Robotics.Version
+namespace Zenrolia.Robotics.Versions
 {
     /// <summary>
     /// Compatibility layer that reports version 2.0 while inheriting the rest of its behaviour from

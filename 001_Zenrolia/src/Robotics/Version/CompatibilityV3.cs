@@ -7,7 +7,7 @@ using System.Diagnostics;
 
 using j = System.String;
 
-namespace Zenrolia.Robotics.Version
+namespace Zenrolia.Robotics.Versions
 {
     /// <summary>
     /// Version 3.0 layer; it keeps the V1p2 behaviour but reports language version V2.

@@ -6,7 +6,7 @@ using System.ServiceModel;
 
 using j = System.String;
 
-namespace Zenrolia.Robotics.Version
+namespace Zenrolia.Robotics.Versions
 {
     /// <summary>
     /// Version 3.1 layer that changes only the reported version number.

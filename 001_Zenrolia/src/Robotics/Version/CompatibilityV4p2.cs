@@ -1,6 +1,6 @@
 using System;
 
-namespace Zenrolia.Robotics.Version
+namespace Zenrolia.Robotics.Versions
 {
     /// <summary>
     /// Version 4.2 of the compatibility.

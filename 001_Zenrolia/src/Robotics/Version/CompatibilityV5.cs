@@ -8,7 +8,7 @@ using Zenrolia.IO;
 
 using j = System.String;
 
-namespace Zenrolia.Robotics.Version
+namespace Zenrolia.Robotics.Versions
 {
     /// <summary>
     /// version 5.0 of the controller compatibility

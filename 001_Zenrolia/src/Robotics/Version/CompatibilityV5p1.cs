@@ -6,7 +6,7 @@ using Zenrolia.Logger;
 using Zenrolia.IO;
 
 using j = System.String;
-namespace Zenrolia.Robotics.Version
+namespace Zenrolia.Robotics.Versions
 {
     /// <summary>
     /// Version 5.1 layer; it moves the I/O templates into an "ios" subfolder of sysTemplates.

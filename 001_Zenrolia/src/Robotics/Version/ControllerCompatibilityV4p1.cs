@@ -4,7 +4,7 @@ using Zenrolia.IO;
 using Zenrolia.Robotics.Controller;
 using Zenrolia.Robotics.Language.Serialization;
 
-namespace Zenrolia.Robotics.Version
+namespace Zenrolia.Robotics.Versions
 {
     /// <summary>
     /// Version 4.1 of controller compatibility.

@@ -5,7 +5,6 @@ using System.Xml.Schema;
 using Zenrolia.Robotics.Language.Types;
 using Zenrolia.Robotics.Language.Values;
 using Zenrolia.Robotics.Collections;
-using Zenrolia.Robotics.Language.Values.Semantic;
 using Zenrolia.Robotics.Arms;
 
 namespace Zenrolia.Robotics.Language.Serialization

@@ -9,7 +9,6 @@ using System.Diagnostics.CodeAnalysis;
 using Zenrolia.Robotics.Collections;
 using Zenrolia.Robotics.Language.Serialization;
 using Zenrolia.Robotics.Language.Values;
-using Zenrolia.Robotics.Utility;
 
 namespace Zenrolia.Robotics.Language.Types
 {

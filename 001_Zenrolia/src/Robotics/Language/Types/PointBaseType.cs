@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using Zenrolia.Robotics.Collections;
 using Zenrolia.Robotics.Language.Serialization;
 using Zenrolia.Robotics.Language.Values;
-using Zenrolia.Robotics.Utility;
 
 namespace Zenrolia.Robotics.Language.Types
 {

@@ -5,7 +5,6 @@
  */
 using System;
 using System.Collections.Generic;
-using Real = Zenrolia.Robotics.Language.Values.Real;
 
 namespace Zenrolia.Robotics.Language.Types
 {

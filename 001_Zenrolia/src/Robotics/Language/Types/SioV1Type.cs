@@ -4,7 +4,6 @@
  * port with strings and numbers.
  */
 using System.Collections.Generic;
-using Real = Zenrolia.Robotics.Language.Values.Real;
 
 namespace Zenrolia.Robotics.Language.Types
 {

@@ -7,11 +7,8 @@
  */
 namespace Zenrolia.Robotics.Language.Types
 {
-  using LanguageTranslation;
   using Zenrolia.Robotics.Collections;
-  using Zenrolia.Robotics.Environment;
   using Zenrolia.Robotics.Language;
-  using Zenrolia.Robotics.Language.Collections;
   using Zenrolia.Robotics.Language.Serialization;
   using Zenrolia.Robotics.Language.Values;
   using System;

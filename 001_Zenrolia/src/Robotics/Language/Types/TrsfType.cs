@@ -7,9 +7,6 @@
  */
 namespace Zenrolia.Robotics.Language.Types
 {
-  using LanguageTranslation;
-  using Zenrolia.Robotics.Language.Collections;
-  using Zenrolia.Robotics.Language.Core.Analysis;
   using Zenrolia.Robotics.Language.Serialization;
   using Zenrolia.Robotics.Language.Values;
   using System;

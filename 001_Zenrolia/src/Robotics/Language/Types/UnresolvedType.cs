@@ -7,7 +7,6 @@
  */
 namespace Zenrolia.Robotics.Language.Types
 {
-  using LanguageTranslation;
   using Zenrolia.Robotics.Collections;
   using Zenrolia.Robotics.Language;
   using Zenrolia.Robotics.Language.Serialization;

@@ -1,6 +1,4 @@
-using Zenrolia.Robotics.Language.Collections;
 using Zenrolia.Robotics.Arms;
-using Zenrolia.Robotics.Language.Values.Semantic;
 using System.Xml.Schema;
 
 namespace Zenrolia.Robotics.Language.Values

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
-using Zenrolia.Robotics.Language.Values.Relationships;
 
 namespace Zenrolia.Robotics.Language.Values
 {

@@ -1,0 +1,9 @@
+namespace Zenrolia.Diagnostics
+{
+    /// <summary>
+    /// Marks a class that traces through <see cref="EnableTraceExtension"/>.
+    /// </summary>
+    public interface IEnableTrace
+    {
+    }
+}

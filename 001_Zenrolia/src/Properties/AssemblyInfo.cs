@@ -1,0 +1,3 @@
+using Zenrolia;
+
+[assembly: SrsProduct("Zenrolia", "1.0")]
