@@ -236,7 +236,7 @@ namespace Zenrolia.Collections
 
             if (!this.m_init)
             {
-                this.onPropertyChanged("Count");
+                this.onPropertyChanged("Item[]");
                 this.onCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, replacedItem, index));
             }
         }

@@ -97,7 +97,7 @@ namespace Zenrolia.Robotics
 			if (IsTerminated)
 				return;
 
-			Log().Info("Terminating Lifetime : " + m_id);
+			this.Log().Info("Terminating Lifetime : " + m_id);
 			{
 				if (m_parent != null)
 				{

@@ -19,7 +19,7 @@ namespace Zenrolia.Robotics {
     /// </param>
     /// <returns>The registered view object.</returns>
     /// <exception cref="Exception">Any exception thrown at the view model resolution is directed to the caller.</exception>
-    public IViewFor ResolveView<T>(T viewModel, string contract = null) where T : class {
+    public IViewFor ResolveView<T>(T viewModel, string contract = null) {
       // The view is found by its interface type, IViewFor of the view model's runtime type, rather
       // than by a naming convention, so a view must be registered in the Splat locator under that
       // closed interface.

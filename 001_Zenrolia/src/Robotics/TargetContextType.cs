@@ -12,9 +12,12 @@ namespace Zenrolia.Robotics
 	{
 		RemoteConnection = 0x00000001,
 		ClientRemoteAccess = 0x00000002,
+		CommandGate = 0x00000004,
+		Console = 0x00000008,
 		MasterRemoteAccess = 0x00000010,
 		VncRemoteMaintenance = 0x00000020,
 		WebRemoteMaintenance = 0x00000040,
+		Ftp = 0x00000080,
 		RemoteAccessCs8Cs9 = 0x00000160,
 	}
 }

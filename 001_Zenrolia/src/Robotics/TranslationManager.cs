@@ -131,7 +131,7 @@ namespace Zenrolia.Robotics
 			// if translation isn't found in the current culture, fall back to the key
 			if (retStr == null)
 			{
-				this.Log().WarnFormat("Translation of the string '{0}' not found in language '{1}'. Showing value = key.", CultureInfo.DefaultThreadCurrentUICulture.Name, key);
+				this.Log().Warn("Translation of the string '{0}' not found in language '{1}'. Showing value = key.", key, CultureInfo.DefaultThreadCurrentUICulture?.Name);
 
 				retStr = key;
 			}

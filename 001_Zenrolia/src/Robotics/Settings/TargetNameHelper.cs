@@ -16,7 +16,7 @@ namespace Zenrolia.Robotics.Settings
 				{
 					// The host name goes into the pattern unescaped, so regex characters in it
 					// change what matches.
-					var regex = new Regex(@"(?<=" + hostname + @"\[DefaultCounter=)(\d+)?(?=\])");
+					var regex = new Regex(@"(?<=" + hostname + @" \[DefaultCounter=)(\d+)?(?=\])");
 					// Takes the highest existing counter plus one, or 1 when none match. With
 					// "host [DefaultCounter=2]" present this gives 3.
 					var num = existingTargetNames.Select(name => regex.Match(name)).Where(r => r != null && r.Success).Select(match => int.Parse(match.Groups[1].Value)).OrderByDescending(counter => counter).FirstOrDefault() + 1;
@@ -29,7 +29,7 @@ namespace Zenrolia.Robotics.Settings
 				}
 				else
 				{
-					var regex = new Regex(@"(?<=" + DefaultTargetName + @"\[DefaultCounter=)(\d+)?(?=\])");
+					var regex = new Regex(@"(?<=" + DefaultTargetName + @" \[DefaultCounter=)(\d+)?(?=\])");
 					var num = existingTargetNames.Select(name => regex.Match(name)).Where(r => r != null && r.Success).Select(match => int.Parse(match.Groups[1].Value)).OrderByDescending(counter => counter).FirstOrDefault() + 1;
 					if (existingTargetNames.Any(name => name == DefaultTargetName) || num > 1)
 						return string.Format("{0} [DefaultCounter={1}]", DefaultTargetName, num);

@@ -94,7 +94,7 @@ namespace Zenrolia.Robotics.Settings
 				Name = item.Name,
 				LastUsed = item.LastUsed,
 				Password = TargetsLoader.DecryptPassword((string)item.Element.Attribute("LastPassword"))
-			}).Select(item => new TargetUser(new NetworkCredential(item.Name, item.Password), remember: true)
+			}).Select(item => new TargetUser(new NetworkCredential(item.Name, item.Password), rememberPassword: true)
 			{
 				IsLastUsed = item.LastUsed.GetValueOrDefault()
 			}).ToList<ITargetUser>();
@@ -135,7 +135,7 @@ namespace Zenrolia.Robotics.Settings
 					if (!string.IsNullOrWhiteSpace(text))
 					{
 						string comment = ((string)item.Element(XmlNamespace + "Comment")).Replace("&#xD;&#xA;", "&" + "#xD;" + "&" + "#xA;");
-						string name = (string)item.Attribute("autoName");
+						string name = (string)item.Attribute("name");
 						if (string.IsNullOrEmpty(name))
 						{
 							name = TargetNameHelper.GetTargetName(list2, text, null);
@@ -199,7 +199,7 @@ namespace Zenrolia.Robotics.Settings
 							select new XElement(XmlNamespace + "User", new object[3]
 							{
 								new XAttribute("Name", user.Credential.UserName),
-								(context.LastUsed != null && string.Equals(context.LastUsed.Credential.UserName, user.Credential.UserName)) ? new XAttribute("LastUsed", "yes") : null,
+								(context.LastUsed != null && string.Equals(context.LastUsed.Credential.UserName, user.Credential.UserName)) ? new XAttribute("LastUsed", true) : null,
 								(SecureStringHelper.IsNullOrEmpty(user.Credential.SecurePassword) || !user.RememberPassword) ? null : new XAttribute("LastPassword", TargetsLoader.EncryptPassword(user.Credential.SecurePassword))
 							}))
 						}))
