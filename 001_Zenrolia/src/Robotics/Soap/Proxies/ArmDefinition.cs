@@ -9,14 +9,14 @@ namespace Zenrolia.Robotics.Soap.Proxies
     public struct ArmDefinition
     {
         public string Name           { get; private set; }
-        public Kinematic Kinematic   { get; private set; }
-        public MountType Mounting    { get; private set; }
+        public Arms.Kinematic Kinematic   { get; private set; }
+        public Arms.MountType Mounting    { get; private set; }
         public string Revision       { get; private set; }
         public string Tuning         { get; private set; }
         public Axis3Diameter Diameter { get; private set; }
         public Axis3Length Length     { get; private set; }
 
-        internal static ArmDefinition CreateFrom(Robot robot)
+        internal static ArmDefinition FromRobot(Robot robot)
         {
             // The arm string is split on '-': the first part is the name and the second, if
             // present, the revision; e.g. "A-B" gives name A and revision B.

@@ -347,7 +347,7 @@ namespace Zenrolia.Robotics.Soap.Proxies
                 {
                     case WebExceptionStatus.ConnectFailure:
                     case WebExceptionStatus.ServerProtocolViolation:
-                        return new CustomSoapException(TranslationManager.Translate("{0}Could not connect to host.{0}Verify your internet connection"), webError);
+                        return new CustomSoapException(TranslationManager.Translate("{0}Could not connect to host.{0}Verify your internet connection", Environment.NewLine), webError);
                         
                     default:
                     return new CustomSoapException("[SOAP Web error]", webError);

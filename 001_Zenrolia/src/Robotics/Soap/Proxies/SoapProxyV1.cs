@@ -6,8 +6,6 @@ namespace Zenrolia.Robotics.Soap.Proxies
     using System.ServiceModel;
     using System.ServiceModel.Channels;
 
-    using ServerV0 = Proxies.ServerV0;
-    using ServerV1 = Proxies.ServerV1;
 
     public class SoapProxyV1 : SoapProxyV0
     {

@@ -1,0 +1,27 @@
+namespace Zenrolia.Robotics.Soap.Proxies.ServerV0
+{
+    using System.CodeDom.Compiler;
+    using System.Diagnostics;
+    using System.ServiceModel;
+    using System.Xml.Schema;
+    using System.Xml.Serialization;
+
+    [DebuggerStepThroughAttribute]
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName = "checkLicenseResponse", WrapperNamespace = "CS8ServerV0", IsWrapped = true)]
+    public class checkLicenseResponse
+    {
+        [MessageBodyMemberAttribute(Namespace = "CS8ServerV0", Order = 0)]
+        [XmlElementAttribute(Form = XmlSchemaForm.Unqualified)]
+        public CheckLicenseResult result;
+
+        public checkLicenseResponse()
+        {
+        }
+
+        public checkLicenseResponse(CheckLicenseResult result)
+        {
+            this.result = result;
+        }
+    }
+}

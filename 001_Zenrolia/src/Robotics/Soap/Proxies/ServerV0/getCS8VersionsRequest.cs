@@ -1,0 +1,26 @@
+namespace Zenrolia.Robotics.Soap.Proxies.ServerV0
+{
+    using System.CodeDom.Compiler;
+    using System.Diagnostics;
+    using System.ServiceModel;
+    using System.Xml.Schema;
+    using System.Xml.Serialization;
+
+    [DebuggerStepThroughAttribute]
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName = "getCS8Versions", WrapperNamespace = "CS8ServerV0", IsWrapped = true)]
+    public class getCS8VersionsRequest
+    {
+        [MessageHeaderAttribute(Namespace = "CS8ServerV0")]
+        public int sessionId;
+
+        public getCS8VersionsRequest()
+        {
+        }
+
+        public getCS8VersionsRequest(int sessionId)
+        {
+            this.sessionId = sessionId;
+        }
+    }
+}

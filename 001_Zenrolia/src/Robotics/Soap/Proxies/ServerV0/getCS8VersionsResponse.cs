@@ -1,0 +1,27 @@
+namespace Zenrolia.Robotics.Soap.Proxies.ServerV0
+{
+    using System.CodeDom.Compiler;
+    using System.Diagnostics;
+    using System.ServiceModel;
+    using System.Xml.Schema;
+    using System.Xml.Serialization;
+
+    [DebuggerStepThroughAttribute]
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName = "getCS8VersionsResponse", WrapperNamespace = "CS8ServerV0", IsWrapped = true)]
+    public class getCS8VersionsResponse
+    {
+        [MessageBodyMemberAttribute(Namespace = "CS8ServerV0", Order = 0)]
+        [XmlElementAttribute("out", Form = XmlSchemaForm.Unqualified, IsNullable = true)]
+        public Version[] @out;
+
+        public getCS8VersionsResponse()
+        {
+        }
+
+        public getCS8VersionsResponse(Version[] @out)
+        {
+            this.@out = @out;
+        }
+    }
+}

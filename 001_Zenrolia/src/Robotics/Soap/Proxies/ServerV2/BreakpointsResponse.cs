@@ -1,0 +1,20 @@
+namespace Zenrolia.Robotics.Soap.Proxies.ServerV2
+{
+    using System.CodeDom.Compiler;
+    using System.Diagnostics;
+    using System.ServiceModel;
+    using System.Xml.Schema;
+    using System.Xml.Serialization;
+
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.33440")]
+    [DebuggerStepThroughAttribute]
+    [XmlTypeAttribute(Namespace = "urn:CS8ServerV2")]
+    public partial class BreakpointsResponse
+    {
+        [XmlElementAttribute(Form = XmlSchemaForm.Unqualified, Order = 0)]
+        public SoapProgramLine programLine;
+
+        [XmlElementAttribute(Form = XmlSchemaForm.Unqualified, Order = 1)]
+        public bool set;
+    }
+}

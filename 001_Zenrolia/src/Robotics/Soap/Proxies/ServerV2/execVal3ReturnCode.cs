@@ -1,0 +1,13 @@
+namespace Zenrolia.Robotics.Soap.Proxies.ServerV2
+{
+    using System.CodeDom.Compiler;
+    using System.Xml.Serialization;
+
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.33440")]
+    [XmlTypeAttribute(Namespace = "urn:CS8ServerV2")]
+    public enum execVal3ReturnCode
+    {
+        OK,
+        ERROR,
+    }
+}

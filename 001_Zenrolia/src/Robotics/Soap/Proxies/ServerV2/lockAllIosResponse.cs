@@ -1,0 +1,27 @@
+namespace Zenrolia.Robotics.Soap.Proxies.ServerV2
+{
+    using System.CodeDom.Compiler;
+    using System.Diagnostics;
+    using System.ServiceModel;
+    using System.Xml.Schema;
+    using System.Xml.Serialization;
+
+    [DebuggerStepThroughAttribute]
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName = "lockAllIosResponse", WrapperNamespace = "urn:CS8ServerV2", IsWrapped = true)]
+    public class lockAllIosResponse
+    {
+        [MessageBodyMemberAttribute(Namespace = "urn:CS8ServerV2", Order = 0)]
+        [XmlElementAttribute(Form = XmlSchemaForm.Unqualified)]
+        public int nbSuccess;
+
+        public lockAllIosResponse()
+        {
+        }
+
+        public lockAllIosResponse(int nbSuccess)
+        {
+            this.nbSuccess = nbSuccess;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+namespace Zenrolia.Robotics.Soap.Proxies.ServerV3
+{
+    using System.CodeDom.Compiler;
+    using System.Diagnostics;
+    using System.ServiceModel;
+    using System.Xml.Schema;
+    using System.Xml.Serialization;
+
+    [DebuggerStepThroughAttribute]
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName = "forwardKin", WrapperNamespace = "urn:CS8ServerV3", IsWrapped = true)]
+    public class forwardKinRequest
+    {
+        [MessageHeaderAttribute(Namespace = "CS8ServerV0")]
+        public int sessionId;
+
+        [MessageBodyMemberAttribute(Namespace = "urn:CS8ServerV3", Order = 0)]
+        [XmlElementAttribute(Form = XmlSchemaForm.Unqualified)]
+        public int robot;
+
+        [MessageBodyMemberAttribute(Namespace = "urn:CS8ServerV3", Order = 1)]
+        [XmlElementAttribute("joint", Form = XmlSchemaForm.Unqualified)]
+        public double[] joint;
+
+        public forwardKinRequest()
+        {
+        }
+
+        public forwardKinRequest(int sessionId, int robot, double[] joint)
+        {
+            this.sessionId = sessionId;
+            this.robot = robot;
+            this.joint = joint;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace Zenrolia.Robotics.Soap.Proxies.ServerV3
+{
+    using System.CodeDom.Compiler;
+    using System.Diagnostics;
+    using System.ServiceModel;
+    using System.Xml.Schema;
+    using System.Xml.Serialization;
+
+    [DebuggerStepThroughAttribute]
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName = "schedulerRefresh", WrapperNamespace = "urn:CS8ServerV3", IsWrapped = true)]
+    public class schedulerRefreshRequest
+    {
+        [MessageHeaderAttribute(Namespace = "CS8ServerV0")]
+        public int sessionId;
+
+        public schedulerRefreshRequest()
+        {
+        }
+
+        public schedulerRefreshRequest(int sessionId)
+        {
+            this.sessionId = sessionId;
+        }
+    }
+}

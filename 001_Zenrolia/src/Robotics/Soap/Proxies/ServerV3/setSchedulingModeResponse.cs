@@ -1,0 +1,18 @@
+namespace Zenrolia.Robotics.Soap.Proxies.ServerV3
+{
+    using System.CodeDom.Compiler;
+    using System.Diagnostics;
+    using System.ServiceModel;
+    using System.Xml.Schema;
+    using System.Xml.Serialization;
+
+    [DebuggerStepThroughAttribute]
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName = "setSchedulingModeResponse", WrapperNamespace = "urn:CS8ServerV3", IsWrapped = true)]
+    public class setSchedulingModeResponse
+    {
+        public setSchedulingModeResponse()
+        {
+        }
+    }
+}
