@@ -27,6 +27,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         }
     }
     
+    // The task variants run the synchronous operation: Mono's channel does not read message contracts in task-based operations.
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class CS8ServerV0PortTypeClient : System.ServiceModel.ClientBase<CS8ServerV0PortType>, CS8ServerV0PortType {
@@ -64,7 +65,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<getSoapServerVersionResponse> CS8ServerV0PortType.getSoapServerVersionAsync(getSoapServerVersionRequest request) {
-            return base.Channel.getSoapServerVersionAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getSoapServerVersion(request));
         }
         
         public System.Threading.Tasks.Task<getSoapServerVersionResponse> getSoapServerVersionAsync(string cltName, string cltVersion) {
@@ -87,7 +88,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<findServerResponse> CS8ServerV0PortType.findServerAsync(findServerRequest request) {
-            return base.Channel.findServerAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.findServer(request));
         }
         
         public System.Threading.Tasks.Task<findServerResponse> findServerAsync(string serverName) {
@@ -109,7 +110,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         }
         
         public System.Threading.Tasks.Task<pingResponse> pingAsync(pingRequest request) {
-            return base.Channel.pingAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.ping(request));
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -125,7 +126,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<getCS8VersionsResponse> CS8ServerV0PortType.getCS8VersionsAsync(getCS8VersionsRequest request) {
-            return base.Channel.getCS8VersionsAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getCS8Versions(request));
         }
         
         public System.Threading.Tasks.Task<getCS8VersionsResponse> getCS8VersionsAsync(int sessionId) {
@@ -147,7 +148,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<getControllerParametersResponse> CS8ServerV0PortType.getControllerParametersAsync(getControllerParametersRequest request) {
-            return base.Channel.getControllerParametersAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getControllerParameters(request));
         }
         
         public System.Threading.Tasks.Task<getControllerParametersResponse> getControllerParametersAsync(int sessionId) {
@@ -169,7 +170,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<getCS8CompatibilityResponse> CS8ServerV0PortType.getCS8CompatibilityAsync(getCS8CompatibilityRequest request) {
-            return base.Channel.getCS8CompatibilityAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getCS8Compatibility(request));
         }
         
         public System.Threading.Tasks.Task<getCS8CompatibilityResponse> getCS8CompatibilityAsync(int sessionId) {
@@ -194,7 +195,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<loginResponse> CS8ServerV0PortType.loginAsync(loginRequest request) {
-            return base.Channel.loginAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.login(request));
         }
         
         public System.Threading.Tasks.Task<loginResponse> loginAsync(string user, string pwd) {
@@ -217,7 +218,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<logoutResponse> CS8ServerV0PortType.logoutAsync(logoutRequest request) {
-            return base.Channel.logoutAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.logout(request));
         }
         
         public System.Threading.Tasks.Task<logoutResponse> logoutAsync(int sessionId) {
@@ -239,7 +240,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<getRobotsResponse> CS8ServerV0PortType.getRobotsAsync(getRobotsRequest request) {
-            return base.Channel.getRobotsAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getRobots(request));
         }
                 
         public System.Threading.Tasks.Task<getRobotsResponse> getRobotsAsync(int sessionId) {
@@ -262,7 +263,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<getRobotJointPosResponse> CS8ServerV0PortType.getRobotJointPosAsync(getRobotJointPosRequest request) {
-            return base.Channel.getRobotJointPosAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getRobotJointPos(request));
         }
         
         public System.Threading.Tasks.Task<getRobotJointPosResponse> getRobotJointPosAsync(int sessionId, int robot) {
@@ -289,7 +290,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         }
         
         public System.Threading.Tasks.Task<getRobotJntCartPosResponse> getRobotJntCartPosAsync(getRobotJntCartPosRequest request) {
-            return base.Channel.getRobotJntCartPosAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getRobotJntCartPos(request));
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -307,7 +308,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<setRobotJointPosResponse> CS8ServerV0PortType.setRobotJointPosAsync(setRobotJointPosRequest request) {
-            return base.Channel.setRobotJointPosAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.setRobotJointPos(request));
         }
         
         public System.Threading.Tasks.Task<setRobotJointPosResponse> setRobotJointPosAsync(int sessionId, int robot, double[] pos) {
@@ -333,7 +334,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<checkLicenseResponse> CS8ServerV0PortType.checkLicenseAsync(checkLicenseRequest request) {
-            return base.Channel.checkLicenseAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.checkLicense(request));
         }
         
         public System.Threading.Tasks.Task<checkLicenseResponse> checkLicenseAsync(int sessionId, string license, string key) {
@@ -358,7 +359,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<getExtendedParametersResponse> CS8ServerV0PortType.getExtendedParametersAsync(getExtendedParametersRequest request) {
-            return base.Channel.getExtendedParametersAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getExtendedParameters(request));
         }
         
         public System.Threading.Tasks.Task<getExtendedParametersResponse> getExtendedParametersAsync(int sessionId, ParameterTypeFilter filter) {
@@ -381,7 +382,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV0 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<getBuildParametersResponse> CS8ServerV0PortType.getBuildParametersAsync(getBuildParametersRequest request) {
-            return base.Channel.getBuildParametersAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getBuildParameters(request));
         }
         
         public System.Threading.Tasks.Task<getBuildParametersResponse> getBuildParametersAsync(int sessionId) {

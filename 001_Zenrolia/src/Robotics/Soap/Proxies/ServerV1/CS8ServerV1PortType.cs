@@ -14,6 +14,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV1 {
         System.Threading.Tasks.Task<getApplicationsResponse> getApplicationsAsync(getApplicationsRequest request);
     }
     
+    // The task variants run the synchronous operation: Mono's channel does not read message contracts in task-based operations.
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class CS8ServerV1PortTypeClient : System.ServiceModel.ClientBase<CS8ServerV1PortType>, CS8ServerV1PortType {
@@ -29,7 +30,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV1 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<getApplicationsResponse> CS8ServerV1PortType.getApplicationsAsync(getApplicationsRequest request) {
-            return base.Channel.getApplicationsAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getApplications(request));
         }
         
         public System.Threading.Tasks.Task<getApplicationsResponse> getApplicationsAsync(int sessionId) {

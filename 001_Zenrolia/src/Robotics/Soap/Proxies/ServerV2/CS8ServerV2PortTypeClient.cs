@@ -1,6 +1,7 @@
 namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
     
     
+    // The task variants run the synchronous operation: Mono's channel does not read message contracts in task-based operations.
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class CS8ServerV2PortTypeClient : System.ServiceModel.ClientBase<Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType>, Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType {
@@ -39,7 +40,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.setBreakpointsResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.setBreakpointsAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.setBreakpointsRequest request) {
-            return base.Channel.setBreakpointsAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.setBreakpoints(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.setBreakpointsResponse> setBreakpointsAsync(int sessionId, Zenrolia.Robotics.Soap.Proxies.ServerV2.SoapBreakpoint[] breakpoints) {
@@ -63,7 +64,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getBreakpointsResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.getBreakpointsAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.getBreakpointsRequest request) {
-            return base.Channel.getBreakpointsAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getBreakpoints(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getBreakpointsResponse> getBreakpointsAsync(int sessionId) {
@@ -87,7 +88,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.clearBreakpointsResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.clearBreakpointsAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.clearBreakpointsRequest request) {
-            return base.Channel.clearBreakpointsAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.clearBreakpoints(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.clearBreakpointsResponse> clearBreakpointsAsync(int sessionId, Zenrolia.Robotics.Soap.Proxies.ServerV2.SoapBreakpoint[] breakpoints) {
@@ -110,7 +111,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.clearAllBreakpointsResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.clearAllBreakpointsAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.clearAllBreakpointsRequest request) {
-            return base.Channel.clearAllBreakpointsAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.clearAllBreakpoints(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.clearAllBreakpointsResponse> clearAllBreakpointsAsync(int sessionId) {
@@ -133,7 +134,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getTasksResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.getTasksAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.getTasksRequest request) {
-            return base.Channel.getTasksAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getTasks(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getTasksResponse> getTasksAsync(int sessionId) {
@@ -157,7 +158,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.taskSuspendResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.taskSuspendAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.taskSuspendRequest request) {
-            return base.Channel.taskSuspendAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.taskSuspend(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.taskSuspendResponse> taskSuspendAsync(int sessionId, string taskName, string createdBy) {
@@ -183,7 +184,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.taskResumeResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.taskResumeAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.taskResumeRequest request) {
-            return base.Channel.taskResumeAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.taskResume(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.taskResumeResponse> taskResumeAsync(int sessionId, string taskName, string createdBy) {
@@ -209,7 +210,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.taskKillResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.taskKillAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.taskKillRequest request) {
-            return base.Channel.taskKillAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.taskKill(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.taskKillResponse> taskKillAsync(int sessionId, string taskName, string createdBy) {
@@ -236,7 +237,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.taskStepResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.taskStepAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.taskStepRequest request) {
-            return base.Channel.taskStepAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.taskStep(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.taskStepResponse> taskStepAsync(int sessionId, string taskName, string createdBy, Zenrolia.Robotics.Soap.Proxies.ServerV2.SoapTaskStep stepType) {
@@ -263,7 +264,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.subscribeToControllerEventsResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.subscribeToControllerEventsAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.subscribeToControllerEventsRequest request) {
-            return base.Channel.subscribeToControllerEventsAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.subscribeToControllerEvents(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.subscribeToControllerEventsResponse> subscribeToControllerEventsAsync(int sessionId, string serviceUrl, int sendInterval) {
@@ -287,7 +288,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.unsubscribeToControllerEventsResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.unsubscribeToControllerEventsAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.unsubscribeToControllerEventsRequest request) {
-            return base.Channel.unsubscribeToControllerEventsAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.unsubscribeToControllerEvents(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.unsubscribeToControllerEventsResponse> unsubscribeToControllerEventsAsync(int sessionId) {
@@ -312,7 +313,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getCallStackResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.getCallStackAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.getCallStackRequest request) {
-            return base.Channel.getCallStackAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getCallStack(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getCallStackResponse> getCallStackAsync(int sessionId, string taskName, string createdBy) {
@@ -340,7 +341,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getStackFrameResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.getStackFrameAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.getStackFrameRequest request) {
-            return base.Channel.getStackFrameAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getStackFrame(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getStackFrameResponse> getStackFrameAsync(int sessionId, string taskName, string createdBy, int stackFrameIndex) {
@@ -367,7 +368,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getWatchesResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.getWatchesAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.getWatchesRequest request) {
-            return base.Channel.getWatchesAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getWatches(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getWatchesResponse> getWatchesAsync(int sessionId, Zenrolia.Robotics.Soap.Proxies.ServerV2.SoapData[] watch) {
@@ -396,7 +397,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.execVal3Response> execVal3Async(Zenrolia.Robotics.Soap.Proxies.ServerV2.execVal3Request request) {
-            return base.Channel.execVal3Async(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.execVal3(request));
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -413,7 +414,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.setProjectAsModifiedResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.setProjectAsModifiedAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.setProjectAsModifiedRequest request) {
-            return base.Channel.setProjectAsModifiedAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.setProjectAsModified(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.setProjectAsModifiedResponse> setProjectAsModifiedAsync(int sessionId, string prjName) {
@@ -440,7 +441,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.setCurrentInstructionResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.setCurrentInstructionAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.setCurrentInstructionRequest request) {
-            return base.Channel.setCurrentInstructionAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.setCurrentInstruction(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.setCurrentInstructionResponse> setCurrentInstructionAsync(int sessionId, string taskName, string createdBy, bool resetMotion, Zenrolia.Robotics.Soap.Proxies.ServerV2.SoapProgramLine line) {
@@ -469,7 +470,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.replaceLineResponse> replaceLineAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.replaceLineRequest request) {
-            return base.Channel.replaceLineAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.replaceLine(request));
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -488,7 +489,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.readIosResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.readIosAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.readIosRequest request) {
-            return base.Channel.readIosAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.readIos(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.readIosResponse> readIosAsync(int sessionId, string[] ios, bool xgetDescription) {
@@ -515,7 +516,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.writeIosResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.writeIosAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.writeIosRequest request) {
-            return base.Channel.writeIosAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.writeIos(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.writeIosResponse> writeIosAsync(int sessionId, string[] ios, System.Nullable<double>[] values) {
@@ -542,7 +543,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.lockIosResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.lockIosAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.lockIosRequest request) {
-            return base.Channel.lockIosAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.lockIos(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.lockIosResponse> lockIosAsync(int sessionId, string[] ios, System.Nullable<double>[] values) {
@@ -569,7 +570,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.unlockIosResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.unlockIosAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.unlockIosRequest request) {
-            return base.Channel.unlockIosAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.unlockIos(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.unlockIosResponse> unlockIosAsync(int sessionId, string[] ios, bool xgetDescription) {
@@ -594,7 +595,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.lockAllIosResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.lockAllIosAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.lockAllIosRequest request) {
-            return base.Channel.lockAllIosAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.lockAllIos(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.lockAllIosResponse> lockAllIosAsync(int sessionId) {
@@ -617,7 +618,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.lockAllIosResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.unlockAllIosAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.unlockAllIosRequest request) {
-            return base.Channel.unlockAllIosAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.unlockAllIos(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.lockAllIosResponse> unlockAllIosAsync(int sessionId) {
@@ -640,7 +641,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getAllPhysicalIosResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.getAllPhysicalIosAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.getAllPhysicalIosRequest request) {
-            return base.Channel.getAllPhysicalIosAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getAllPhysicalIos(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getAllPhysicalIosResponse> getAllPhysicalIosAsync(int sessionId) {
@@ -664,7 +665,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getRobotDhParametersResponse> getRobotDhParametersAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.getRobotDhParametersRequest request) {
-            return base.Channel.getRobotDhParametersAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getRobotDhParameters(request));
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -682,7 +683,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getProjectResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.getProjectAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.getProjectRequest request) {
-            return base.Channel.getProjectAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.getProject(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.getProjectResponse> getProjectAsync(int sessionId, string name) {
@@ -706,7 +707,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.loadProjectAsyncResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.loadProjectAsyncAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.loadProjectAsyncRequest request) {
-            return base.Channel.loadProjectAsyncAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.loadProjectAsync(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.loadProjectAsyncResponse> loadProjectAsyncAsync(int sessionId, string applicationPath) {
@@ -730,7 +731,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.startApplicationResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.startApplicationAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.startApplicationRequest request) {
-            return base.Channel.startApplicationAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.startApplication(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.startApplicationResponse> startApplicationAsync(int sessionId, string applicationPath) {
@@ -753,7 +754,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.stopApplicationResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.stopApplicationAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.stopApplicationRequest request) {
-            return base.Channel.stopApplicationAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.stopApplication(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.stopApplicationResponse> stopApplicationAsync(int sessionId) {
@@ -775,7 +776,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.stopAndUnloadAllResponse> Zenrolia.Robotics.Soap.Proxies.ServerV2.CS8ServerV2PortType.stopAndUnloadAllAsync(Zenrolia.Robotics.Soap.Proxies.ServerV2.stopAndUnloadAllRequest request) {
-            return base.Channel.stopAndUnloadAllAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.stopAndUnloadAll(request));
         }
         
         public System.Threading.Tasks.Task<Zenrolia.Robotics.Soap.Proxies.ServerV2.stopAndUnloadAllResponse> stopAndUnloadAllAsync(int sessionId) {

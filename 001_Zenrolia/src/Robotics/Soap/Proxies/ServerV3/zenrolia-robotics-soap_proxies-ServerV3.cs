@@ -20,6 +20,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
     }
 
 
+    // The task variants run the synchronous operation: Mono's channel does not read message contracts in task-based operations.
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class CS8ServerV3PortTypeClient : System.ServiceModel.ClientBase<CS8ServerV3PortType>, CS8ServerV3PortType {
@@ -59,7 +60,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         }
         
         public System.Threading.Tasks.Task<forwardKinResponse> forwardKinAsync(forwardKinRequest request) {
-            return base.Channel.forwardKinAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.forwardKin(request));
         }
 
 
@@ -83,7 +84,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         }
         
         public System.Threading.Tasks.Task<reverseKinResponse> reverseKinAsync(reverseKinRequest request) {
-            return base.Channel.reverseKinAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.reverseKin(request));
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -103,7 +104,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         }
         
         public System.Threading.Tasks.Task<moveJJResponse> moveJJAsync(moveJJRequest request) {
-            return base.Channel.moveJJAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.moveJJ(request));
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -123,7 +124,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         }
         
         public System.Threading.Tasks.Task<moveJJResponse> moveJCAsync(moveJCRequest request) {
-            return base.Channel.moveJCAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.moveJC(request));
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -143,7 +144,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         }
         
         public System.Threading.Tasks.Task<moveJJResponse> moveLAsync(moveLRequest request) {
-            return base.Channel.moveLAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.moveL(request));
         }
 
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -164,7 +165,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         }
         
         public System.Threading.Tasks.Task<moveJJResponse> moveCAsync(moveCRequest request) {
-            return base.Channel.moveCAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.moveC(request));
         }
 
 
@@ -182,7 +183,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<resetMotionResponse> CS8ServerV3PortType.resetMotionAsync(resetMotionRequest request) {
-            return base.Channel.resetMotionAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.resetMotion(request));
         }
         
         public System.Threading.Tasks.Task<resetMotionResponse> resetMotionAsync(int sessionId) {
@@ -207,7 +208,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<resetMotionResponse> CS8ServerV3PortType.stopMotionAsync(stopMotionRequest request) {
-            return base.Channel.stopMotionAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.stopMotion(request));
         }
         
         public System.Threading.Tasks.Task<resetMotionResponse> stopMotionAsync(int sessionId) {
@@ -232,7 +233,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<resetMotionResponse> CS8ServerV3PortType.restartMotionAsync(restartMotionRequest request) {
-            return base.Channel.restartMotionAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.restartMotion(request));
         }
         
         public System.Threading.Tasks.Task<resetMotionResponse> restartMotionAsync(int sessionId) {
@@ -261,7 +262,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
             CS8ServerV3PortType.setSchedulingModeAsync
             (setSchedulingModeRequest request)
         {
-            return base.Channel.setSchedulingModeAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.setSchedulingMode(request));
         }
         
         public System.Threading.Tasks.Task<setSchedulingModeResponse>
@@ -293,7 +294,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         }
         
         public System.Threading.Tasks.Task<schedulerRefreshTimeResponse> schedulerRefreshTimeAsync(schedulerRefreshTimeRequest request) {
-            return base.Channel.schedulerRefreshTimeAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.schedulerRefreshTime(request));
         }
 
 
@@ -312,7 +313,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         }
         
         public System.Threading.Tasks.Task<schedulerRefreshResponse> schedulerRefreshAsync(schedulerRefreshRequest request) {
-            return base.Channel.schedulerRefreshAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.schedulerRefresh(request));
         }
 
 
@@ -331,7 +332,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV3 {
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         System.Threading.Tasks.Task<setPowerResponse> CS8ServerV3PortType.setPowerAsync(setPowerRequest request) {
-            return base.Channel.setPowerAsync(request);
+            return System.Threading.Tasks.Task.Run(() => base.Channel.setPower(request));
         }
         
         public System.Threading.Tasks.Task<setPowerResponse> setPowerAsync(int sessionId, bool power) {
