@@ -7,7 +7,7 @@ using System.Xml.Schema;
 /// Lazily built XML schemas for the three application file versions. The caches are plain static
 /// fields with no locking, so concurrent first access may read a schema more than once.
 /// </summary>
-internal static class DNT
+internal static class ZenroliaXmlConstants
 {
     /// <summary>
     /// Namespace for application
@@ -21,6 +21,18 @@ internal static class DNT
     /// Namespace for articular solution
     /// </summary>
     internal static readonly XNamespace NamespaceArs = "urn:stubli-robotics-com:val3:ars:16v4";
+    /// <summary>
+    /// Namespace of the application file, format 0
+    /// </summary>
+    internal static readonly XNamespace nsVersion1 = "urn:zenrolia:val3:application:v1";
+    /// <summary>
+    /// Namespace of the application file, format 1
+    /// </summary>
+    internal static readonly XNamespace nsVersion2 = "urn:zenrolia:val3:application:v2";
+    /// <summary>
+    /// Namespace of the application file, format 2
+    /// </summary>
+    internal static readonly XNamespace nsVersion3 = NamespaceApplication;
 
     /// <summary>
     /// Get the xml schema set of VAP3 version 1

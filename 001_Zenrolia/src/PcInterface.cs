@@ -1,3 +1,7 @@
+using Zenrolia.Sp1;
+using Zenrolia.Robotics.Framework.Supervisor;
+using Zenrolia.Robotics.Sp1;
+
 /// <summary>
 /// Holds the raw byte buffer exchanged with the PC; every frame property below wraps this same
 /// array, so the frames all read and write one shared block of bytes.
@@ -19,10 +23,10 @@ internal class PcInterface
         /// The command is read from byte 0 of the buffer, so it reflects whatever was last written
         /// there.
         /// </summary>
-        public PcCommand command
+        public ByteCode command
         {
             get               
-            {return (PcCommand)buffer[0];}
+            {return (ByteCode)buffer[0];}
         }
 
         public TimeoutFrame timeout
@@ -35,19 +39,19 @@ internal class PcInterface
             }
         }
         
-        public LedFrame led
+        public HTLed led
         {
             get
             {
-                return new LedFrame(buffer);
+                return new HTLed(buffer);
             }
         }
         
-        public BellFrame bell
+        public DeadManDuration bell
         {
             get            
             {
-                return new BellFrame(buffer);
+                return new DeadManDuration(buffer);
             }
         }
         
@@ -75,27 +79,27 @@ internal class PcInterface
             }
         }
         
-        public CursorAttributesFrame cursorAttributes
+        public CursorAttributeCmd cursorAttributes
         {
             get
             {
-                return new CursorAttributesFrame(buffer);
+                return new CursorAttributeCmd(buffer);
             }
         }    
         
-        public CursorPositionFrame cursorPosition
+        public CursorStatusCmd cursorPosition
         {
             get
             {
-                return new CursorPositionFrame(buffer);
+                return new CursorStatusCmd(buffer);
             }
         }    
               
-        public StatusFrame status
+        public HTStatus status
         {
             get
             {         
-                return new StatusFrame(buffer);
+                return new HTStatus(buffer);
             }
         }                                   
     }

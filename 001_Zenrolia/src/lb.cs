@@ -10,12 +10,13 @@ using Zenrolia.Robotics.Controller;
 using Zenrolia.Robotics.Language;
 using Zenrolia.Robotics.Language.Serialization;
 using Zenrolia.Robotics.Language.Types;
+using Zenrolia.Robotics.Versions;
 
 /// <summary>
 /// Compatibility for one controller version: its file names, language types, collection types and
 /// template creation.
 /// </summary>
-internal class lb : kz
+internal class ControllerCompatibilityV6 : CompatibilityV5p1
 {
     protected const string ControllerConfigFileName = "controller.cfx";
 
@@ -33,7 +34,7 @@ internal class lb : kz
         }
     }
 
-    public lb(Version version)
+    public ControllerCompatibilityV6(Version version)
     {
         m_version = version;
     }
@@ -114,7 +115,9 @@ internal class lb : kz
     public override string DetectControllerVersion(IFileManager fileManager, string path)
     {
         string result = string.Empty;
-        string filePath = fileManager.pathFormatter.combine(path, lx.com(44145));
+        // The controller at path keeps the file in its user configurations, where
+        // createControllerTemplate writes it through SrcVersion.CreateVal3Version.
+        string filePath = fileManager.pathFormatter.combine(new Partitions(fileManager, path).usrConfigs, lx.com(44145));
         if (fileManager.fileExist(filePath))
         {
             try

@@ -55,7 +55,7 @@ namespace Zenrolia.Sp1
         {
             if (x_info == null)
                 throw new ArgumentNullException("info");
-            this.failedCode = (ConnectFailedCode) x_info.GetValue("ConnectFailedException", typeof(ConnectFailedCode));
+            this.failedCode = (ConnectFailedCode) x_info.GetValue("code", typeof(ConnectFailedCode));
         }
 
         [SecurityPermission(SecurityAction.LinkDemand, Flags=SecurityPermissionFlag.SerializationFormatter)]

@@ -140,7 +140,8 @@ namespace Zenrolia.Sp1
         UNKNOWN_EVENT = 0,
         READ_EVENT_ERROR = 1,
         DISCONNECT_EVENT = 2,
-        DISCONNECT_CMD = 3
+        DISCONNECT_CMD = 3,
+        USER_REQUEST = 4
     }
 
     /// <summary>
@@ -150,7 +151,9 @@ namespace Zenrolia.Sp1
     {
         DISCONNECT = 0,
         CONNECT_OPTION_CONTROLLER = 1,
-        CONNECT_DONGLE = 2
+        CONNECT_DONGLE = 2,
+        CONNECT = 3,
+        CONNECT_ENCRYPTED = 4
     }
 
     /// <summary>
@@ -244,6 +247,7 @@ namespace Zenrolia.Sp1
         /// a sequence.
         /// </summary>
         NONE = 0x0fff,    //Invalid Mode
+        UNKNOWN = NONE,
         REMOTE = 0x0065,
         LOCAL = 0x0124 ,
         MANUAL = 0x0864,
@@ -340,6 +344,11 @@ namespace Zenrolia.Sp1
         ID_MINI_JOG_SELM = 0x56,
         ID_MINI_JOG_SELP = 0x55,
         ID_MINI_JOG_MINUS = 0x54,
-        ID_MINI_JOG_PLUS = 0x53
+        ID_MINI_JOG_PLUS = 0x53,
+        // the plain arrow keys' codes are not in the code: these follow the last known code
+        ID_LEFT = 0x57,
+        ID_RIGHT = 0x58,
+        ID_UP = 0x59,
+        ID_DOWN = 0x5a
     }
 }

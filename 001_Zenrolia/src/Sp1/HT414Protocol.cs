@@ -11,6 +11,7 @@ using System.Reactive.Subjects;
 using System.Reactive.Linq;
 using System.Reactive.Concurrency;
 using Zenrolia.Robotics.Sp1;
+using Zenrolia.Robotics.Framework.Supervisor;
 using System.Globalization;
 using Splat;
 
@@ -56,7 +57,7 @@ namespace Zenrolia.Sp1
             get
             {
                 WorkingMode ret = WorkingMode.UNKNOWN;
-                bg input = null;
+                DeadMan input = null;
 
                 if (link != null)
                 {
@@ -83,7 +84,7 @@ namespace Zenrolia.Sp1
             }
             set
             {
-                bg input = null;
+                DeadMan input = null;
 
                 if (link != null)
                 {
@@ -721,7 +722,14 @@ namespace Zenrolia.Sp1
                     NoDelay = true
                 };
 
-                tcpClient.Connect(address, port);
+                try
+                {
+                    tcpClient.Connect(address, port);
+                }
+                catch (SocketException)
+                {
+                    return Result.ERROR;
+                }
 
                 link = new bu(tcpClient.GetStream(), address, port, options == ConnectionOptions.BACKGROUND_COMMUNICATION);
                 link.csb += OnCommandReceived;
@@ -751,11 +759,11 @@ namespace Zenrolia.Sp1
                 case Command.LED:
                     {
                         // retrieve the corresponding led
-                        Led led = Leds[((bm)e.data).id];
-                        switch (((bm)e.data).actionLed)
+                        Led led = Leds[((HTLed)e.data).id];
+                        switch (((HTLed)e.data).actionLed)
                         {
                             // off
-                            case bm.bo.OFF:
+                            case HTLed.LedAction.Off:
                                 {
                                     led.flash = false;
                                     led.on = false;
@@ -763,7 +771,7 @@ namespace Zenrolia.Sp1
                                 break;
 
                             // on
-                            case bm.bo.ON:
+                            case HTLed.LedAction.On:
                                 {
                                     led.flash = false;
                                     led.on = true;
@@ -771,24 +779,24 @@ namespace Zenrolia.Sp1
                                 break;
 
                             // flash
-                            case bm.bo.FLASH:
+                            case HTLed.LedAction.Blink:
                                 {
                                     led.flash = true;
                                 }
                                 break;
                         }
 
-                        switch (((bm)e.data).colorLed)
+                        switch (((HTLed)e.data).colorLed)
                         {
                             // red
-                            case bm.bn.RED: { led.color = LedColor.RED; } break;
+                            case HTLed.LedColor.Red: { led.color = LedColor.RED; } break;
 
                             // green
-                            case bm.bn.GREEN: { led.color = LedColor.GREEN; } break;
+                            case HTLed.LedColor.Green: { led.color = LedColor.GREEN; } break;
                         }
 
                         // store the num lock state 
-                        if (((bm)e.data).id == HT414_LED.NUM)
+                        if (((HTLed)e.data).id == HT414_LED.NUM)
                         {
                             numLockOn = led.on;
                         }
@@ -813,7 +821,7 @@ namespace Zenrolia.Sp1
                     {
                         if (bell != null)
                         {
-                            bell(this, new BellEventArgs(((bj)e.data).Duration));
+                            bell(this, new BellEventArgs(((DeadManDuration)e.data).Duration));
                         }
                     }
                     break;
@@ -822,7 +830,7 @@ namespace Zenrolia.Sp1
                     {
                         if (utf8Text != null)
                         {
-                            utf8Text(this, new TextEventArgs(Encoding.UTF8.GetString(((bq)e.data).Text)));
+                            utf8Text(this, new TextEventArgs(Encoding.UTF8.GetString(((TextFrame)e.data).Text)));
                         }
                     }
                     break;
@@ -831,7 +839,7 @@ namespace Zenrolia.Sp1
                     {
                         if (utf8TextXY != null)
                         {
-                            utf8TextXY(this, new TextXYEventArgs(((bs)e.data).column, ((bs)e.data).line, Encoding.UTF8.GetString(((bs)e.data).text)));
+                            utf8TextXY(this, new TextXYEventArgs(((TextXYFrame)e.data).column, ((TextXYFrame)e.data).line, Encoding.UTF8.GetString(((TextXYFrame)e.data).text)));
                         }
                     }
                     break;
@@ -840,7 +848,7 @@ namespace Zenrolia.Sp1
                     {
                         if (text != null)
                         {
-                            text(this, new TextEventArgs(((bq)e.data).SText));
+                            text(this, new TextEventArgs(((TextFrame)e.data).SText));
                         }
                     }
                     break;
@@ -849,7 +857,7 @@ namespace Zenrolia.Sp1
                     {
                         if (textXY != null)
                         {
-                            textXY(this, new TextXYEventArgs(((bs)e.data).column, ((bs)e.data).line, ((bs)e.data).sText));
+                            textXY(this, new TextXYEventArgs(((TextXYFrame)e.data).column, ((TextXYFrame)e.data).line, ((TextXYFrame)e.data).sText));
                         }
                     }
                     break;
@@ -858,7 +866,7 @@ namespace Zenrolia.Sp1
                     {
                         if (textAttribute != null)
                         {
-                            textAttribute(this, new TextAttributeEventArgs(((br)e.data).attributes));
+                            textAttribute(this, new TextAttributeEventArgs(((TextAttributesFrame)e.data).attributes));
                         }
                     }
                     break;
@@ -867,7 +875,7 @@ namespace Zenrolia.Sp1
                     {
                         if (cursorAttribute != null)
                         {
-                            cursorAttribute(this, new CursorAttributeEventArgs(((bk)e.data).Attributes));
+                            cursorAttribute(this, new CursorAttributeEventArgs(((CursorAttributeCmd)e.data).Attributes));
                         }
                     }
                     break;
@@ -876,7 +884,7 @@ namespace Zenrolia.Sp1
                     {
                         if (cursorPositionChanged != null)
                         {
-                            cursorPositionChanged(this, new CursorPositionChangedEventArgs(((bl)e.data).Column, ((bl)e.data).Line));
+                            cursorPositionChanged(this, new CursorPositionChangedEventArgs(((CursorStatusCmd)e.data).Column, ((CursorStatusCmd)e.data).Line));
                         }
                     }
                     break;

@@ -38,25 +38,25 @@ namespace Zenrolia.Sp1
             m_leds = new Dictionary<HT414_LED, Led>();
             // Dictionary.Add throws ArgumentException on a repeated key, so each enum value may
             // appear only once in this list.
-            m_leds.Add(HT414_LED.WM_REMOTE, new Led(10257));
-            m_leds.Add(HT414_LED.WM_LOCAL, new Led(10248));
-            m_leds.Add(HT414_LED.WM_MANUAL, new Led(10240));
-            m_leds.Add(HT414_LED.WM_TEST, new Led(11259));
-            m_leds.Add(HT414_LED.JOINT, new Led(11248));
-            m_leds.Add(HT414_LED.WORLD, new Led(11243));
-            m_leds.Add(HT414_LED.TOOL, new Led(11234));
-            m_leds.Add(HT414_LED.USER, new Led(11226));
-            m_leds.Add(HT414_LED.MINI_JOG, new Led(11213));
-            m_leds.Add(HT414_LED.LED_1, new Led(11205));
-            m_leds.Add(HT414_LED.LED_2, new Led(11206));
-            m_leds.Add(HT414_LED.LED_3, new Led(11203));
-            m_leds.Add(HT414_LED.LED_4, new Led(11196));
-            m_leds.Add(HT414_LED.LED_5, new Led(11193));
-            m_leds.Add(HT414_LED.LED_6, new Led(11194));
-            m_leds.Add(HT414_LED.RUN_HOLD, new Led(11191));
-            m_leds.Add(HT414_LED.POWER, new Led(11182));
-            m_leds.Add(HT414_LED.RUN, new Led(11172));
-            m_leds.Add(HT414_LED.NUM, new Led(11168));
+            m_leds.Add(HT414_LED.WM_REMOTE, new Led(lx.com(10257)));
+            m_leds.Add(HT414_LED.WM_LOCAL, new Led(lx.com(10248)));
+            m_leds.Add(HT414_LED.WM_MANUAL, new Led(lx.com(10240)));
+            m_leds.Add(HT414_LED.WM_TEST, new Led(lx.com(11259)));
+            m_leds.Add(HT414_LED.JOINT, new Led(lx.com(11248)));
+            m_leds.Add(HT414_LED.WORLD, new Led(lx.com(11243)));
+            m_leds.Add(HT414_LED.TOOL, new Led(lx.com(11234)));
+            m_leds.Add(HT414_LED.USER, new Led(lx.com(11226)));
+            m_leds.Add(HT414_LED.MINI_JOG, new Led(lx.com(11213)));
+            m_leds.Add(HT414_LED.LED_1, new Led(lx.com(11205)));
+            m_leds.Add(HT414_LED.LED_2, new Led(lx.com(11206)));
+            m_leds.Add(HT414_LED.LED_3, new Led(lx.com(11203)));
+            m_leds.Add(HT414_LED.LED_4, new Led(lx.com(11196)));
+            m_leds.Add(HT414_LED.LED_5, new Led(lx.com(11193)));
+            m_leds.Add(HT414_LED.LED_6, new Led(lx.com(11194)));
+            m_leds.Add(HT414_LED.RUN_HOLD, new Led(lx.com(11191)));
+            m_leds.Add(HT414_LED.POWER, new Led(lx.com(11182)));
+            m_leds.Add(HT414_LED.RUN, new Led(lx.com(11172)));
+            m_leds.Add(HT414_LED.NUM, new Led(lx.com(11168)));
 
             //Start a timer for flashing leds.
             m_timer = new Timer();

@@ -270,9 +270,9 @@ namespace Zenrolia.IO.Path
         // Required when this type overrides operator==
         public override int GetHashCode()
         {
-            // Hashes the stored relative path while equality compares node identity and resolved
-            // full path.
-            return m_path.GetHashCode();
+            // Hashes the resolved full path with the formatter's comparer, as Equals compares it.
+            var path = fullPath;
+            return path == null ? 0 : node.pathFormatter.comparer.GetHashCode(path);
         }
 
         /// <summary>

@@ -35,10 +35,10 @@ namespace Zenrolia.IO.Path
         public const string NODE_SEPARATOR = "://";
 
         /// <summary>
-        /// The node group captures the name together with its "://" suffix and needs at least one
-        /// non-colon character at the very start; the path group takes the rest, possibly empty.
+        /// The node group captures the name before "://", at least one non-colon character at the
+        /// very start; the path group takes the rest, possibly empty.
         /// </summary>
-        private static Regex logicalRegex = new Regex(@"(?<node>^[^:]{1,}:\/\/)(?<path>.*)");
+        private static Regex logicalRegex = new Regex(@"(?<node>^[^:]+):\/\/(?<path>.*)");
 
         /// <summary>
         /// Path operations after the node prefix is stripped are delegated to Unix-style rules, so
@@ -110,8 +110,6 @@ namespace Zenrolia.IO.Path
             else
             {
                 var match = logicalRegex.Match(x_path);
-                // The node group already ends in "://", so appending the separator again gives a
-                // doubled suffix in the result.
                 result = match.Success ? match.Groups["node"].Value + NodePathFormatter.NODE_SEPARATOR : string.Empty;
             }
             return result;
@@ -151,8 +149,6 @@ namespace Zenrolia.IO.Path
                 path = match.Groups["path"].Value;
                 var node = match.Groups["node"].Value;
                 var dir = nodePathFormatter.getDirectoryName(path);
-                // The node group already holds "://", so this concatenation yields the text shown
-                // by the code, not a single separator.
                 path = node + ":" + "//" + dir;
             }
             else
@@ -218,8 +214,6 @@ namespace Zenrolia.IO.Path
                 else
                 {
                     path = nodePathFormatter.getParent(path);
-                    // The captured node group includes "://" and the separator constant is
-                    // appended after it.
                     path = string.Format(CultureInfo.InvariantCulture, "{0}{1}{2}", match.Groups["node"], NodePathFormatter.NODE_SEPARATOR, path);
                 }
             }
@@ -287,7 +281,6 @@ namespace Zenrolia.IO.Path
             var match = logicalRegex.Match(x_path);
             if (match.Success)
             {
-                // The father name here keeps the trailing "://" captured by the regex group.
                 fatherNode = match.Groups["node"].Value;
                 x_relativePath = match.Groups["path"].Value;
             }
@@ -308,8 +301,7 @@ namespace Zenrolia.IO.Path
                 throw new ArgumentNullException("x_path");
             }
 
-            // The prefix tested is "." followed by "://", i.e. ".://", despite the summary's "./".
-            return x_path.StartsWith("." + "://");
+            return x_path.StartsWith("." + nodePathFormatter.directorySeparatorChar, StringComparison.Ordinal);
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace Zenrolia.IO.Path
                         p => new XElementItem
                         {
                             name = p.Attribute("name").Value,
-                            path = (string)(x_simulated ? p.getXObject<XAttribute>("sim_path") : p.getXObject<XAttribute>("path"))
+                            path = (string)(x_simulated ? p.getXObject<XAttribute>("@sim_path") : p.getXObject<XAttribute>("@path"))
                         }).ToList();
 
                     foreach (var i in root)

@@ -10,10 +10,10 @@ namespace Zenrolia.IO.Path
 	public class PathResolver : IPathResolver
 	{
 		/// <summary>
-		/// Matches every string because the node prefix group is optional and the relative path
-		/// takes the rest; the prefix form is "#/name/", where the name may itself start with '#'.
+		/// Matches a logical path "name://relative" as NodePath writes it, where the name may
+		/// itself start with '#'; any other path does not match.
 		/// </summary>
-		private static readonly Regex RegexLogicalPath = new Regex(@"^(#/(?<DependantNodePrefix>#?[_a-zA-Z][_a-zA-Z0-9]*)/)?(?<RelativePath>.*)", RegexOptions.Compiled);
+		private static readonly Regex RegexLogicalPath = new Regex(@"^(?<DependantNodePrefix>#?[_a-zA-Z][_a-zA-Z0-9]*)://(?<RelativePath>.*)", RegexOptions.Compiled);
 
 		public const string ComputerNodeName = "#Computer";
 		/// <summary>
@@ -99,8 +99,7 @@ namespace Zenrolia.IO.Path
 			nodePath = null;
 
 			Match m = RegexLogicalPath.Match(path);
-			// Always true with this pattern, so the branches after it are never reached and an
-			// unprefixed path gets an empty node name.
+			// A path without a node prefix is rooted, relative or under the default node.
 			if (m.Success)
 			{
 				string nodeName = m.Groups["DependantNodePrefix"].Value;

@@ -48,9 +48,7 @@ namespace Zenrolia.IO.Path
 			string file = x_path;
 			
 			int index = x_path.LastIndexOf(directorySeparatorChar);
-			// Index 0 is treated as not found, so "/file" is returned whole with its leading
-			// separator.
-			if (index > 0)
+			if (index >= 0)
 				file = x_path.Substring(index + 1);
 
 			return file;
@@ -77,9 +75,9 @@ namespace Zenrolia.IO.Path
 
 			string extension = string.Empty;
 			int index = x_path.LastIndexOf(".", StringComparison.Ordinal);
-			// A leading dot does not count as an extension, so ".bashrc" gives empty, but a dot in
-			// a directory name does, e.g. "a.b/c" gives ".b/c".
-			if (index > 0)
+			// A leading dot does not count as an extension, so ".bashrc" gives empty, and neither
+			// does a dot in a directory name, e.g. "a.b/c" gives empty.
+			if (index > 0 && index > x_path.LastIndexOf(directorySeparatorChar) + 1)
 				extension = x_path.Substring(index);
 
 			return extension;
@@ -93,7 +91,7 @@ namespace Zenrolia.IO.Path
 			string file = path;
 			
 			int index = path.LastIndexOf(directorySeparatorChar);
-			if (index > 0)
+			if (index >= 0)
 				file = path.Substring(index + 1);
 
 			index = file.LastIndexOf(".", StringComparison.Ordinal);
@@ -134,7 +132,7 @@ namespace Zenrolia.IO.Path
 				if (rootIndex != -1)
 				{
 					//Fetch the root of the path view.
-					root = x_path.Substring(0, rootIndex - 1);
+					root = x_path.Substring(0, rootIndex);
 				}
 			}
 

@@ -682,7 +682,7 @@ namespace Zenrolia.Robotics.Collections
                         DataSerializationContextV2 dataSerializationContextV2 = (DataSerializationContextV2)x_context;
                         dataSerializationContextV2.current.Add(new object[]
                         {
-                            new XAttribute("xmlns" + DataSerializationContextV2.RPDATA, "http://www.zenrolia.com/robotics/RPDATA/2011"),
+                            new XAttribute(XNamespace.Xmlns + DataSerializationContextV2.RPDATA, "http://www.zenrolia.com/robotics/RPDATA/2011"),
                             new XAttribute("type", this.type.Name),
                             new XAttribute("dimension", ValueHelper.ListToString<int>(this.dimensions, ' ', (int size) => {
                                 return size.ToString(CultureInfo.InvariantCulture); 
@@ -803,11 +803,8 @@ namespace Zenrolia.Robotics.Collections
             this.OnPropertyChanged(new PropertyChangedEventArgs("Count"));
             this.OnPropertyChanged(new PropertyChangedEventArgs("ItemArray"));
             this.onCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-            // The removed values are destroyed only after the Reset notification.
-            foreach (Value value in x_values)
-            {
-                value.Destroy();
-            }
+            // The removed values are unhooked and destroyed only after the Reset notification.
+            DestroyValues(x_values);
         }
         int IList<Value>.IndexOf(Value item)
         {
@@ -860,8 +857,8 @@ namespace Zenrolia.Robotics.Collections
         }
         int IList.Add(object value)
         {
-            // The base Add always throws NotSupportedException, so this path never adds.
-            this.Add((Value)value);
+            // Appends like ICollection<Value>.Add, which keeps the array one-dimensional only.
+            this.insert(this.m_values.Length, (Value)value);
             return this.flatIndexOf((Value)value);
         }
         void IList.Clear()

@@ -14,6 +14,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using Zenrolia.ComponentModel;
 using Zenrolia.Robotics.Language;
@@ -21,12 +22,13 @@ using Zenrolia.Robotics.Language.Serialization;
 using Zenrolia.Robotics.Language.Types;
 using Zenrolia.Robotics.Language.Values;
 using Zenrolia.Collections;
+using Zenrolia.Robotics.Properties;
 
 namespace Zenrolia.Robotics.Collections
 {
 	[Serializable]
 	[DebuggerDisplay("Count = {Count}, Type = {type.Name}")]
-	[DebuggerTypeProxy(typeof(CollectionDebugVue))]
+	[DebuggerTypeProxy(typeof(AtlasStudio.ViewModels.JointsCollectionDebuggerProxy))]
 	public abstract class Collection : ICollection<Value>, INotifyCollectionItemChanged, INotifyCollectionChanged, INotifyPropertyChanged, INotifyPropertyChanging, IDestroyable, ICloneable, IDisposable
 	{
 		#region Fields
@@ -139,7 +141,7 @@ namespace Zenrolia.Robotics.Collections
 			{
 				if (v.Type != x_type)
 				{
-					throw new NotSupportedException(String.Format(CultureInfo.InvariantCulture, Resources.REXC_BAD_DATA_TYPE, v.Type.Name, x_type.Name));
+					throw new NotSupportedException(string.Format(CultureInfo.InvariantCulture, Resources.REXC_BAD_DATA_TYPE, v.Type.Name, x_type.Name));
 				}
 				// Subscribes to the value so that later IsModified changes adjust the modified
 				// count.
@@ -269,7 +271,7 @@ namespace Zenrolia.Robotics.Collections
 		{
 			if (x_value.Type != this.type)
 			{
-				throw new NotSupportedException(String.Format(CultureInfo.InvariantCulture, Resources.REXC_BAD_DATA_TYPE, x_value.Type.Name, this.type.Name));
+				throw new NotSupportedException(string.Format(CultureInfo.InvariantCulture, Resources.REXC_BAD_DATA_TYPE, x_value.Type.Name, this.type.Name));
 			}
 		}
 
@@ -513,14 +515,39 @@ namespace Zenrolia.Robotics.Collections
 				for (var i = 0; i < delegates.Length; i++)
 				{
 					NotifyCollectionChangedEventHandler tmp = (NotifyCollectionChangedEventHandler)delegates[i];
-					if (tmp.Target is System.Windows.Data.CollectionView)
+					if (isCollectionView(tmp.Target))
 					{
-						((System.Windows.Data.CollectionView)tmp.Target).Refresh();
+						refreshCollectionView(tmp.Target);
 						continue;
 					}
 					tmp(this, x_e);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Tests the listener's class by name, so that no WPF type is loaded where WPF is absent.
+		/// </summary>
+		private static bool isCollectionView(object x_target)
+		{
+			for (Type type = x_target?.GetType(); type != null; type = type.BaseType)
+			{
+				if (type.FullName == "System.Windows.Data.CollectionView")
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// The only mention of the WPF CollectionView, kept apart so that the methods every change
+		/// runs through do not need WPF to be compiled.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private static void refreshCollectionView(object x_target)
+		{
+			((System.Windows.Data.CollectionView)x_target).Refresh();
 		}
 		#endregion
 

@@ -80,7 +80,8 @@ namespace Zenrolia.Robotics.Collections
         }
 
         /// <summary>
-        /// True if the content of the collection has the same father.
+        /// True if the content of the collection has the same father. Its change is raised under
+        /// the one name lx.com(24133), which the collections listen for.
         /// </summary>
         /// <value>
         ///     <c>true</c> if  the content of the collection has the same father, otherwise <c>false</c>.
@@ -141,7 +142,7 @@ namespace Zenrolia.Robotics.Collections
             this.cachedCount = this.collection.Count;
             // Raise event
             if (oldState != isUniqueFather)
-                this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(lx.com(24122)));
+                this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(lx.com(24133)));
         }
 
         /// <summary>
@@ -158,7 +159,7 @@ namespace Zenrolia.Robotics.Collections
             this.cachedCount = this.collection.Count;
             // Raise event
             if (oldState != isUniqueFather)
-                this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(lx.com(24088)));
+                this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(lx.com(24133)));
         }
 
         /// <summary>
@@ -178,7 +179,7 @@ namespace Zenrolia.Robotics.Collections
             this.cachedCount = this.collection.Count;
             // Raise event
             if (oldState != isUniqueFather)
-                this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(lx.com(24107)));
+                this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(lx.com(24133)));
         }
 
         /// <summary>
@@ -199,7 +200,7 @@ namespace Zenrolia.Robotics.Collections
             this.cachedCount = this.collection.Count;
             // Raise event
             if (oldState != isUniqueFather)
-                this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(lx.com(24073)));
+                this.PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(lx.com(24133)));
         }
         #endregion
 

@@ -296,10 +296,9 @@ namespace Zenrolia.Robotics.Collections
 		/// </summary>
 		private void Uniquefather_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
 		{
-			UniqueFatherManagement ufm = (UniqueFatherManagement)sender;
 			// Only a change of the uniqueness flag is forwarded, under this collection's own
 			// property name.
-			if (e.PropertyName == PropertyHelper.ExtractPropertyName(() => ufm.isUniqueFather))
+			if (e.PropertyName == lx.com(24133))
             {
                 string propertyName = PropertyHelper.ExtractPropertyName(() => this.IsUniqueFather);
                 OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(propertyName));
@@ -347,7 +346,7 @@ namespace Zenrolia.Robotics.Collections
 				return true;
 			// A value from another application is relevant only when a library of this application
 			// maps its source.
-			ValueIdentifier similar = application.libraries.getValueIdentifierBySource(identifier.Application);
+			ValueIdentifier similar = application.libraries.getValueIdentifierBySource(identifier);
 			return similar != null;
 		}
 	}

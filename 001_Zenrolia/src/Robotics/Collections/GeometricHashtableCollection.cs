@@ -11,6 +11,8 @@ using System.Linq;
 
 namespace Zenrolia.Robotics.Collections
 {
+    using lx = HiddenStrings;
+
     /// <summary>
     /// Represents the heterogeneous collection of items associated with unique, string-type keys that allows fast
     /// searching and direct fast access with keys, and you can directly search or get access to the keys, values or items.
@@ -27,7 +29,7 @@ namespace Zenrolia.Robotics.Collections
         [NonSerialized]
         Father fatherVal;
         [NonSerialized]
-        GeometricCollectionHelper geometricHelper;
+        UniqueFatherManagement geometricHelper;
 
         #endregion Member Variables
 
@@ -44,7 +46,7 @@ namespace Zenrolia.Robotics.Collections
             fatherVal = x_father;
             // Existing dictionary values are treated as Child items, so the helper's uniqueness
             // cache starts out matching the initial content.
-            geometricHelper = new GeometricCollectionHelper( this, dictionary.Values.Cast<Child>() );
+            geometricHelper = new UniqueFatherManagement( this, dictionary.Values.Cast<Child>() );
             geometricHelper.PropertyChanged += geometricHelper_PropertyChanged;
         }
 
@@ -89,7 +91,7 @@ namespace Zenrolia.Robotics.Collections
 
         void geometricHelper_PropertyChanged( object sender, System.ComponentModel.PropertyChangedEventArgs e )
         {
-            if( e.PropertyName == PropertyHelper.ExtractPropertyName( () => ((GeometricCollectionHelper)sender).isUniqueFather ) )
+            if( e.PropertyName == global::lx.com( 24133 ) )
             {
                 string propertyName = PropertyHelper.ExtractPropertyName( () => IsUniqueFather );
                 OnPropertyChanged( new System.ComponentModel.PropertyChangedEventArgs( propertyName ) );
@@ -101,19 +103,19 @@ namespace Zenrolia.Robotics.Collections
             switch( e.Action )
             {
                 case NotifyCollectionChangedAction.Add:
-                    geometricHelper.Added( e.NewItems.Cast<Child>().ToArray() );
+                    geometricHelper.SetFathers( e.NewItems.Cast<Child>().ToArray() );
                     // Each action first updates the helper's cache, then falls through to the Move
                     // block so the shared father is re-derived from the current items after every
                     // change.
                     goto case NotifyCollectionChangedAction.Move;
                 case NotifyCollectionChangedAction.Remove:
-                    geometricHelper.Removed( e.OldItems.Cast<Child>().ToArray() );
+                    geometricHelper.RemoveFathers( e.OldItems.Cast<Child>().ToArray() );
                     goto case NotifyCollectionChangedAction.Move;
                 case NotifyCollectionChangedAction.Replace:
-                    geometricHelper.Replaced( e.OldItems.Cast<Child>().ToArray(), e.NewItems.Cast<Child>().ToArray() );
+                    geometricHelper.ReplaceFather( e.OldItems.Cast<Child>().ToArray(), e.NewItems.Cast<Child>().ToArray() );
                     goto case NotifyCollectionChangedAction.Move;
                 case NotifyCollectionChangedAction.Reset:
-                    geometricHelper.Reset( this.Cast<Child>().ToArray() );
+                    geometricHelper.SetReset( this.Cast<Child>().ToArray() );
                     goto case NotifyCollectionChangedAction.Move;
                 case NotifyCollectionChangedAction.Move:
                     // On an empty collection the father is left as it was, since there is no item
@@ -168,7 +170,7 @@ namespace Zenrolia.Robotics.Collections
                 FatherChangedEventArgs args = (FatherChangedEventArgs)e.information;
                 // The old father and its id from the event args let the helper move this child out
                 // of its previous group without a full rescan.
-                geometricHelper.CacheUpdated( child, args.oldFather, args.oldFatherId );
+                geometricHelper.UpdateFather( child, args.oldFather, args.oldFatherId );
                 /* setting child father is no more available in _father_ collection */
                 if( geometricHelper.isUniqueFather == false
                     && fatherVal != null )
@@ -248,7 +250,7 @@ namespace Zenrolia.Robotics.Collections
 
                 // A full reset recomputes whether all items now share one father, since only some
                 // of the children may have been reassigned.
-                geometricHelper.Reset( this.Cast<Child>().ToArray() );
+                geometricHelper.SetReset( this.Cast<Child>().ToArray() );
                 // The given father becomes the collection father only when it now applies to every
                 // item; otherwise the father is null.
                 fatherVal = IsUniqueFather ? father : null;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Zenrolia.Robotics.Versions;
 
 namespace Zenrolia.Robotics.Controller
 {
@@ -65,24 +66,24 @@ namespace Zenrolia.Robotics.Controller
         /// </summary>
         public static IEnumerable<IControllerCompatibility> GetCompatibilities()
         {
-            return new ControllerCompatibilityV0[]
+            return new Controllers.V0V1.ControllerCompatibility[]
             {
-                new ControllerCompatibilityV0(),
-                new ControllerCompatibilityV1(),
-                new ControllerCompatibilityV1_1(),
-                new ControllerCompatibilityV2(),
-                new ControllerCompatibilityV3(),
-                new ControllerCompatibilityV3_1(),
+                new Controllers.V0V1.ControllerCompatibility(),
+                new Controllers.V2.ControllerCompatibility(),
+                new Controllers.V2_1.ControllerCompatibility(),
+                new CompatibilityV1p2(),
+                new CompatibilityV3(),
+                new CompatibilityV3p1(),
                 new ControllerCompatibilityV4(),
-                new ControllerCompatibilityV4_1(),
-                new ControllerCompatibilityV4_2(),
-                new ControllerCompatibilityV5(),
-                new ControllerCompatibilityV5_1(),
+                new ControllerCompatibilityV4p1(),
+                new CompatibilityV4p2(),
+                new CompatibilityV5(),
+                new CompatibilityV5p1(),
                 new ControllerCompatibilityV6(new Version(6, 0)),
                 new ControllerCompatibilityV6(new Version(7, 0)),
                 new ControllerCompatibilityV6(new Version(8, 0)),
                 new ControllerCompatibilityV9()
-            }.Concat<ControllerCompatibilityV0>(Enumerable.Range(10, 2).Select(major => new ControllerCompatibility(new Version(major, 0))));
+            }.Concat<Controllers.V0V1.ControllerCompatibility>(Enumerable.Range(10, 2).Select(major => new ControllerCompatibility(new Version(major, 0))));
         }
 
         /// <summary>

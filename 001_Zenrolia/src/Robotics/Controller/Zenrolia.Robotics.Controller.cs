@@ -235,9 +235,9 @@ namespace Zenrolia.Robotics.Controller
 			{
 				if (value != m_arm)
 				{
-					// Only arms of type jv own a lifetime; other arm types are swapped without
+					// Only arms of type ArmBase own a lifetime; other arm types are swapped without
 					// cleanup.
-					jv previousArm = m_arm as jv;
+					Arms.ArmBase previousArm = m_arm as Arms.ArmBase;
 					if (previousArm != null)
 					{
 						previousArm.LifetimeDefinition.Terminate();
@@ -286,6 +286,18 @@ namespace Zenrolia.Robotics.Controller
 			}
 		}
 
+		/// <summary>
+		/// Registers the add-on service that every controller reads, unless a host registered its
+		/// own first.
+		/// </summary>
+		static ControllerFile()
+		{
+			if (Locator.Current.GetService<IAddonService>() == null)
+			{
+				Locator.CurrentMutable.RegisterConstant<IAddonService>(new AddonService());
+			}
+		}
+
 		internal ControllerFile(Lifetime parentLifetime, Partitions partitions, ControllerVersion version, Arms.IArm arm, VALApplicationFactory applicationFactory)
 			: this(parentLifetime, partitions, version, arm)
 		{
@@ -311,8 +323,8 @@ namespace Zenrolia.Robotics.Controller
 			m_partitions = partitions;
 			m_base = RootExtension.CreateBase(this);
 			m_flange = RootExtension.CreateFlange(this, version.compatibility);
-			// Resolved from the Splat locator at construction, so the service must be registered
-			// before any controller is created.
+			// Resolved from the Splat locator at construction, so a host's own service must be
+			// registered before any controller is created.
 			m_addonService = Locator.Current.GetService<IAddonService>();
 		}
 
@@ -356,7 +368,7 @@ namespace Zenrolia.Robotics.Controller
 
 		private void TerminateArmLifetime()
 		{
-			((jv)m_arm).LifetimeDefinition.Terminate();
+			((Arms.ArmBase)m_arm).LifetimeDefinition.Terminate();
 		}
 	}
 
@@ -392,7 +404,7 @@ namespace Zenrolia.Robotics.Controller
 			}
 		}
 
-		[TypeConverter(typeof(StringConverter))]
+		[TypeConverter(typeof(System.ComponentModel.StringConverter))]
 		public IControllerCompatibility compatibility
 		{
 			get;

@@ -12,6 +12,7 @@ namespace Zenrolia.Robotics.Diagnostics
    using Zenrolia.Robotics.Diagnostics;
 
    using Microsoft.Win32;
+   using RegistryValueOptions = Zenrolia.RegistryValueOptions;
 
    public class ExecutablesSupportInformationCollector : ISupportInformationCollector
    {

@@ -92,7 +92,7 @@ namespace Zenrolia.Robotics.Language
 				if (existingFunction != null)
 				{
 					// Remove the set of function prototypes added by the current add-on.
-					foreach (VALPrototype prototype in addonActualFunction.interfaces)
+					foreach (VALPrototype prototype in addonActualFunction.interfaces.ToList())
 					{
 						existingFunction.interfaces.Remove(prototype);
 					}

@@ -12,15 +12,15 @@ namespace Zenrolia.Robotics.Language
 	internal static class CompilerOutputParser
 	{
 		/// <summary>
-		/// Matches "-escape" or "-I" followed by '-', '/' or '\'. A line without any of these
-		/// becomes a plain MESSAGE.
+		/// Matches "-escape" or "-I" followed by '-', '/' or '\', the command lines make echoes;
+		/// they stay plain MESSAGEs.
 		/// </summary>
 		private static readonly Regex m_regExMessage = new Regex(@"-(escape|I(-|/|\\))");
 		/// <summary>
 		/// Example: "ERROR in file a.pgx line 12 : bad" gives Severity "ERROR", FileName "a.pgx",
 		/// LineNumber "12" and ErrorMessage "bad". French keywords are accepted too.
 		/// </summary>
-		private static readonly Regex m_regExError = new Regex(@"^(?<Severity>(ERROR|Warning|Erreur|Avertissement)) (in|dans) (file |fichier )?(?<FileName>.*) line (?<LineNumber>\d*) : (?<ErrorMessage>.*)$");
+		private static readonly Regex m_regExError = new Regex(@"^(?<Severity>(ERROR|Warning|Erreur|Avertissement)) (in|dans) (file |fichier )?(?<FileName>.*) line (?<LineNumber>\d+) : (?<ErrorMessage>.*)$");
 
 		/// <summary>
 		/// Translate a raw string into a Log Message Object depending on the kind of raw info (PDL2 , VAL3, make, etc...)
@@ -30,8 +30,8 @@ namespace Zenrolia.Robotics.Language
 		{
 			LogMessage val3LogMessage;
 
-			// check to see if the line is special make message
-			var match = m_regExMessage.IsMatch(x_rawText);
+			// An error or warning line of the compiler is classified; any other line is a message.
+			var match = !m_regExMessage.IsMatch(x_rawText) && m_regExError.IsMatch(x_rawText);
 			if (match)
 			{
 				val3LogMessage = parseMatch(x_rawText);
@@ -45,8 +45,8 @@ namespace Zenrolia.Robotics.Language
 		}
 
 		/// <summary>
-		/// Only "warning", compared case-insensitively, maps to WARNING. Anything else, including
-		/// "ERROR", "Erreur", "Avertissement" or an empty string, stays MESSAGE.
+		/// "warning" and "avertissement" map to WARNING, "error" and "erreur" to ERROR, compared
+		/// case-insensitively. Anything else, or an empty string, stays MESSAGE.
 		/// </summary>
 		private static SeverityType parseSeverity(string x_rawSeverity)
 		{
@@ -54,9 +54,13 @@ namespace Zenrolia.Robotics.Language
 
 			if (!string.IsNullOrEmpty(x_rawSeverity))
 			{
-				if (StringComparer.InvariantCultureIgnoreCase.Compare(x_rawSeverity, "warning") == 0)
+				if (StringComparer.InvariantCultureIgnoreCase.Compare(x_rawSeverity, "warning") == 0 || StringComparer.InvariantCultureIgnoreCase.Compare(x_rawSeverity, "avertissement") == 0)
 				{
 					severity = SeverityType.WARNING;
+				}
+				else if (StringComparer.InvariantCultureIgnoreCase.Compare(x_rawSeverity, "error") == 0 || StringComparer.InvariantCultureIgnoreCase.Compare(x_rawSeverity, "erreur") == 0)
+				{
+					severity = SeverityType.ERROR;
 				}
 			}
 
@@ -65,12 +69,12 @@ namespace Zenrolia.Robotics.Language
 
 		private static LogMessage parseMatch(string x_rawText)
 		{
-			var mcollection = m_regExMessage.Match(x_rawText);
+			var mcollection = m_regExError.Match(x_rawText);
 			string value = null;
 
 			string rawSeverity = mcollection.Groups["Severity"].Value;
 
-			var val3Match = m_regExError.Match(mcollection.Groups["Severity"].Value);
+			var val3Match = mcollection;
 
 			if (val3Match.Success)
 			{

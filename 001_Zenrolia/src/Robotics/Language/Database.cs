@@ -42,6 +42,11 @@ namespace Zenrolia.Robotics.Language
 		#region ---- Properties ----
 
 		/// <summary>
+		/// Name of the data file of an application that has none yet.
+		/// </summary>
+		public static readonly string Filename = "Database" + VALApplication.vdbExtension;
+
+		/// <summary>
 		/// Raised by checkData after the name check and before the base insert or replace, so a
 		/// handler that throws keeps the item out of the collection.
 		/// </summary>
@@ -309,7 +314,7 @@ namespace Zenrolia.Robotics.Language
                     {
                         // Entries whose access attribute is "private" or "public" are skipped, and
                         // only the remaining entries become global variables.
-                        var accessType = data.attribute("access");
+                        var accessType = data.ReadAttribute("access");
                         if (accessType == "private" || accessType == "public")
                             continue;
 
@@ -576,7 +581,11 @@ namespace Zenrolia.Robotics.Language
 		{
 			GlobalData pData = Items[index];
 
-			checkData(item.name, item.collection.type);
+			// The replaced item's own name is no clash.
+			if (item.name == pData.name)
+				onDataCreating(new DataAddingEventArgs(item.name, item.collection.type));
+			else
+				checkData(item.name, item.collection.type);
 			item.database = this;
 			base.SetItem(index, item);
 			pData.database = null;

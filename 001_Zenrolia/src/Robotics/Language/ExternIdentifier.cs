@@ -118,7 +118,7 @@ namespace Zenrolia.Robotics.Language
 			else if (other is null)
 				result = false;
 			else if (Name == other.Name)
-				result = Application.Equals(other.Application);
+				result = Equals(Application, other.Application);
 			else
 				result = false;
 

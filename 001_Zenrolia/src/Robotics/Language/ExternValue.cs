@@ -42,6 +42,15 @@ namespace Zenrolia.Robotics.Language
 			base.Dispose(disposing);
 		}
 
+		/// <summary>
+		/// The values live in the library's data, so reading into the mirror reads into the
+		/// original.
+		/// </summary>
+		protected override void Load(DataDeserializationContext context)
+		{
+			m_value.Deserialize(context);
+		}
+
 		public override Value? Clone()
 		{
 			return m_value.Clone();

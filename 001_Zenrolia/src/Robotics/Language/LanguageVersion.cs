@@ -9,5 +9,6 @@ namespace Zenrolia.Robotics.Language
         V1,
         V2, // VAL 3 version 1
         V3, // VAL 3 version 2
+        V4,
 	}
 }

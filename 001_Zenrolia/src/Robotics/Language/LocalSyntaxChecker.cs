@@ -56,7 +56,7 @@ namespace Zenrolia.Robotics.Language
 		/// Runs the whole check on the default pool so the caller is not blocked while the compiler
 		/// runs; a token cancelled before start stops the task from running.
 		/// </summary>
-		public Task CheckSyntaxAsync(IEnumerable<VALApplication> applications, CancellationToken cancellationToken) => Task.Factory.StartNew(() => CheckSyntax(applications, cancellationToken), cancellationToken, TaskCreationOptions.None, TaskScheduler.Default);
+		public Task CheckSyntaxAsync(IEnumerable<VALApplication> applications, CancellationToken cancellationToken) => Task.Factory.StartNew(() => { m_listener.OnSyntaxChecking(); try { CheckSyntax(applications, cancellationToken); } finally { m_listener.OnSyntaxChecked(); } }, cancellationToken, TaskCreationOptions.None, TaskScheduler.Default);
 
 		private void CheckSyntax(IEnumerable<VALApplication> applications, CancellationToken cancellationToken)
 		{
@@ -170,7 +170,7 @@ namespace Zenrolia.Robotics.Language
 			// A null line marks the end of a stream and is skipped.
 			if (e.Data != null)
 			{
-				LogMessage message = CompilerOutputParser.GetMessage(e.Data);
+				LogMessage message = CompilerOutputParser.parseRawText(e.Data);
 
 				// Only messages that refer to a controller file get this checker's controller
 				// name.

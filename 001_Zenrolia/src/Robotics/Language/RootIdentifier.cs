@@ -91,7 +91,7 @@ namespace Zenrolia.Robotics.Language
 		/// <returns>true if both identifiers are equal</returns>
 		public override bool Equals(object x_obj)
 		{
-			return base.Equals(x_obj as RootIdentifier);
+			return Equals(x_obj as RootIdentifier);
 		}
 
 		/// <summary>

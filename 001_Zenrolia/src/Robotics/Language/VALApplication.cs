@@ -33,6 +33,7 @@ using Zenrolia.Logger;
 using Zenrolia.Robotics.Controller;
 using Zenrolia.Robotics.Language.Serialization;
 using Zenrolia.Robotics.Language.Types;
+using Zenrolia.Robotics.Properties;
 
 namespace Zenrolia.Robotics.Language
 {
@@ -44,6 +45,16 @@ namespace Zenrolia.Robotics.Language
     public class VALApplication : IDisposable, INotifyPropertyChanged
     {
         #region champs
+
+        /// <summary>
+        ///     Extension of the application description file.
+        /// </summary>
+        public const string vapExtension = ".vap";
+
+        /// <summary>
+        ///     Extension of the data file.
+        /// </summary>
+        public const string vdbExtension = ".dat";
 
         /// <summary>
         ///     Weak reference of the factory that creates objects of type <see cref="VALApplication" />.
@@ -759,7 +770,7 @@ namespace Zenrolia.Robotics.Language
         {
             // Only renames are checked, and other property changes on a variable pass through; the
             // candidate is the newValue carried by the change information.
-            if (e.PropertyName == "Name")
+            if (e.PropertyName == nameof(GlobalData.name))
             {
                 // The information is cast without a check, so a Name change must arrive with
                 // PropertyChanging2EventArgs.
@@ -922,6 +933,16 @@ namespace Zenrolia.Robotics.Language
             // SaveAs names the variable file after the target file, so the written description
             // points at its own data file rather than the database's current one.
             save(x_path, x_context, true);
+        }
+
+        /// <summary>
+        /// Writes the description file, with its libraries, at the given path, named after it
+        /// and pointing at a data file of the same name; the libraries keep their paths, so
+        /// relative ones must be copied beside it.
+        /// </summary>
+        internal void SaveLibrariesAs(ReadOnlyNodePath x_path, ApplicationSaveContext x_context)
+        {
+            SaveAs(x_path, x_context);
         }
 
         private void save(

@@ -24,7 +24,7 @@ namespace Zenrolia.Robotics.Language {
 
 		public VALLanguage(LanguageVersion version, VALApplicationFactory appFactory, IList<RoboticsType> types) {
 			// v0 is rejected because version comparisons below decide which words exist.
-			if(version == LanguageVersion.v0) {
+			if(version == LanguageVersion.NONE) {
 				throw new ArgumentException(@"Version can not be zero");
 			}
 
@@ -80,10 +80,10 @@ namespace Zenrolia.Robotics.Language {
 				};
 
 			// Versions are cumulative: v3 gets both ABS and DEFAULT.
-			if(m_version >= LanguageVersion.v2) {
+			if(m_version >= LanguageVersion.V2) {
 				m_reservedWords.Add("ABS");
 			}
-			if(m_version >= LanguageVersion.v3) {
+			if(m_version >= LanguageVersion.V3) {
 				keywords.Add("DEFAULT");
 			}
 

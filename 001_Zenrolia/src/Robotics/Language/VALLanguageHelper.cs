@@ -85,10 +85,10 @@ namespace Zenrolia.Robotics.Language
 				// CopyDir also copied the application file and the database file into the target.
 				// Both copies are deleted here because they are written again later in this method
 				// under the new name. A failure is only logged, so the save goes on.
-				application.path.node.removeFile(path.node.Combine(path.directoryName, application.path.fileName));
+				path.node.removeFile(path.node.Combine(path.directoryName, application.path.fileName));
 				if (application.database != null && application.database.path != null)
 				{
-					application.path.node.removeFile(path.node.Combine(path.directoryName, application.database.path.fileName));
+					path.node.removeFile(path.node.Combine(path.directoryName, application.database.path.fileName));
 				}
 			}
 			catch (Exception e)

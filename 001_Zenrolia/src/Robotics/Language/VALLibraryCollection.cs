@@ -69,6 +69,23 @@ namespace Zenrolia.Robotics.Language
 
 		public VALLibrary GetByName(string name) => name == null ? throw new ArgumentNullException(nameof(name)) : this.FirstOrDefault((VALLibrary library) => Equals(library.name, name));
 
+		/// <summary>
+		/// Gives the identifier under which the application of this collection sees a value of
+		/// another application: the value behind a library of that application, when its data is
+		/// public there; otherwise null.
+		/// </summary>
+		public ValueIdentifier getValueIdentifierBySource(ValueIdentifier source)
+		{
+			if (source == null)
+				throw new ArgumentNullException(nameof(source));
+
+			VALLibrary library = this.FirstOrDefault(l => l.tryGetApplication(out VALApplication app) && app == source.Application);
+			if (library == null || source.data == null || !library.ContainsData(source.data.name))
+				return null;
+
+			return new ValueIdentifier(new ExternIdentifier(library, source.baseIdentifier), source.key);
+		}
+
 		private void OnCollectionChanged_Reset(NotifyCollectionChangedEventArgs args)
 		{
 			// On Reset Items already holds the new contents, so this loop clears them and the

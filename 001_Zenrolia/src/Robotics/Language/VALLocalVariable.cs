@@ -42,7 +42,7 @@ namespace Zenrolia.Robotics.Language
                     switch (m_kind)
                     {
                         case LocalVariableKind.ARRAY:
-                            Info = new ArrayLocalVariableInfo(1);
+                            Info = new ArrayLocalVariableInfo(new[] { 1 });
                             break;
 
                         case LocalVariableKind.HASHTABLE:
@@ -53,7 +53,7 @@ namespace Zenrolia.Robotics.Language
                             throw new NotSupportedException("Unsupported local variable kind.");
                     }
 
-                    this.RaisePropertyChanged("Info");
+                    this.RaisePropertyChanged("Kind");
                 }
             }
         }

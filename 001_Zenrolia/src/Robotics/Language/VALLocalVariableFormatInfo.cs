@@ -53,7 +53,7 @@ namespace Zenrolia.Robotics.Language
         {
             if (format == null)
             {
-                format = "N, S, T";
+                format = "n, s, t";
             }
             var chars = format;
             StringBuilder buffer = new StringBuilder();

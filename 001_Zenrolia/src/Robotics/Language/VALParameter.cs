@@ -21,6 +21,12 @@ namespace Zenrolia.Robotics.Language
 	public sealed class VALParameter : ReactiveObject, IFormattable, ICloneable
 	{
 		/// <summary>
+		/// Format used when none is given: type, reference marker, name and dimension, such as
+		/// "num&amp; x[3]".
+		/// </summary>
+		internal const string DEFAULT_PARAMETER_FORMAT = "tr nd";
+
+		/// <summary>
 		/// Gets/Sets Name of the program parameter Parameter Name cannot be null or empty
         /// Set can raise an ArgumentNullException if null value is assigned.
 		/// </summary>
@@ -252,7 +258,7 @@ namespace Zenrolia.Robotics.Language
         public string ToString( string format , IFormatProvider provider )
         {
             // Formatting is delegated, with the provider turned into format info before the call.
-            return ( VALParameterFormatInfo.valueToString( this, format, VALParameterFormatInfo.getInstance( provider ) ) );
+            return ( VALParameterFormatInfo.formatToString( this, format, VALParameterFormatInfo.getInstance( provider ) ) );
         }
 
         /// <summary>

@@ -106,7 +106,7 @@ namespace Zenrolia.Robotics.Language
         public override string ToString()
         {
             // Formats with a null format string and a new default format info.
-            return VALPrototypeFormatInfo.format(this, null, new VALPrototypeFormatInfo());
+            return VALPrototypeFormatInfo.FormatPrototype(this, null, new VALPrototypeFormatInfo());
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace Zenrolia.Robotics.Language
         public string ToString(string x_format, IFormatProvider x_provider)
         {
             // The provider is passed to getInstance, which chooses the format info used.
-            return VALPrototypeFormatInfo.format(this, x_format, VALPrototypeFormatInfo.getInstance(x_provider));
+            return VALPrototypeFormatInfo.FormatPrototype(this, x_format, VALPrototypeFormatInfo.getInstance(x_provider));
         }
 
     }

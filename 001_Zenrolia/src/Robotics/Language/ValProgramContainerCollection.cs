@@ -106,9 +106,10 @@ namespace Zenrolia.Robotics.Language
             var replacedItem = this[index];
             // A different outgoing container is detached before the incoming one is attached.
             if (!ReferenceEquals(replacedItem, item))
+            {
                 replacedItem.Containers = null;
-
-            item.Containers = this;
+                item.Containers = this;
+            }
             base.SetItem(index, item);
         }
 

@@ -272,7 +272,7 @@ namespace Zenrolia.Robotics.Language
             // any name is read.
             return other != null &&
                    Name == other.Name &&
-                   Application.Equals(other.Application);
+                   Equals(Application, other.Application);
         }
 
         /// <summary>

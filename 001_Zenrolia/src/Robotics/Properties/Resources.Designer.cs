@@ -117,6 +117,91 @@ namespace Zenrolia.Robotics.Properties {
                 return ResourceManager.GetString(Encrypt.DeEncripta(2871), resourceCulture);
             }
         }
+
+        #region Members with no resource in the tree
+
+        // The texts, names and namespaces below are not in the tree. Each member returns its own
+        // name, a placeholder used alike by the writer and the reader of a file. The data names
+        // that DataContextV0 looks types up by are the names of those types.
+        internal static string DNT_dataAio => global::Zenrolia.Robotics.Language.Types.AioV0Type.TypeName;
+        internal static string DNT_dataAioSect => nameof(DNT_dataAioSect);
+        internal static string DNT_dataAnthroConfig => global::Zenrolia.Robotics.Language.Types.AnthroConfigType.TypeName;
+        internal static string DNT_dataAnthroConfigNode => nameof(DNT_dataAnthroConfigNode);
+        internal static string DNT_dataAnthroJnt => nameof(DNT_dataAnthroJnt);
+        internal static string DNT_dataAnthroJntV1 => nameof(DNT_dataAnthroJntV1);
+        internal static string DNT_dataAnthroJoint => global::Zenrolia.Robotics.Language.Types.AnthroJointType.TypeName;
+        internal static string DNT_dataAnthroJointNode => nameof(DNT_dataAnthroJointNode);
+        internal static string DNT_dataAnthroPntFrame => nameof(DNT_dataAnthroPntFrame);
+        internal static string DNT_dataAnthroPntSect => nameof(DNT_dataAnthroPntSect);
+        internal static string DNT_dataAnthroPntV1 => nameof(DNT_dataAnthroPntV1);
+        internal static string DNT_dataAnthroPoint => global::Zenrolia.Robotics.Language.Types.AnthroPointType.TypeName;
+        internal static string DNT_dataAnthroPointNode => nameof(DNT_dataAnthroPointNode);
+        internal static string DNT_dataBoolSec => nameof(DNT_dataBoolSec);
+        internal static string DNT_dataBoolValue => nameof(DNT_dataBoolValue);
+        internal static string DNT_dataBoolean => global::Zenrolia.Robotics.Language.Types.BooleanType.TypeName;
+        internal static string DNT_dataConfig => nameof(DNT_dataConfig);
+        internal static string DNT_dataConfigId => nameof(DNT_dataConfigId);
+        internal static string DNT_dataDio => global::Zenrolia.Robotics.Language.Types.DioV0Type.TypeName;
+        internal static string DNT_dataDioSect => nameof(DNT_dataDioSect);
+        internal static string DNT_dataFrame => global::Zenrolia.Robotics.Language.Types.FrameType.TypeName;
+        internal static string DNT_dataFrameSect => nameof(DNT_dataFrameSect);
+        internal static string DNT_dataFrmFrame => nameof(DNT_dataFrmFrame);
+        internal static string DNT_dataFrmValue => nameof(DNT_dataFrmValue);
+        internal static string DNT_dataMdesc => global::Zenrolia.Robotics.Language.Types.MDescV0Type.TypeName;
+        internal static string DNT_dataMdescSect => nameof(DNT_dataMdescSect);
+        internal static string DNT_dataMdescValue => nameof(DNT_dataMdescValue);
+        internal static string DNT_dataNum => global::Zenrolia.Robotics.Language.Types.NumType.TypeName;
+        internal static string DNT_dataNumSect => nameof(DNT_dataNumSect);
+        internal static string DNT_dataNumValue => nameof(DNT_dataNumValue);
+        internal static string DNT_dataScaraConfig => global::Zenrolia.Robotics.Language.Types.ScaraConfigType.TypeName;
+        internal static string DNT_dataScaraConfigId => nameof(DNT_dataScaraConfigId);
+        internal static string DNT_dataScaraConfigSect => nameof(DNT_dataScaraConfigSect);
+        internal static string DNT_dataScaraJnt => nameof(DNT_dataScaraJnt);
+        internal static string DNT_dataScaraJntV1 => nameof(DNT_dataScaraJntV1);
+        internal static string DNT_dataScaraJoint => global::Zenrolia.Robotics.Language.Types.ScaraJointType.TypeName;
+        internal static string DNT_dataScaraPntFrm => nameof(DNT_dataScaraPntFrm);
+        internal static string DNT_dataScaraPntSect => nameof(DNT_dataScaraPntSect);
+        internal static string DNT_dataScaraPntV1 => nameof(DNT_dataScaraPntV1);
+        internal static string DNT_dataScaraPoint => global::Zenrolia.Robotics.Language.Types.ScaraPointType.TypeName;
+        internal static string DNT_dataSio => global::Zenrolia.Robotics.Language.Types.SioV0Type.TypeName;
+        internal static string DNT_dataSioSect => nameof(DNT_dataSioSect);
+        internal static string DNT_dataStr => global::Zenrolia.Robotics.Language.Types.StringType.TypeName;
+        internal static string DNT_dataStrSect => nameof(DNT_dataStrSect);
+        internal static string DNT_dataStrValue => nameof(DNT_dataStrValue);
+        internal static string DNT_dataTool => global::Zenrolia.Robotics.Language.Types.ToolType.TypeName;
+        internal static string DNT_dataToolFrame => nameof(DNT_dataToolFrame);
+        internal static string DNT_dataToolSect => nameof(DNT_dataToolSect);
+        internal static string DNT_dataToolValue => nameof(DNT_dataToolValue);
+        internal static string DNT_dataTrsf => global::Zenrolia.Robotics.Language.Types.TrsfType.TypeName;
+        internal static string DNT_dataTrsfSect => nameof(DNT_dataTrsfSect);
+        internal static string DNT_dataTrsfValue => nameof(DNT_dataTrsfValue);
+        internal static string DNT_databaseContext500 => nameof(DNT_databaseContext500);
+        internal static string DNT_databaseContext6 => nameof(DNT_databaseContext6);
+        internal static string DNT_databaseNode500 => nameof(DNT_databaseNode500);
+        internal static string DNT_val3VersionNamespace => nameof(DNT_val3VersionNamespace);
+        internal static string DNT_versionNamespace500 => nameof(DNT_versionNamespace500);
+        internal static string DNT_versionNamespace6 => nameof(DNT_versionNamespace6);
+        internal static string REXC_BAD_DATA_TYPE => nameof(REXC_BAD_DATA_TYPE);
+        internal static string REXC_COLLECTION_ALREADY_IDENTIFIER => nameof(REXC_COLLECTION_ALREADY_IDENTIFIER);
+        internal static string VAL0301 => nameof(VAL0301);
+        internal static string application_is_unloaded => nameof(application_is_unloaded);
+        internal static string error_invalid_application => nameof(error_invalid_application);
+        internal static string error_load_application => nameof(error_load_application);
+        internal static string error_match_variable_enum => nameof(error_match_variable_enum);
+        internal static string error_new_type => nameof(error_new_type);
+        internal static string error_not_a_val3_application_file => nameof(error_not_a_val3_application_file);
+        internal static string error_type_not_loaded => nameof(error_type_not_loaded);
+        internal static string error_variable_type_in_program => nameof(error_variable_type_in_program);
+        internal static string exception_lib_load_rec => nameof(exception_lib_load_rec);
+        internal static string exception_loading_app => nameof(exception_loading_app);
+        internal static string exception_not_supported_before_load => nameof(exception_not_supported_before_load);
+        internal static string exception_occurred => nameof(exception_occurred);
+        internal static string existing_type => nameof(existing_type);
+        internal static string not_supported_state => nameof(not_supported_state);
+        internal static string trace_time_load_variable => nameof(trace_time_load_variable);
+        internal static string warning_application_type_not_saved => nameof(warning_application_type_not_saved);
+
+        #endregion
     }
 }
 #pragma warning restore 1591

@@ -14,9 +14,9 @@ namespace Zenrolia.Robotics.Versions
 {
     /// <summary>
     /// Compatibility layer that reports version 2.0 while inheriting the rest of its behaviour from
-    /// CompatibilityV1p1.
+    /// the V2.1 compatibility (version 1.1).
     /// </summary>
-    class CompatibilityV1p2 : CompatibilityV1p1
+    class CompatibilityV1p2 : Controllers.V2_1.ControllerCompatibility
     {
         /// <summary>
         /// Shared by every instance and filled on first read of types; the null check is not

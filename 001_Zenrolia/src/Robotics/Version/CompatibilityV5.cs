@@ -126,9 +126,8 @@ namespace Zenrolia.Robotics.Versions
             string rtplDst = dstPartitions.formatter.combine(dstPartitions.usr, CONFIG_RTPL);
             copyHelper.copyDirectory(rtplSrc, rtplDst, CopyOptions.OPTIONAL);
 
-            // returnValue is still true at this point, so the method returns true whatever
-            // copyHelper.success or param.cancel report.
-            return returnValue;
+            // False once a copy failed or was cancelled, as in V4.
+            return returnValue && copyHelper.success;
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ using Zenrolia.Robotics.Language.Models.Documents;
 
 namespace Zenrolia.Robotics.Language.Models.Language.Grammars
 {
-    internal sealed class ValParseData : IValParseData
+    internal sealed class ValParseData : IValParseData, ILLParseData
     {
         private readonly ILLParseData m_parseData;
 

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 
 using ActiproSoftware.Text;
+using ITextSnapshot = ActiproSoftware.Text.ITextSnapshot;
 using ActiproSoftware.Text.Analysis.Implementation;
 using ActiproSoftware.Text.Lexing;
 

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ActiproSoftware.Text;
+using ITextSnapshot = ActiproSoftware.Text.ITextSnapshot;
+using TextSnapshotOffset = ActiproSoftware.Text.TextSnapshotOffset;
 using ActiproSoftware.Text.Analysis;
 using ActiproSoftware.Text.Analysis.Implementation;
 using ActiproSoftware.Text.Lexing;

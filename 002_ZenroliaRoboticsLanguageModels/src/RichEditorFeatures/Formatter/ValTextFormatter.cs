@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ActiproSoftware.Text;
+using TextSnapshotOffset = ActiproSoftware.Text.TextSnapshotOffset;
 using ActiproSoftware.Text.Parsing;
 using Zenrolia.Robotics.Language.Models.Documents;
 using Zenrolia.Robotics.Language.Models.Language;

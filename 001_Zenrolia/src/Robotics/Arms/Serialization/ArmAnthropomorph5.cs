@@ -1,5 +1,3 @@
-using Zenrolia.Robotics.Arms.Anthropomorphic;
-using Zenrolia.Robotics.Arms.Scara;
 using System.Xml.Serialization;
 
 namespace Zenrolia.Robotics.Arms.Serialization
@@ -8,7 +6,7 @@ namespace Zenrolia.Robotics.Arms.Serialization
     public sealed class _ArmAnthropomorph5 : _Arm
     {
         public _ArmAnthropomorph5() : base() { }
-        internal _ArmAnthropomorph5(ArmAnthropomorph5 _arm)
+        internal _ArmAnthropomorph5(IArm _arm)
             : base(_arm)
         {
         }
@@ -22,7 +20,7 @@ namespace Zenrolia.Robotics.Arms.Serialization
         /// Fills the SCARA-specific cable flag and two size strings on top of what the base arm
         /// copies.
         /// </summary>
-        internal _ArmScara(ArmScara _arm)
+        internal _ArmScara(IScaraArm _arm)
             : base(_arm)
         {
             // Replaces the field default so the cable entry keeps its name before its value is set

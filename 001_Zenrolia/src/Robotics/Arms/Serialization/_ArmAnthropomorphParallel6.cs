@@ -1,4 +1,3 @@
-using Zenrolia.Robotics.Arms.Anthropomorphic;
 using System.Xml.Serialization;
 
 
@@ -12,7 +11,7 @@ namespace Zenrolia.Robotics.Arms.Serialization
         /// one copies from a live arm for writing.
         /// </summary>
         public _ArmAnthropomorphParallel6() : base() { }
-        internal _ArmAnthropomorphParallel6(ArmAnthropomorphParallel6 _arm) : base(_arm) { }       
+        internal _ArmAnthropomorphParallel6(IArm _arm) : base(_arm) { }       
 
     }
 }

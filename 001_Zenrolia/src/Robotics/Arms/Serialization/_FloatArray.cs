@@ -178,12 +178,17 @@ namespace Zenrolia.Robotics.Arms.Serialization
                 return xmlValues;
             }
 
-            // Writes into existing items by position, so the array must already hold at least
-            // value.Length non-null items, or the loop throws.
+            // Rebuilds the items from the XML entries, placed by their index attribute, so an
+            // array made by the parameterless constructor gets its size here.
             set
             {
+                _size = value.Length;
+                _values = new _XmlArrayItem<double>[_size];
                 for (int i = 0; i < value.Length; ++i)
-                    _values[i].value = Convert.ToDouble(value[i].value, CultureInfo.InvariantCulture);
+                {
+                    _values[value[i].index] = new _XmlArrayItem<double>(value[i].index);
+                    _values[value[i].index].value = Convert.ToDouble(value[i].value, CultureInfo.InvariantCulture);
+                }
             }
         }
     }

@@ -27,6 +27,15 @@ namespace Zenrolia.Robotics.Controllers.V0V1
         protected const string ModbusModbusName = "modbus";
         protected const string ModbusModbusConfigFile = "modbus.xml";
         protected const string VAL3CompilerFileName = "v3_pjx.exe";
+        /// <summary>
+        /// Folders under usr copied with a controller template (V4 and V5 on), and the I/O
+        /// templates under sysTemplates (V5.1 on).
+        /// </summary>
+        protected const string CONFIG_RTPRL = "rtprl";
+        protected const string CONFIG_RTPL = "rtpl";
+        protected const string FILE_BIO_TEMPLATE_NAME = GetPathBIO;
+        protected const string FILE_BIO_TEMPLATE_NAME_2 = GetPathBIO2;
+        protected const string FILE_MIO_TEMPLATE_NAME = GetPathMIO;
 
         /// <summary>
         /// Matches the encoding property; every generation that does not override encoding shares

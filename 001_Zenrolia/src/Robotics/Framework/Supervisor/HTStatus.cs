@@ -10,7 +10,7 @@ namespace Zenrolia.Robotics.Framework.Supervisor
     {
         private const int AllByteIndex = 7;
         private byte[] status;
-        private bh bits;
+        private Zenrolia.Sp1.DeadManCommand bits;
         private byte all;
 
         public HTStatus(byte[] a)
@@ -28,7 +28,7 @@ namespace Zenrolia.Robotics.Framework.Supervisor
             }
 
             // Reads byte 7 directly, so a message shorter than eight bytes throws here.
-            bits = new bh(a[7]);
+            bits = new Zenrolia.Sp1.DeadManCommand(a[7]);
             all = a[7];
         }
 
@@ -43,7 +43,7 @@ namespace Zenrolia.Robotics.Framework.Supervisor
             0,
             0
             };
-            bits = new bh();
+            bits = new Zenrolia.Sp1.DeadManCommand();
             all = 0;
         }
 
@@ -66,11 +66,11 @@ namespace Zenrolia.Robotics.Framework.Supervisor
                 // Keeps the flag bits in step with the combined byte; setting the field alone
                 // would leave them stale.
                 all = value;
-                bits.uu(value);
+                bits.ConvertValue(value);
             }
         }
 
-        public bh Bits
+        public Zenrolia.Sp1.DeadManCommand Bits
         {
             get
             {

@@ -26,6 +26,11 @@ namespace Zenrolia.Robotics.Language.Serialization
 		public static readonly XName DATA_ROOT = DATA_NAMESPACE + Resources.DNT_databaseContext6;
 
 		/// <summary>
+		/// Element that holds the joint values of a SCARA joint.
+		/// </summary>
+		public const string STRUCT_NAME = "scara";
+
+		/// <summary>
 		/// All name node to search.
 		/// </summary>
 		internal struct NodeNames

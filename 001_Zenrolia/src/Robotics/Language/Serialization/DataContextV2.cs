@@ -34,6 +34,31 @@ namespace Zenrolia.Robotics.Language.Serialization
 		public static readonly XName DATA_NODE = DATA_V2_NAMESPACE + Resources.DNT_databaseNode500;
 
 		/// <summary>
+		/// The element under the root that holds the data, the data node.
+		/// </summary>
+		public static readonly XName DATA = DATA_NODE;
+
+		/// <summary>
+		/// The namespace of the data elements, the val3 data list namespace.
+		/// </summary>
+		public static readonly XNamespace XNAMESPACE = DATA_NAMESPACE;
+
+		/// <summary>
+		/// The URI of <see cref="XNAMESPACE"/>, declared on the root element.
+		/// </summary>
+		public static readonly string VERSION = DATA_NAMESPACE.NamespaceName;
+
+		/// <summary>
+		/// The prefix declared on the root element for <see cref="XNAMESPACE"/>.
+		/// </summary>
+		public const string NAMESPACE = "val3";
+
+		/// <summary>
+		/// The local name of one data element.
+		/// </summary>
+		public const string NAMESPACE_DATA = "data";
+
+		/// <summary>
 		/// Name of array element.
 		/// </summary>
 		public const string NODE_ARRAY = "array";

@@ -127,6 +127,17 @@ namespace Zenrolia.Robotics.Language.Serialization
 		}
 
 		/// <summary>
+		/// Prepares the reading of a whole data file loaded from the path: the document is
+		/// checked against the version 0 schema, and every error found is thrown at once.
+		/// </summary>
+		/// <param name="x_document">The loaded data file.</param>
+		/// <exception cref="SerializationException">The document does not follow the schema.</exception>
+		internal void InitV0(XDocument x_document)
+		{
+			this.validate(x_document);
+		}
+
+		/// <summary>
 		/// Executes on data validate before converting <see cref="XElement" /> to <see cref="XDocument" /> that use this schema set.
 		/// </summary>
 		/// <param name="x_xDatabase">Element containing information to validate.</param>

@@ -9,6 +9,11 @@ namespace Zenrolia.Robotics.Language.Serialization
 		/// DAT formats.
 		/// </summary>
 		DATA_V0,
-		DATA_V2
+		DATA_V2,
+		DATA_V1,
+		/// <summary>
+		/// VAL3 source form, which the data files do not use.
+		/// </summary>
+		VAL3
 	}
 }

@@ -13,6 +13,11 @@ namespace Zenrolia.Robotics.Language.Serialization
 	public sealed class DataSerializationContextV0 : DataSerializationContext
 	{
 		/// <summary>
+		/// Attribute that holds the size of an I/O array; ArrayCollection.save writes it.
+		/// </summary>
+		public const string SizeName = "dimension";
+
+		/// <summary>
 		/// Current context
 		/// </summary>
 		private DataContextV0 context_;

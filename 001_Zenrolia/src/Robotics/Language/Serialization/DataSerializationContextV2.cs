@@ -13,9 +13,19 @@ namespace Zenrolia.Robotics.Language.Serialization
     public sealed class DataSerializationContextV2 : DataSerializationContext
     {
         /// <summary>
+        /// Prefix declared for the namespace of the collection elements.
+        /// </summary>
+        public const string RPDATA = "rpdata";
+
+        /// <summary>
+        /// Namespace of the collection elements.
+        /// </summary>
+        public static readonly XNamespace RPREF = "http://www.zenrolia.com/robotics/RPDATA/2011";
+
+        /// <summary>
         /// Data getter
         /// </summary>
-        private readonly JobSerializationContext m_jobSerializationContext;
+        private readonly DataContextV2 m_jobSerializationContext;
 
         /// <summary>
         /// Data getter
@@ -35,7 +45,7 @@ namespace Zenrolia.Robotics.Language.Serialization
             // context built here.
             if (x_types == null) throw new ArgumentNullException("x_types");
 
-            m_jobSerializationContext = new JobSerializationContext(x_types);
+            m_jobSerializationContext = new DataContextV2(x_types);
         }
 
         /// <summary>

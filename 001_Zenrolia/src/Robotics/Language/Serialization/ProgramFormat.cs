@@ -10,5 +10,9 @@ namespace Zenrolia.Robotics.Language.Serialization
 		/// </summary>
 		VERSION0,
 		VERSION1,
+		/// <summary>
+		/// The format that VALLanguageHelper creates for application formats 0 and 1.
+		/// </summary>
+		FinalVersion = VERSION0,
 	}
 }

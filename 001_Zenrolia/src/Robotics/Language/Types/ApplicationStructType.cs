@@ -19,14 +19,14 @@ namespace Zenrolia.Robotics.Language.Types
   public sealed class ApplicationStructType : StructType
   {
     readonly VALApplication m_owner;
-    readonly String m_path; // path of the application as seen from m_owner.
+    readonly string m_path; // path of the application as seen from m_owner.
 
     /// <summary>
     /// Weak, so this type does not keep the target application alive; the application is looked up
     /// again once it has been collected.
     /// </summary>
     WeakReference m_refApplication;
-    public String path { get => m_path; }
+    public string path { get => m_path; }
     public VALApplication application
     {
       get
@@ -61,7 +61,7 @@ namespace Zenrolia.Robotics.Language.Types
       }
     }
 
-    public ApplicationStructType(String name, VALApplication owner, String path)
+    public ApplicationStructType(string name, VALApplication owner, string path)
       : base(owner, name)
     {
       if (owner == null) { throw new ArgumentNullException(nameof(owner)); ; }
@@ -72,7 +72,7 @@ namespace Zenrolia.Robotics.Language.Types
     }
 
     // Used by the deserialization tools. Do not use (only here to force the code to call the deserialization constructor
-    public ApplicationStructType(String name, String path)
+    public ApplicationStructType(string name, string path)
       : base(name)
     {
       if (path == null) { throw new ArgumentNullException(nameof(path)); ; }
@@ -87,7 +87,7 @@ namespace Zenrolia.Robotics.Language.Types
         case nameof(GlobalData.name):
           {
             var value = (GlobalData)e.item;
-            var oldName = (String)((PropertyChanged2EventArgs)e.information).oldValue;
+            var oldName = (string)((PropertyChanged2EventArgs)e.information).oldValue;
             // A private item has no field, so a rename only matters for public data that already
             // has a field under its old name.
             if (value.access == Access.PUBLIC && this.fields.Contains(oldName))

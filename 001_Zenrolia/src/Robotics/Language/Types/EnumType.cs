@@ -30,7 +30,7 @@ namespace Zenrolia.Robotics.Language.Types
         /// </summary>
         public override IList<BinaryOperator> BinaryOperators => m_binaryOperators ?? (m_binaryOperators = new BinaryOperator[]
         {
-            new BinaryOperator("#eq", this, this, this),
+            new BinaryOperator("#eq", BooleanType.Instance, this, this),
             new BinaryOperator("#ne", BooleanType.Instance, this, this),
             new BinaryOperator("#lt", BooleanType.Instance, this, this)
         });
@@ -56,6 +56,16 @@ namespace Zenrolia.Robotics.Language.Types
         public override void Accept(ITypeVisitor visitor)
         {
             visitor.Visit(this);
+        }
+
+        /// <summary>
+        /// Creates a default value of the enum type, then reads the stored constant into it.
+        /// </summary>
+        public override Value CreateValue(Serialization.DataDeserializationContext context)
+        {
+            var value = CreateValue();
+            value.Deserialize(context);
+            return value;
         }
 
         #endregion

@@ -53,7 +53,7 @@ namespace Zenrolia.Robotics.Language.Types
 		{
 			switch (context.format)
 			{
-			case DataFormat.V0:
+			case DataFormat.DATA_V0:
 				{
 					// The cast requires a V0 context whenever format is V0; when the size
 					// attribute lookup yields null the array falls back to one element, while a

@@ -62,10 +62,10 @@ namespace Zenrolia.Robotics.Language.Types
                            // Returns a motion descriptor which is the union of two other motion descriptors, dx+dy.
                            new BinaryOperator("blend", this, this, this),
                            // eq
-                           // Equality comparisons of type mot_desc yield the value true if the fields speedS, speedR and blending are equal
+                           // Equality comparisons of type mot_desc yield the value true if the fields are equal
                            new BinaryOperator("eq", BooleanType.Instance, this, this),
                            // ne
-                           // Inequality comparisons of type mot_desc yield the value true if the fields speedS, SpeedR and blending are unequal
+                           // Inequality comparisons of type mot_desc yield the value true if the fields are unequal
                            new BinaryOperator("ne", BooleanType.Instance, this, this)
                         }
                );
@@ -87,22 +87,21 @@ namespace Zenrolia.Robotics.Language.Types
       /// </summary>
       private static IList<SystemFieldType> CreateFields()
       {
-         // Seven of the eight fields share this numeric type; only blending uses BlendingV0Type.
+         // Seven of the eight fields share this numeric type; only blend uses BlendingV0Type. The
+         // names are the ones MDesc and MDescV0 read and write.
          NumType num_type = NumType.Instance;
 
-         // The array order is the order handed to the structure base; speedS, speedR and blending
-         // are the fields that the eq and ne descriptions compare.
          return
            new[]
            {
-              new SystemFieldType("trapezoidal", num_type),
-              new SystemFieldType("speedS", num_type),
-              new SystemFieldType("speedR", num_type),
               new SystemFieldType("accel", num_type),
+              new SystemFieldType("vel", num_type),
               new SystemFieldType("decel", num_type),
-              new SystemFieldType("blending", BlendingV0Type.Instance),
-              new SystemFieldType("extSpeed", num_type),
-              new SystemFieldType("profile", num_type)
+              new SystemFieldType("tvel", num_type),
+              new SystemFieldType("rvel", num_type),
+              new SystemFieldType("blend", BlendingV0Type.Instance),
+              new SystemFieldType("leave", num_type),
+              new SystemFieldType("reach", num_type)
            };
       }
 

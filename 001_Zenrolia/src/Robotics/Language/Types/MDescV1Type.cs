@@ -41,17 +41,18 @@ namespace Zenrolia.Robotics.Language.Types
         {
             var num = NumType.Instance;
 
-            // Every field is numeric except vBlend, which uses the blend enum.
+            // Every field is numeric except blend, which uses the blend enum; the names are the
+            // ones MDesc and MDescV1 read and write.
             return new[]
             {
                 new SystemFieldType(@"accel", num),
-                new SystemFieldType(@"decel", num),
-                new SystemFieldType(@"rampAccel", num),
-                new SystemFieldType(@"rndMode", num),
-                new SystemFieldType(@"rndFlag", num),
-                new SystemFieldType(@"vBlend", BlendingV1Type.Instance),
                 new SystemFieldType(@"vel", num),
-                new SystemFieldType(@"velCart", num)
+                new SystemFieldType(@"decel", num),
+                new SystemFieldType(@"tvel", num),
+                new SystemFieldType(@"rvel", num),
+                new SystemFieldType(@"blend", BlendingV1Type.Instance),
+                new SystemFieldType(@"leave", num),
+                new SystemFieldType(@"reach", num)
             };
         }
 

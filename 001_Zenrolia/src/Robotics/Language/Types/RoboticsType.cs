@@ -97,10 +97,10 @@ namespace Zenrolia.Robotics.Language.Types
         /// </summary>
         /// <param name="context">The deserialization context.</param>
         /// <returns>A dictionary of values.</returns>
-        protected Dictionary<String, Value> CreateHashtableValues(DataDeserializationContext context)
+        protected Dictionary<string, Value> CreateHashtableValues(DataDeserializationContext context)
         {
             if (context == null) throw new ArgumentNullException("context");
-            var result = new Dictionary<String, Value>();
+            var result = new Dictionary<string, Value>();
             switch (context.format)
             {
                 case DataFormat.DATA_V0:
@@ -136,11 +136,11 @@ namespace Zenrolia.Robotics.Language.Types
                     var name = context0.context.getValueName(this);
                     // convert to 1D array base on max indices
                     var indexed_values = context0.current.Elements(name).ToArray();
-                    dimension = indexed_values.Length > 0 ? new[] { indexed_values.Max(e => e.bi("index")) + 1 } : new[] { 1 };
+                    dimension = indexed_values.Length > 0 ? new[] { indexed_values.Max(e => e.bi("key")) + 1 } : new[] { 1 };
                     result = new Value[dimension[0]];
                     foreach (var e in context0.current.Elements(name))
                     {
-                        var index = e.bi("index");
+                        var index = e.bi("key");
                         result[index] = CreateValue(new DataDeserializationContextV0(context0, e));
                     }
                     foreach (var index in result.Select((v, i) => v == null ? i : -1).Where(i => i >= 0)) result[index] = CreateValue();
@@ -149,9 +149,9 @@ namespace Zenrolia.Robotics.Language.Types
                     var context2 = (DataDeserializationContextV2)context;
                     dimension = context2.current.bv("dimension").StringToList(' ', s => Convert.ToInt32(s, CultureInfo.InvariantCulture));
                     result = new Value[Zenrolia.Robotics.Collections.ArrayCollection.getCount(dimension)];
-                    foreach (var e in context2.current.Elements(XData.Name + "value"))
+                    foreach (var e in context2.current.Elements(XData.Name + "element"))
                     {
-                        var index = e.bv("index").StringToList(',', s => Convert.ToInt32(s, CultureInfo.InvariantCulture));
+                        var index = e.bv("key").StringToList(',', s => Convert.ToInt32(s, CultureInfo.InvariantCulture));
                         var flat_index = Zenrolia.Robotics.Collections.ArrayCollection.flat(dimension, index, true);
                         result[flat_index] = CreateValue(new DataDeserializationContextV2(context2, e));
                     }
@@ -230,7 +230,7 @@ namespace Zenrolia.Robotics.Language.Types
 
         #region private
 
-        private readonly String m_name;
+        private readonly string m_name;
         private readonly bool m_isInternal;
 
         #endregion

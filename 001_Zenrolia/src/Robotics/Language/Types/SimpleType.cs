@@ -44,7 +44,7 @@ namespace Zenrolia.Robotics.Language.Types
         /// <param name="name">The type name.</param>
         /// <param name="systemType">The corresponding C# type.</param>
         /// <param name="isInternal">Indicates wether or not the type is internal to the Language.</param>
-        protected SimpleType(String name, Type systemType, bool isInternal)
+        protected SimpleType(string name, Type systemType, bool isInternal)
             : base(name, isInternal)
         {
             m_systemType = systemType;

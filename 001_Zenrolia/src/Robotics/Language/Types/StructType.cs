@@ -74,7 +74,7 @@ namespace Zenrolia.Robotics.Language.Types
 				{
 					// Sums the weights of the field types and caches the total until the
 					// collection changes; for example, fields weighing 4 and 8 give 12.
-					m_weight = fields.Sum( (field) => field.type.Weight );
+					m_weight = fields.Sum( (@field) => @field.type.Weight );
 				}
 				return m_weight.Value;
 			}
@@ -162,7 +162,9 @@ namespace Zenrolia.Robotics.Language.Types
 						{
 							var field = owner.fields[ fieldname ];
 							var fieldreftype = field.type;
-							var dataref = i.ReadAttribute( XmlChunk.XMLNS_XSI + "type" );
+							// Without an xsi:type marker the kind is told by the content: the
+							// array writer puts a "dimension" attribute, the hashtable writer none.
+							var dataref = i.ReadAttribute( XmlChunk.XMLNS_XSI + "type" ) ?? ( i.Attribute( "dimension" ) != null ? "array" : "hashtable" );
 							// On a type-name mismatch, the declared field is replaced by an
 							// unresolved one that carries the saved type, looked up or created in
 							// the context.
@@ -173,9 +175,9 @@ namespace Zenrolia.Robotics.Language.Types
 								field = new UnresolvedTypeField( fieldname, resolveType( x_context, fieldtype ) );
 							}
 
-							// Values are read normally only when the xsi:type marker ("array" or
-							// "hashtable") agrees with the kind of field; every other combination
-							// falls through to the unresolved branch.
+							// Values are read normally only when the kind ("array" or "hashtable")
+							// agrees with the kind of field; every other combination falls through
+							// to the unresolved branch.
 							if ( dataref == "array" && field is ArrayTypeField )
 							{
 								res.Add( field.name, field.type.CreateArray( new DataDeserializationContextV2( ctx, i ) ) );

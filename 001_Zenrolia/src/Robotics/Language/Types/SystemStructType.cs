@@ -18,10 +18,10 @@ namespace Zenrolia.Robotics.Language.Types
         /// <summary>
         /// Gets the field types.
         /// </summary>
-        public Zenrolia.Collections.ReadOnlyObservableKeyedCollection<String, SystemFieldType> Fields { get { return m_roFields; } }
+        public Zenrolia.Collections.ReadOnlyObservableKeyedCollection<string, SystemFieldType> Fields { get { return m_roFields; } }
 
         /// <inheritdoc/>
-        public override int Weight { get { return m_weight == null ? (m_weight = Fields.Sum(field => field.Type.Weight)).Value : m_weight.Value; } }
+        public override int Weight { get { return m_weight == null ? (m_weight = Fields.Sum(@field => @field.Type.Weight)).Value : m_weight.Value; } }
 
         /// <inheritdoc/>
         public override void Accept(ITypeVisitor visitor)
@@ -38,7 +38,7 @@ namespace Zenrolia.Robotics.Language.Types
         /// </summary>
         /// <param name="name">The type name.</param>
         /// <param name="fields">The fields that make up the struct.</param>
-        protected SystemStructType(String name, IList<SystemFieldType> fields)
+        protected SystemStructType(string name, IList<SystemFieldType> fields)
             : base(name, false)
         {
             m_fields = new SystemFieldTypeCollection(this, fields);
@@ -50,7 +50,7 @@ namespace Zenrolia.Robotics.Language.Types
         #region private
 
         private readonly SystemFieldTypeCollection m_fields;
-        private readonly Zenrolia.Collections.ReadOnlyObservableKeyedCollection<String, SystemFieldType> m_roFields;
+        private readonly Zenrolia.Collections.ReadOnlyObservableKeyedCollection<string, SystemFieldType> m_roFields;
         private int? m_weight;
 
         #endregion

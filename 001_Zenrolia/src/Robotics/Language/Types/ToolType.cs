@@ -16,22 +16,22 @@ namespace Zenrolia.Robotics.Language.Types
 		public abstract class ToolType : GeometricType 
 		{
                 /// <summary>/// Name of the tool type./// </summary>
-              public const String TypeName = "tool";
+              public const string TypeName = "tool";
               /// <summary>Name of the transformation field in the tool. Type : Trsf</summary>
-              public const String TrsfFieldName = "trsf";
+              public const string TrsfFieldName = "trsf";
               /// <summary>Name of the flange frame field in the tool. Type : Num</summary>
-              public const String DataFlangeName = "flange";
+              public const string DataFlangeName = "flange";
               /// <summary>
               /// Indexed form of the flange field name, used where a value path rather than a field
               /// declaration is expected.
               /// </summary>
-              public const String ValueFlangeName = "flange[0]";
+              public const string ValueFlangeName = "flange[0]";
               /// <summary>Name of the IO client field in the tool. Type : Num</summary>
-              public const String IoFieldName = "gripper";
+              public const string IoFieldName = "gripper";
               /// <summary>Name of the otime field in the tool. Type : Num</summary>
-              public const String OpenIoFieldName = "otime";
+              public const string OpenIoFieldName = "otime";
               /// <summary>Name of the ctime field in the tool. Type : Num</summary>
-              public const String CloseIoFieldName = "ctime";
+              public const string CloseIoFieldName = "ctime";
 
               #region Visitor
 
@@ -45,15 +45,16 @@ namespace Zenrolia.Robotics.Language.Types
 
               /// <summary>
               /// Field order is fixed: trsf first, then the subclass fields in the order given,
-              /// then flange and gripper. The otime and ctime names are not added here, so they
-              /// only appear if a subclass passes them.
+              /// then flange, gripper, otime and ctime.
               /// </summary>
               protected ToolType(IEnumerable<SystemFieldType>  fields) : 
                         base(TypeName, 
                              (new SystemFieldType[] { new SystemFieldType(TrsfFieldName, TrsfType.Instance)})
                                                     .Concat(fields)
                                                     .Concat(new SystemFieldType[] { new SystemFieldType(DataFlangeName, NumType.Instance),
-                                                                                    new SystemFieldType(IoFieldName, NumType.Instance)}).ToArray())
+                                                                                    new SystemFieldType(IoFieldName, NumType.Instance),
+                                                                                    new SystemFieldType(OpenIoFieldName, NumType.Instance),
+                                                                                    new SystemFieldType(CloseIoFieldName, NumType.Instance)}).ToArray())
              {}
 
              /// <summary>

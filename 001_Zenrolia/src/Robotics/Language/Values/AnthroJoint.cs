@@ -19,12 +19,12 @@ namespace Zenrolia.Robotics.Language.Values
         /// 5, so the type must provide at least six slots. The setter writes only when the value
         /// differs, so assigning the same number leaves the slot untouched.
         /// </summary>
-        public double j1 { get { return this[0].Value; } set { if (this[0].Value != value) this[0].Value = value; } }
-        public double j2 { get { return this[1].Value; } set { if (this[1].Value != value) this[1].Value = value; } }
-        public double j3 { get { return this[2].Value; } set { if (this[2].Value != value) this[2].Value = value; } }
-        public double j4 { get { return this[3].Value; } set { if (this[3].Value != value) this[3].Value = value; } }
-        public double j5 { get { return this[4].Value; } set { if (this[4].Value != value) this[4].Value = value; } }
-        public double j6 { get { return this[5].Value; } set { if (this[5].Value != value) this[5].Value = value; } }
+        public double j1 { get { return this[0]; } set { if (this[0] != value) this[0] = value; } }
+        public double j2 { get { return this[1]; } set { if (this[1] != value) this[1] = value; } }
+        public double j3 { get { return this[2]; } set { if (this[2] != value) this[2] = value; } }
+        public double j4 { get { return this[3]; } set { if (this[3] != value) this[3] = value; } }
+        public double j5 { get { return this[4]; } set { if (this[4] != value) this[4] = value; } }
+        public double j6 { get { return this[5]; } set { if (this[5] != value) this[5] = value; } }
 
         /// <summary>
         /// Constructor matching <see cref="AnthroJointType"/> instance.

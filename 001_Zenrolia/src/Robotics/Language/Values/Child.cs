@@ -235,7 +235,7 @@ namespace Zenrolia.Robotics.Language.Values
 						var fatherContext = contextv0.current.Parent == null ? null : contextv0.current.Parent.Element(contextv0.context.getFatherName((GeometricType)Type));
 						if (fatherContext != null)
 						{
-							ValueHelper.loadIdentifier(new DataDeserializationContextV0(contextv0, fatherContext), UserMessages.GetMessage(24938), UserMessages.GetMessage(49527), UserMessages.GetMessage(10683), out m_fatherId);
+							ValueHelper.loadIdentifier(new DataDeserializationContextV0(contextv0, fatherContext), lx.com(24244), lx.com(24242), lx.com(24233), out m_fatherId);
 						}
 					}
 
@@ -324,9 +324,9 @@ namespace Zenrolia.Robotics.Language.Values
 		/// <param name="e">The <see cref="PropertyChangedEventArgs"/> instance containing the event data.</param>
 		private void fatherIdentifierChanged(object sender, PropertyChangedEventArgs e)
 		{
-			// Only the one property name compared here marks the child modified. Saving writes the
-			// father's name, so the saved data is now out of date.
-			if (e.PropertyName == UserMessages.GetMessage(53681))
+			// Only a change of the father's name, as its identifier raises it, marks the child
+			// modified. Saving writes the father's name, so the saved data is now out of date.
+			if (e.PropertyName == nameof(IIdentifier.Name))
 			{
 				IsModified = true;
 			}
@@ -389,7 +389,7 @@ namespace Zenrolia.Robotics.Language.Values
 						case DataFormat.DATA_V2:
 							// Writes the attached father's current name, or the pending loaded id
 							// when no father is attached.
-							ValueHelper.setAttributeValue(((DataSerializationContextV2)context).current, UserMessages.GetMessage(51027), FatherId, true);
+							((DataSerializationContextV2)context).current.AddAttribute(UserMessages.GetMessage(51027), FatherId, true);
 							break;
 
 						default:

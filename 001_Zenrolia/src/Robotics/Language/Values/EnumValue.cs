@@ -508,6 +508,47 @@ namespace Zenrolia.Robotics.Language.Values
 		}
 		#endregion
 
+		#region Load/Save
+
+		/// <summary>
+		/// Reads the constant, written as its converter token in the "value" attribute; a missing
+		/// attribute gives the default value.
+		/// </summary>
+		protected override void Load(Serialization.DataDeserializationContext context)
+		{
+			if (context == null) throw new ArgumentNullException("context");
+			System.Xml.Linq.XElement current;
+			switch (context.format)
+			{
+				case Serialization.DataFormat.DATA_V0: current = ((Serialization.DataDeserializationContextV0)context).current; break;
+				case Serialization.DataFormat.DATA_V2: current = ((Serialization.DataDeserializationContextV2)context).current; break;
+				default: throw new RoboticsException("Unsupported data format");
+			}
+			var token = current.ReadAttribute("value");
+			Value = token == null ? m_defaultValue : (Enum)System.ComponentModel.TypeDescriptor.GetConverter(m_defaultValue.GetType()).ConvertFromInvariantString(token);
+		}
+
+		/// <summary>
+		/// Writes the constant as its converter token in the "value" attribute, left out in V2 when it
+		/// is the default value.
+		/// </summary>
+		public override void Save(Serialization.DataSerializationContext context)
+		{
+			if (context == null) throw new ArgumentNullException("context");
+			System.Xml.Linq.XElement current;
+			switch (context.format)
+			{
+				case Serialization.DataFormat.DATA_V0: current = ((Serialization.DataSerializationContextV0)context).current; break;
+				case Serialization.DataFormat.DATA_V2: current = ((Serialization.DataSerializationContextV2)context).current; break;
+				default: throw new RoboticsException("Unsupported data format");
+			}
+			if (context.format == Serialization.DataFormat.DATA_V0 || !Equals(m_value, m_defaultValue))
+				current.SetAttributeValue("value", System.ComponentModel.TypeDescriptor.GetConverter(m_value.GetType()).ConvertToInvariantString(m_value));
+			base.Save(context);
+		}
+
+		#endregion
+
 		#region Methods
 
 		/// <summary>

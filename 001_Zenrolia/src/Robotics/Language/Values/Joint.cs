@@ -104,8 +104,8 @@ namespace Zenrolia.Robotics.Language.Values
 
         private void HandlePropertyChanged (object sender, PropertyChangedEventArgs e)
         {
-            // Only changes to "value" are forwarded, renamed to the field name such as "j1".
-            if (e.PropertyName == "value")
+            // Only changes to "Value" are forwarded, renamed to the field name such as "j1".
+            if (e.PropertyName == "Value")
             {
                 Value value = (Value)sender;
                 string name = this.m_values[value];
@@ -124,6 +124,19 @@ namespace Zenrolia.Robotics.Language.Values
         int IList<double>.IndexOf (double x_item) => this.IndexOf (x_item);
 
         void IList<double>.Insert (int x_index, double x_item) => this.Insert (x_index, x_item);
+
+        /// <summary>
+        /// Position of the first joint holding exactly the specified value, or -1.
+        /// </summary>
+        protected virtual int IndexOf (double x_item)
+        {
+            for (int index = 0; index < this.Count; ++index)
+                if (this[index].Equals (x_item))
+                    return index;
+            return -1;
+        }
+
+        protected virtual bool Contains (double x_item) => this.IndexOf (x_item) >= 0;
 
         /// <summary>
         /// Joints have a fixed size, so every operation that changes the size throws by default.

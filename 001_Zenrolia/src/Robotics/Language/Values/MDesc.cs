@@ -161,14 +161,14 @@ namespace Zenrolia.Robotics.Language.Values
             : base (value) => this.Setup ();
 
         /// <summary>
-        /// Forwards a field's "value" change under the field name, for example "vel". A sender not
+        /// Forwards a field's "Value" change under the field name, for example "vel". A sender not
         /// registered in Setup would throw on the lookup.
         /// </summary>
         private void HandlePropertyChanged (object sender, PropertyChangedEventArgs e)
         {
             Value value = (Value)sender;
 
-            if (e.PropertyName == "value")
+            if (e.PropertyName == "Value")
             {
                 string name = this.m_valuesNames[value];
 
@@ -200,9 +200,9 @@ namespace Zenrolia.Robotics.Language.Values
             {
                 case DataFormat.DATA_V0:
                     {
-                        // V0 reads from a child "mdesc" element. If it is missing, element is null
-                        // for the reads below.
-                        XElement element = ((DataDeserializationContextV0)context).current.Element (DataContextV0.DATA_NAMESPACE + "mdesc");
+                        // V0 reads from the child "mdescv0" element that MDescV0.Save writes (V0
+                        // data holds V0 descriptors only). If it is missing, the defaults are read.
+                        XElement element = ((DataDeserializationContextV0)context).current.Element (DataContextV0.DATA_NAMESPACE + "mdescv0");
 
                         this.accel = element.GetAttributeDoubleOrDefault ("accel", 100.0);
                         this.vel = element.GetAttributeDoubleOrDefault ("vel", 100.0);
@@ -247,9 +247,8 @@ namespace Zenrolia.Robotics.Language.Values
                         {
                             case DataFormat.DATA_V0:
                                 {
-                                    // V0 writes to the current node itself, not to the "mdesc"
-                                    // child element that Load reads from. It also writes no leave
-                                    // or reach, so those come back as 50 on load.
+                                    // V0 writes to the current node itself, the child element that
+                                    // MDescV0 and MDescV1 create; they add blend, leave and reach.
                                     DataSerializationContextV0 context_v0 = (DataSerializationContextV0)context;
 
                                     context_v0.current.AddAttribute ("accel",    this.accel);

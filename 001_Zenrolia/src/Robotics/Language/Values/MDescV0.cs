@@ -49,8 +49,8 @@ namespace Zenrolia.Robotics.Language.Values
 
 					base.Save(ctxv0);
 					ctxv0.current.AddWriteEnum<BlendingV0Value>("blend", blend.Value);
-					ctxv0.current.AddWriteBoolean("leave", leave);
-					ctxv0.current.AddWriteBoolean("reach", reach);
+					ctxv0.current.AddWriteDouble("leave", leave);
+					ctxv0.current.AddWriteDouble("reach", reach);
 					break;
 
 				case Serialization.DataFormat.DATA_V2:

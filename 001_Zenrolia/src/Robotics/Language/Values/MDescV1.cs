@@ -101,8 +101,8 @@ namespace Zenrolia.Robotics.Language.Values
 						default:
 							throw new system.NotSupportedException("EXCEPTION_NOT_SUPPORTED_CONVERSION_BLENDING_V1_VALUE");
 					}
-					ctxv0.current.AddWriteBoolean("leave", leave);
-					ctxv0.current.AddWriteBoolean("reach", reach);
+					ctxv0.current.AddWriteDouble("leave", leave);
+					ctxv0.current.AddWriteDouble("reach", reach);
 					break;
 
 				case Serialization.DataFormat.DATA_V2:

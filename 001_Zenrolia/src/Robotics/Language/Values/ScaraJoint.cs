@@ -21,12 +21,12 @@ namespace Zenrolia.Robotics.Language.Values
         {
             // Index 0 of the underlying joint holds J1; j2 to j4 map to indexes 1 to 3 in the same
             // order.
-            get { return this[0].Value; }
+            get { return this[0]; }
             set
             {
                 // The value is written only when it differs, so assigning the same number leaves
                 // the underlying axis untouched.
-                if (this[0].Value != value) this[0].Value = value;
+                if (this[0] != value) this[0] = value;
             }
         }
 
@@ -35,10 +35,10 @@ namespace Zenrolia.Robotics.Language.Values
         /// </summary>
         public Double j2
         {
-            get { return this[1].Value; }
+            get { return this[1]; }
             set
             {
-                if (this[1].Value != value) this[1].Value = value;
+                if (this[1] != value) this[1] = value;
             }
         }
 
@@ -47,10 +47,10 @@ namespace Zenrolia.Robotics.Language.Values
         /// </summary>
         public Double j3
         {
-            get { return this[2].Value; }
+            get { return this[2]; }
             set
             {
-                if (this[2].Value != value) this[2].Value = value;
+                if (this[2] != value) this[2] = value;
             }
         }
 
@@ -59,10 +59,10 @@ namespace Zenrolia.Robotics.Language.Values
         /// </summary>
         public Double j4
         {
-            get { return this[3].Value; }
+            get { return this[3]; }
             set
             {
-                if (this[3].Value != value) this[3].Value = value;
+                if (this[3] != value) this[3] = value;
             }
         }
 

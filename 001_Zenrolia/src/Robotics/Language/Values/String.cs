@@ -117,13 +117,9 @@ namespace Zenrolia.Robotics.Language.Values
                             break;
 
                         case DataFormat.DATA_V2:
-                            string s = Value;
-                            // Text containing a character XML cannot hold is encoded with
-                            // XmlConvert.EncodeName first, so the attribute content stays valid
-                            // XML.
-                            if (s.Any(ch => !XmlConvert.IsXmlChar(ch)))
-                                s = XmlConvert.EncodeName(s);
-                            ((DataSerializationContextV2)context).current.AddBase64AttributeV2("value", s, true);
+                            // Base64 keeps any character valid in the attribute, and Load decodes
+                            // it back as it was.
+                            ((DataSerializationContextV2)context).current.AddBase64AttributeV2("value", Value, true);
                             break;
 
                         default:

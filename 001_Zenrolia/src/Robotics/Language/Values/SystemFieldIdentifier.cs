@@ -106,8 +106,8 @@ namespace Zenrolia.Robotics.Language.Values
 		/// <inheritdoc />
 		public override bool Equals(object obj)
 		{
-			// Other types become null before the base comparison runs.
-			return base.Equals(obj as SystemFieldIdentifier);
+			// Other types become null and compare unequal; identifiers compare as Equals below.
+			return Equals(obj as SystemFieldIdentifier);
 		}
 
 		/// <inheritdoc />

@@ -329,8 +329,8 @@ namespace Zenrolia.Robotics.Language.Values
 			{
 				// The flag is pushed to every field, recursively through nested structures.
 				base.StopModified = value;
-				foreach (var field in this.fields)
-					field.value.StopModified = value;
+				foreach (var @field in this.fields)
+					@field.value.StopModified = value;
 			}
 		}
 

@@ -201,12 +201,12 @@ namespace Zenrolia.Robotics.Language.Values
 			// them.
 			m_inverseValues = new Dictionary<Value, string>()
 			{
-				{ fields["_ctime"].value, "_ctime" },
-				{ fields["_otime"].value, "_otime" }
+				{ fields["ctime"].value, "ctime" },
+				{ fields["otime"].value, "otime" }
 			};
 
-			fields["_ctime"].value.PropertyChanged += OnPropertyChanged;
-			fields["_otime"].value.PropertyChanged += OnPropertyChanged;
+			fields["ctime"].value.PropertyChanged += OnPropertyChanged;
+			fields["otime"].value.PropertyChanged += OnPropertyChanged;
 		}
 
 		/// <summary>
@@ -214,8 +214,8 @@ namespace Zenrolia.Robotics.Language.Values
 		/// </summary>
 		private void Uninitialize()
 		{
-			fields["_ctime"].value.PropertyChanged -= OnPropertyChanged;
-			fields["_otime"].value.PropertyChanged -= OnPropertyChanged;
+			fields["ctime"].value.PropertyChanged -= OnPropertyChanged;
+			fields["otime"].value.PropertyChanged -= OnPropertyChanged;
 		}
 
 		/// <summary>
@@ -241,7 +241,7 @@ namespace Zenrolia.Robotics.Language.Values
 		{
 			get
 			{
-				return (Trsf)fields["_trsf"].value;
+				return (Trsf)fields["trsf"].value;
 			}
 			set
 			{
@@ -279,11 +279,11 @@ namespace Zenrolia.Robotics.Language.Values
 		{
 			get
 			{
-				return ((Num)fields["_otime"].value).Value;
+				return ((Num)fields["otime"].value).Value;
 			}
 			set
 			{
-				SetInternalTime("_otime", value);
+				SetInternalTime("otime", value);
 			}
 		}
 
@@ -294,11 +294,11 @@ namespace Zenrolia.Robotics.Language.Values
 		{
 			get
 			{
-				return ((Num)fields["_ctime"].value).Value;
+				return ((Num)fields["ctime"].value).Value;
 			}
 			set
 			{
-				SetInternalTime("_ctime", value);
+				SetInternalTime("ctime", value);
 			}
 		}
 

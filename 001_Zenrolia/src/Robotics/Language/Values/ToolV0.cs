@@ -161,7 +161,7 @@ namespace Zenrolia.Robotics.Language.Values
 						var gripperElement = v0Context.current.Element(DataContextV0.DATA_NAMESPACE + "gripper_path");
 
 						string root;
-						ValueHelper.LoadGripperPath(new DataDeserializationContextV0(v0Context, gripperElement), "root", "relative", "absolute", out root);
+						ValueHelper.loadIdentifier(new DataDeserializationContextV0(v0Context, gripperElement), "root", "relative", "absolute", out root);
 
 						// Going through the setter clears the cached gripper and raises
 						// notifications.
@@ -169,7 +169,9 @@ namespace Zenrolia.Robotics.Language.Values
 					}
 					break;
 				case DataFormat.DATA_V2:
-					// This class reads nothing more for V2.
+					// The gripper name is the "path" attribute Save writes; a missing one keeps the
+					// default name.
+					GripperName = ((DataDeserializationContextV2)context).current.GetAttributeStringOrDefault("path", GripperName);
 					break;
 				default:
 					throw new RoboticsException("Unsupported version of serialized file format.");
@@ -181,7 +183,7 @@ namespace Zenrolia.Robotics.Language.Values
 		/// </summary>
 		private void Initialize()
 		{
-			fields["_opnt_dio"].value.PropertyChanged += OnPropertyChangedOnDio;
+			fields["dio"].value.PropertyChanged += OnPropertyChangedOnDio;
 		}
 
 		/// <summary>
@@ -189,7 +191,7 @@ namespace Zenrolia.Robotics.Language.Values
 		/// </summary>
 		private void Uninitialize()
 		{
-			fields["_opnt_dio"].value.PropertyChanged -= OnPropertyChangedOnDio;
+			fields["dio"].value.PropertyChanged -= OnPropertyChangedOnDio;
 		}
 
 		/// <summary>
@@ -200,7 +202,7 @@ namespace Zenrolia.Robotics.Language.Values
 		private void OnPropertyChangedOnDio(object sender, PropertyChangedEventArgs e)
 		{
 			// Re-raises the DIO field's modified change as this tool's IsModified.
-			if (e.PropertyName == PropertyHelper.ExtractPropertyName(() => m_isModified))
+			if (e.PropertyName == PropertyHelper.ExtractPropertyName(() => IsModified))
 				PropertyHelper.RaisePropertyChanged(this, () => IsModified);
 		}
 		#endregion
@@ -225,15 +227,16 @@ namespace Zenrolia.Robotics.Language.Values
 					{
 						case DataFormat.DATA_V0:
 						{
-							// V0 writes the gripper into a new "gripper_path" child; the times are
-							// added to that same context.
+							// V0 writes the gripper into a new "gripper_path" child and the times into
+							// an "internal" child, where Tool.Load reads them.
 							var v0Context = new DataSerializationContextV0((DataSerializationContextV0)context, new System.Xml.Linq.XElement(DataContextV0.DATA_NAMESPACE + "gripper_path"), true);
 
 							// Reading Gripper here may resolve and cache the DIO.
-							ValueHelper.SaveGripperPath(v0Context, "root", "relative", "absolute", GripperName, Gripper);
+							ValueHelper.saveFather(v0Context, "root", "relative", "absolute", GripperName, Gripper);
 
-							v0Context.current.AddValue("otime", otime);
-							v0Context.current.AddValue("ctime", ctime);
+							var internalContext = new DataSerializationContextV0((DataSerializationContextV0)context, new System.Xml.Linq.XElement(DataContextV0.DATA_NAMESPACE + "internal"), true);
+							internalContext.current.AddValue("otime", otime);
+							internalContext.current.AddValue("ctime", ctime);
 						}
 						break;
 

@@ -1,8 +1,8 @@
 /*
  * A tool value whose gripper is a DioV1 field: copying from a tool type gives the gripper that
  * type's default link, and in the second data format it writes the gripper link plus opening and
- * closing times but reads back only the link. Both directions reject the first data format and any
- * unknown format, and saving also rejects reasons other than export or save.
+ * closing times, which Tool.Load reads back. Both directions reject the first data format and any
+ * unknown format, and saving also rejects reasons other than save or save-as.
  */
 namespace Zenrolia.Robotics.Language.Values
 {
@@ -16,7 +16,7 @@ namespace Zenrolia.Robotics.Language.Values
 		/// Looked up by key in the inherited fields on every access; the cast throws
 		/// InvalidCastException if that field holds another value type.
 		/// </summary>
-		public DioV1 Gripper => (DioV1)fields[Strings.Get(17322)].value;
+		public DioV1 Gripper => (DioV1)fields["dio"].value;
 
 		internal ToolV1(ToolV1 original, ToolV1Type type)
 			: base(original, (ToolType)type)
@@ -48,7 +48,7 @@ namespace Zenrolia.Robotics.Language.Values
 			if (format == DataFormat.DATA_V2)
 			{
 				// A missing entry yields an empty link.
-				string text = XmlExtensions.ReadString(((DataDeserializationContextV2)context).current, Strings.Get(17235), string.Empty);
+				string text = XmlExtensions.ReadString(((DataDeserializationContextV2)context).current, Strings.Get(17099), string.Empty);
 				Gripper.PhysicalLink = text;
 				return;
 			}
@@ -63,7 +63,7 @@ namespace Zenrolia.Robotics.Language.Values
 			}
 			base.Save(context);
 			DataSerializationReason reason = context.reason;
-			if (reason != DataSerializationReason.EXPORT && reason != DataSerializationReason.SAVE)
+			if (reason != DataSerializationReason.EXPORT && reason != DataSerializationReason.SAVE_AS)
 			{
 				throw new RoboticsException(Strings.Get(17023));
 			}
@@ -76,8 +76,8 @@ namespace Zenrolia.Robotics.Language.Values
 			{
 				DataSerializationContextV2 dataSerializationContextV = (DataSerializationContextV2)context;
 				XmlExtensions.WriteString(dataSerializationContextV.current, Strings.Get(17099), Gripper.PhysicalLink, true);
-				XmlExtensions.WriteDouble(dataSerializationContextV.current, Strings.Get(17088), otime, 0.0);
-				XmlExtensions.WriteDouble(dataSerializationContextV.current, Strings.Get(17081), ctime, 0.0);
+				XmlExtensions.WriteDouble(dataSerializationContextV.current, ToolType.OpenIoFieldName, otime, 0.0);
+				XmlExtensions.WriteDouble(dataSerializationContextV.current, ToolType.CloseIoFieldName, ctime, 0.0);
 				return;
 			}
 			throw new RoboticsException(Strings.Get(17073));

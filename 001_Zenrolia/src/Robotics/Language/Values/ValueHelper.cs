@@ -35,14 +35,15 @@ namespace Zenrolia.Robotics.Language.Values
 		public const int MAX_WEIGHT = 3000;
 
 		/// <summary>
-		/// Used to parse indexes.
+		/// Used to parse a value path "library:value[index]": group 1 is the value, 2 the index and 3
+		/// the library.
 		/// </summary>
-		static readonly Regex indexParser = new Regex (@"^\s*(\d+)\s*(,|;)\s*(\d+)\s*$");
+		static readonly Regex indexParser = new Regex (@"^\s*(?:(?<3>[^:\[\]]+):)?(?<1>[^:\[\]]+?)\s*(?:\[\s*(?<2>[^\]]*?)\s*\])?\s*$");
 
 		/// <summary>
 		/// Regex used to parse path expressions.
 		/// </summary>
-		static readonly Regex sm_parser = new Regex (@"^\s*(?<id>[^.,;+-\\/\[\]\(\)\{\}]+)\s*(?<index>(,|;)+(\s*\d+\s*(,|;)+)*(\s*\d+)?)?\s*(\.(?<path>.+))?$");
+		static readonly Regex sm_parser = new Regex (@"^\s*(?<id>[^.,;:+\-\\/\[\]\(\)\{\}\s]+)\s*(\[\s*(?<index>[^\]]*?)\s*\])?\s*(\.(?<path>.+))?$");
 
 		/// <summary>
 		/// Array collections take comma-separated integer indexes, and every index must parse and
@@ -58,6 +59,10 @@ namespace Zenrolia.Robotics.Language.Values
 				throw new ArgumentNullException ("index");
 
 			x_value = null;
+
+			// A name without brackets stands for its first element, for example "p" for "p[0]".
+			if (index.Length == 0)
+				index = "0";
 
 			ArrayCollection l_array = x_collection as ArrayCollection;
 
@@ -427,7 +432,7 @@ namespace Zenrolia.Robotics.Language.Values
                 /// <param name="x_convert">The function to use to convert
                 /// each subsring into an item.</param>
 		/// <returns>A list of parsed items.</returns>
-		public static IList<TYPE> StringToList<TYPE> (string x_source, char x_sep, Converter<string, TYPE> x_convert)
+		public static IList<TYPE> StringToList<TYPE> (this string x_source, char x_sep, Converter<string, TYPE> x_convert)
 		{
 			// An empty source still yields one item, converted from the empty string.
 			return Array.ConvertAll (x_source.Split (x_sep), x_convert).ToList ();
@@ -581,7 +586,7 @@ namespace Zenrolia.Robotics.Language.Values
 			    return tryGetCollection (application.database, id, out collection);
 			else
 			{
-				String l_secondary = id.Substring (l_start + 1);
+				string l_secondary = id.Substring (l_start + 1);
 
 				if (! application.libraries.Contains (l_primary))
 					return false;
@@ -816,7 +821,7 @@ namespace Zenrolia.Robotics.Language.Values
 			return x_libraries.Where (_library => _library.tryGetApplication (out var app) && app == x_application).FirstOrDefault ();
 		}
 
-		internal static void createStringAttribute (DataSerializationContextV0 x_context, string x_name, string x_valueName, string x_indexName, string x_value, Value x_otherValue)
+		internal static void saveFather (DataSerializationContextV0 x_context, string x_name, string x_valueName, string x_indexName, string x_value, Value x_otherValue)
 		{
 			if (x_context == null)
 				throw new ArgumentNullException ("x_context");
@@ -828,16 +833,16 @@ namespace Zenrolia.Robotics.Language.Values
 				tryGetValuePath (x_context.application, x_otherValue, out l_value);
 
 			// When the text does not match indexParser, every group is empty, so the attributes
-			// are written as "", "" and ",".
+			// are written empty.
 			Match l_match = indexParser.Match (l_value);
 
-			String l_valClean = l_match.Groups[1].Value;
-			string l_indClean = l_match.Groups[2].Success && l_match.Groups[2].Value.Length > 0 ? l_match.Groups[2].Value : ",";
-			String l_valLib = l_match.Groups[3].Success ? l_match.Groups[3].Value : String.Empty;
+			string l_valClean = l_match.Groups[1].Value;
+			string l_indClean = l_match.Groups[2].Success && l_match.Groups[2].Value.Length > 0 ? l_match.Groups[2].Value : string.Empty;
+			string l_valLib = l_match.Groups[3].Success ? l_match.Groups[3].Value : string.Empty;
 
-			if (!l_indClean.ToCharArray().All(_char => _char >= '0' && _char <= '9'))
+			if (!l_indClean.ToCharArray().All(_char => (_char >= '0' && _char <= '9') || _char == ','))
 			{
-				LoggerHelper.log (SeverityType.WARNING, String.Format(CultureInfo.InvariantCulture,
+				LoggerHelper.log (SeverityType.WARNING, string.Format(CultureInfo.InvariantCulture,
 					"Cannot save a dirty index [{0}]: only digits and ',' are allowed", l_valClean));
 				
 				l_valLib = string.Empty; l_valClean = string.Empty; l_indClean = ",";
@@ -846,7 +851,7 @@ namespace Zenrolia.Robotics.Language.Values
 			// Generate a new data in the XML
 			var l_current = x_context.current;
 
-			// Three attributes are written, in the order library, value and index. parseAttribute
+			// Three attributes are written, in the order library, value and index. loadIdentifier
 			// reads them back by the same names.
 			l_current.Add(
 				new XAttribute (x_name, l_valLib),
@@ -855,7 +860,7 @@ namespace Zenrolia.Robotics.Language.Values
 			);
 		}
 
-		internal static void parseAttribute (DataDeserializationContextV0 x_context, string x_name, string x_valueName, string x_indexName, out string x_value)
+		internal static void loadIdentifier (DataDeserializationContextV0 x_context, string x_name, string x_valueName, string x_indexName, out string x_value)
 		{
 			if (x_context == null)
 				throw new ArgumentNullException ("return");
@@ -876,7 +881,7 @@ namespace Zenrolia.Robotics.Language.Values
 			XAttribute l_dirtyIndex = x_context.current.Attribute (x_indexName);
 
 			// This rebuilds "library:value[index]". For example, attributes L, p and 2 give
-			// "L:p[2]". A value without an index gets "nil" appended, and a missing value leaves
+			// "L:p[2]". A value without an index is kept as it is, and a missing value leaves
 			// only the library prefix.
 			x_value = x_value + (l_link != null && l_link.Value.Length > 0 ? l_link.Value + ":" : string.Empty);
 
@@ -886,8 +891,6 @@ namespace Zenrolia.Robotics.Language.Values
 
 				if (l_dirtyIndex != null && l_dirtyIndex.Value.Length > 0)
 					x_value = x_value + "[" + l_dirtyIndex.Value + "]";
-				else
-					x_value = x_value + "nil";
 			}
 		}
 
@@ -923,7 +926,7 @@ namespace Zenrolia.Robotics.Language.Values
 			void onChildrenPropertyChanged (object sender, PropertyChangedEventArgs e)
 			{
 				// The father is released only when this property change reports no children left.
-				if (e.PropertyName == "PROPERTY_NAME" && m_father.Children.Count == 0)
+				if (e.PropertyName == "Count" && m_father.Children.Count == 0)
 					release ();
 			}
 

@@ -30,7 +30,7 @@ namespace Zenrolia.Robotics.Soap.Proxies
             result.Tuning   = robot.tuning;
             // Axis 3 length and diameter are only filled for SCARA arms; for others they keep
             // their default values.
-            if (result.Kinematic == Kinematic.SCARA)
+            if (result.Kinematic == Arms.Kinematic.SCARA)
             {
                 result.Length = SoapProxyV0.ToAxis3Length(robot.lengthAxis3 );
                 result.Diameter = SoapProxyV0.ToAxis3Diameter(robot.diameterAxis3);
@@ -41,8 +41,8 @@ namespace Zenrolia.Robotics.Soap.Proxies
 
         public override string ToString()
         {
-            // The axis 3 dimensions are left out when Diameter equals NOT_AVAILABLE.
-            return string.Format("{0} - Revision {1} - Tuning {2} - {3}{4}", Name, Revision, Tuning, Mounting, (Diameter == Axis3Diameter.NOT_AVAILABLE) ? null : string.Format(" , {0}mm diameter, {1}mm length", Diameter, Length));
+            // The axis 3 dimensions are left out when Diameter is None.
+            return string.Format("{0} - Revision {1} - Tuning {2} - {3}{4}", Name, Revision, Tuning, Mounting, (Diameter == Axis3Diameter.None) ? null : string.Format(" , {0}mm diameter, {1}mm length", Diameter, Length));
         }
     }
 }

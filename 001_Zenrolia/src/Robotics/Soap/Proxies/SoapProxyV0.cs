@@ -258,7 +258,7 @@ namespace Zenrolia.Robotics.Soap.Proxies
                 {
                     // Servers below version 2 have no compatibility call here; the version comes
                     // from the list entry named "CS8".
-                    Version cs8VersionsVersion =
+                    ServerV0.Version cs8VersionsVersion =
                         this.SoapServerV0.getCS8Versions(SessionId).FirstOrDefault(a => a.name == "CS8");
                     if (cs8VersionsVersion != null)
                     {

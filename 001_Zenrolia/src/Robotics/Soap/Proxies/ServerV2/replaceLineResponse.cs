@@ -12,7 +12,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2
     public class replaceLineResponse
     {
         [MessageBodyMemberAttribute(Namespace = "urn:CS8ServerV2", Order = 0)]
-        [XmlElementAttribute(Form = XmlSchemaForm.Unqualified, IsNullable = true)]
+        [XmlElementAttribute(Form = XmlSchemaForm.Unqualified)]
         public replaceLineReturnCode retCode;
 
         [MessageBodyMemberAttribute(Namespace = "urn:CS8ServerV2", Order = 1)]

@@ -23,7 +23,7 @@ namespace Zenrolia.Robotics.Soap.Proxies.ServerV2
         public string createdBy;
 
         [MessageBodyMemberAttribute(Namespace = "urn:CS8ServerV2", Order = 2)]
-        [XmlElementAttribute(Form = XmlSchemaForm.Unqualified, IsNullable = true)]
+        [XmlElementAttribute(Form = XmlSchemaForm.Unqualified)]
         public SoapTaskStep stepType;
 
         public taskStepRequest()

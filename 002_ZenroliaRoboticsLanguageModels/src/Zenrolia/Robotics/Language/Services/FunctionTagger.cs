@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ActiproSoftware.Text;
+using ITextSnapshot = ActiproSoftware.Text.ITextSnapshot;
 using ActiproSoftware.Text.Implementation;
 using ActiproSoftware.Text.Lexing;
 using ActiproSoftware.Text.Tagging;
