@@ -162,10 +162,10 @@ namespace Zenrolia.Robotics.Properties {
         internal static string DNT_dataScaraPntFrm => nameof(DNT_dataScaraPntFrm);
         internal static string DNT_dataScaraPntSect => nameof(DNT_dataScaraPntSect);
         internal static string DNT_dataScaraPntV1 => nameof(DNT_dataScaraPntV1);
-        internal static string DNT_dataScaraPoint => global::Zenrolia.Robotics.Language.Types.ScaraPointType.TypeName;
-        internal static string DNT_dataSio => global::Zenrolia.Robotics.Language.Types.SioV0Type.TypeName;
+        internal static string DNT_dataScaraPoint => global::Zenrolia.Robotics.Language.Types.ScaraPointType.Instance.Name;
+        internal static string DNT_dataSio => global::Zenrolia.Robotics.Language.Types.SioV0Type.Instance.Name;
         internal static string DNT_dataSioSect => nameof(DNT_dataSioSect);
-        internal static string DNT_dataStr => global::Zenrolia.Robotics.Language.Types.StringType.TypeName;
+        internal static string DNT_dataStr => global::Zenrolia.Robotics.Language.Types.StringType.Instance.Name;
         internal static string DNT_dataStrSect => nameof(DNT_dataStrSect);
         internal static string DNT_dataStrValue => nameof(DNT_dataStrValue);
         internal static string DNT_dataTool => global::Zenrolia.Robotics.Language.Types.ToolType.TypeName;
