@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reactive.Linq;
 using System.Xml.Linq;
 using ReactiveUI;
@@ -12,6 +13,7 @@ using Xunit;
 using Zenrolia.Collections;
 using Zenrolia.Logger;
 using Zenrolia.Robotics;
+using Zenrolia.Robotics.Diagnostics;
 using Zenrolia.Robotics.Settings;
 
 namespace Zenrolia.Tests
@@ -67,6 +69,53 @@ namespace Zenrolia.Tests
             Assert.Equal("robot [DefaultCounter=1]", second);
             names.Add(second);
             Assert.Equal("robot [DefaultCounter=2]", TargetNameHelper.GetTargetName(names, "robot"));
+        }
+
+        [Fact]
+        public void TargetsLoader_round_trips_names_users_and_encrypted_passwords()
+        {
+            var admin = new TargetUser(new NetworkCredential("admin", "secret"), true);
+            var context = new TargetContext(TargetContextType.RemoteConnection, 5653, new TargetUser(new NetworkCredential("default", "")), admin) { LastUsed = admin };
+            var targets = new[] { new Target("cell robot", "cell-host", "line 1", context), new Target("spare", "spare-host", "") };
+            var text = new StringWriter();
+            new TargetsLoader().Save(text, targets, "cell robot", 5653);
+            Assert.DoesNotContain("secret", text.ToString());
+
+            var loaded = new TargetsLoader().Load(new StringReader(text.ToString())).ToList();
+
+            Assert.Equal(new[] { "cell robot", "spare" }, loaded.Select(t => t.Name));
+            var loadedContext = loaded[0][TargetContextType.RemoteConnection];
+            Assert.Equal(5653, loadedContext.Port);
+            Assert.Equal("admin", loadedContext.LastUsed.Credential.UserName);
+            Assert.Equal("secret", loadedContext.LastUsed.Credential.Password);
+        }
+
+        [Fact]
+        public void Target_default_ports_follow_the_context_type()
+        {
+            Assert.Equal(800, Target.GetDefaultPort(TargetContextType.CommandGate));
+            Assert.Equal(799, Target.GetDefaultPort(TargetContextType.Console));
+            Assert.Equal(5653, Target.GetDefaultPort(TargetContextType.Ftp));
+            Assert.Equal(5900, Target.GetDefaultPort(TargetContextType.VncRemoteMaintenance));
+            Assert.Equal(80, Target.GetDefaultPort(TargetContextType.WebRemoteMaintenance));
+        }
+
+        [Fact]
+        public void Support_information_collectors_describe_the_product_and_its_files()
+        {
+            var versions = new VersionsSupportInformationCollector().Informations.ToList();
+            Assert.Contains(versions, i => i.Name == "Versions" && i.Value == "Zenrolia#1.0");
+            Assert.Contains(new LibrairiesSupportInformationCollector().Informations, i => i.Name == "Zenrolia" && i.Classification == Classification.Dll);
+            Assert.Contains(new ExecutablesSupportInformationCollector().Informations, i => i.Name.EndsWith("controllerserver.exe"));
+            // The registry part has nothing to read here and yields nothing.
+            Assert.Empty(new FrameworkSupportInformationCollector().Informations);
+        }
+
+        [Fact]
+        public void SrsStatics_places_application_data_under_the_product()
+        {
+            var path = SrsStatics.GetPath(SrsAppDataPath.CmnCurrentUser, "logs", false);
+            Assert.EndsWith(Path.Combine("Zenrolia", "logs"), path);
         }
 
         class Item
