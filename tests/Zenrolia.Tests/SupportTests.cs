@@ -118,6 +118,14 @@ namespace Zenrolia.Tests
             Assert.EndsWith(Path.Combine("Zenrolia", "logs"), path);
         }
 
+        [Fact]
+        public void Enumerable_helpers_pick_single_and_smallest_elements()
+        {
+            Assert.Equal("b", new[] { "a", null, "b" }.WhereNotNull().GetOneOrDefault(x => x == "b"));
+            Assert.Null(new List<string> { "a", "b" }.GetOneOrDefault());
+            Assert.Equal("ab", new[] { "abc", "ab", "xy" }.MinBy(x => x.Length));
+        }
+
         class Item
         {
             public string Key;
