@@ -101,6 +101,17 @@ namespace Zenrolia.Tests
         }
 
         [Fact]
+        public void TargetProperties_gives_the_address_and_the_connection_text_of_a_context()
+        {
+            var target = TargetProperties.Create("cell", "127.0.0.1", TargetProperties.Context.Create(5653, new TargetUser(new NetworkCredential("admin", "x"))),
+                TargetProperties.Context.Create(TargetContextType.ClientRemoteAccess), TargetProperties.Context.Create(TargetContextType.WebRemoteMaintenance),
+                TargetProperties.Context.Create(TargetContextType.VncRemoteMaintenance));
+            Assert.Equal("127.0.0.1", target.IpAddress);
+            Assert.Equal("admin@127.0.0.1:5653", target.ToString(TargetContextType.RemoteConnection));
+            Assert.Equal(5900, target.VncRemoteMaintenance.Port);
+        }
+
+        [Fact]
         public void Support_information_collectors_describe_the_product_and_its_files()
         {
             var versions = new VersionsSupportInformationCollector().Informations.ToList();
