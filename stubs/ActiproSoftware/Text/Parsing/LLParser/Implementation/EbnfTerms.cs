@@ -154,23 +154,7 @@ namespace ActiproSoftware.Text.Parsing.LLParser.Implementation
             while (count < Maximum)
             {
                 int position = context.Position;
-                if (context.CanMatch(Child))
-                {
-                    if (!context.Match(Child, roundFollow, rounds))
-                    {
-                        return false;
-                    }
-
-                    count++;
-                    if (context.Position == position)
-                    {
-                        break;
-                    }
-
-                    continue;
-                }
-
-                if (count < Minimum)
+                if (context.CanMatch(Child) || count < Minimum)
                 {
                     if (!context.Match(Child, roundFollow, rounds))
                     {
