@@ -38,6 +38,16 @@ namespace Zenrolia.Tests
         }
 
         [Fact]
+        public void XmlHelper_write_creates_an_element_with_the_attribute_its_step_names()
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<root/>");
+            XmlHelper.write(doc, "/root/item@name='a'/value", "1");
+            XmlHelper.write(doc, "/root/item@name='a'/value", "2");
+            Assert.Equal("<root><item name=\"a\"><value>2</value></item></root>", doc.OuterXml);
+        }
+
+        [Fact]
         public void TryModulus_brings_values_into_range_from_both_sides()
         {
             Assert.True(MathHelper.TryModulus(370, 360, new Range(0, 360), out var above));

@@ -205,6 +205,10 @@ namespace Zenrolia.Tests
             File.WriteAllText(versions, "<versions/>");
             write("val3.cfx", "<val3><pluginDependencies>val3:s7.4~io:1.2</pluginDependencies></val3>");
             Assert.Equal("s7.4", v1.DetectControllerVersion(m_fm, m_root));
+
+            // An empty plug-in list is a malformed file: no version, and no exception.
+            write("val3.cfx", "<val3><pluginDependencies/></val3>");
+            Assert.Equal(string.Empty, v1.DetectControllerVersion(m_fm, m_root));
         }
 
         [Fact]

@@ -73,7 +73,7 @@ namespace Zenrolia.Robotics
 				string xpathPart = xpathParts[xpathPartIndex];
 				xpath
 					.Append('/')
-					.Append(xpathPart);
+					.Append(toXPath(xpathPart));
 
 				// Check whether it was possible to navigate to the complete path
 				// constructed so far.
@@ -174,7 +174,7 @@ namespace Zenrolia.Robotics
 			XPathNavigator node = x_document.CreateNavigator();
 
 			// An existing match is written in place. Only a missing path is built.
-			IXPathNavigable valueNode = node.SelectSingleNode(x_xpath);
+			IXPathNavigable valueNode = node.SelectSingleNode(string.Join("/", Array.ConvertAll(x_xpath.Split('/'), toXPath)));
 			if (valueNode == null)
 			{
 				valueNode = createNode(node, x_xpath);
@@ -185,6 +185,22 @@ namespace Zenrolia.Robotics
 
 			// Finally set the <paramref name="x_value"/> for the matching node.
 			node.SetValue(x_value);
+		}
+
+		/// <summary>
+		/// Gives the XPath form of a step of the form <c>name@attr='value'</c>
+		/// (<c>name[@attr='value']</c>); other steps are returned as they are.
+		/// </summary>
+		private static string toXPath(string x_step)
+		{
+			Match match = _xpathNodeRegEx.Match(x_step);
+			if (!match.Success || !match.Groups["attribName"].Success)
+			{
+				return x_step;
+			}
+
+			string value = match.Groups["attribValue"].Success ? "='" + match.Groups["attribValue"].Value + "'" : string.Empty;
+			return match.Groups["name"].Value + "[@" + match.Groups["attribName"].Value + value + "]";
 		}
 
 		/// <summary>

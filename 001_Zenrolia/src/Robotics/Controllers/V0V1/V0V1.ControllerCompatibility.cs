@@ -345,13 +345,13 @@ namespace Zenrolia.Robotics.Controllers.V0V1
                                         {
                                             // Takes the first '~'-separated entry and splits it on
                                             // ':'; "name:2.3" gives "2.3", and a bare "2.3" is
-                                            // used as is. An empty value makes [0] throw, and the
-                                            // IndexOutOfRangeException is not among the catches.
-                                            string[] vals = element.Value.Split(new char[] { '~' }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
+                                            // used as is. An empty value gives no version.
+                                            string[] entries = element.Value.Split(new char[] { '~' }, StringSplitOptions.RemoveEmptyEntries);
+                                            string[] vals = entries.Length == 0 ? entries : entries[0].Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
 
                                             if(vals.Length == 1)
                                                 version = vals[0];
-                                            else
+                                            else if(vals.Length > 1)
                                                 version = vals[1];
                                         }
                                     }
