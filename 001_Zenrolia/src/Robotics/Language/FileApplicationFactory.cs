@@ -25,6 +25,13 @@ namespace Zenrolia.Robotics.Language
 				Locator.CurrentMutable.RegisterConstant<IPgxSerializerV1>(new PgxSerializer(ProgramFormat.VERSION1));
 		}
 
+		/// <summary>
+		/// The program serializer of the service locator. The program containers read theirs here:
+		/// the call runs the registration above first, so a program file is written in a process
+		/// that opened no controller.
+		/// </summary>
+		internal static T programSerializer<T>() where T : class => Locator.Current.GetService<T>();
+
 		public FileApplicationFactory(ControllerFile x_controller)
 			: base(x_controller, x_controller?.pathResolver, x_controller?.pathFormatter ?? throw new ArgumentNullException(nameof(x_controller)))
 		{

@@ -108,12 +108,12 @@ namespace Zenrolia.Robotics.Language
             {
                 case ProgramFormat.FinalVersion:
                     {
-                        Locator.Current.GetService<IPgxSerializerV0>().Save(this, fullPath, context.Encoding);
+                        FileApplicationFactory.programSerializer<IPgxSerializerV0>().Save(this, fullPath, context.Encoding);
                         break;
                     }
                 case ProgramFormat.VERSION1:
                     {
-                        Locator.Current.GetService<IPgxSerializerV1>().Save(this, fullPath, context.Encoding);
+                        FileApplicationFactory.programSerializer<IPgxSerializerV1>().Save(this, fullPath, context.Encoding);
                         break;
                     }
                 default:
