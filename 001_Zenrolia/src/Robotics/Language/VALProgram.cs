@@ -15,7 +15,7 @@ using ReactiveUI;
 namespace Zenrolia.Robotics.Language
 {
     [DebuggerDisplay("Name = {Name}")]
-    public sealed class VALProgram : ReactiveObject, ICloneable
+    public sealed class VALProgram : ReactiveObject, IFormattable, ICloneable
     {
         /// <summary>
         /// Used whenever a program is created without code, giving it an empty body.
@@ -133,6 +133,8 @@ namespace Zenrolia.Robotics.Language
         /// </summary>
         public string ToString(string format, IFormatProvider provider)
             => VALProgramFormatInfo.formatToString(this, format, VALProgramFormatInfo.getInstance(provider));
+
+        public override string ToString() => ToString(null, null);
 
         object ICloneable.Clone() => Clone();
 
