@@ -57,7 +57,14 @@ namespace Zenrolia.Robotics.Language
 			{
 				if (!this.m_functions.Any((VALFunction f) => f.name == addonFunction.name))
 				{
-					this.m_functions.Add(addonFunction);
+					// The language holds a function of its own, so the prototypes that another
+					// add-on merges into it never reach this add-on's function.
+					VALFunction function = new VALFunction(addonFunction.name);
+					foreach (VALPrototype prototype in addonFunction.interfaces)
+					{
+						function.interfaces.Add(prototype);
+					}
+					this.m_functions.Add(function);
 				}
 				else
 				{
