@@ -102,9 +102,10 @@ namespace Zenrolia.Robotics.Language {
 		/// <value>Language version.</value>
 		public LanguageVersion version => m_version;
 		/// <summary>
-		/// Gets the list of reserved words (VAL keywords).
+		/// Gets the list of reserved words (VAL keywords), with the keywords of the add-ons.
 		/// </summary>
-		public ReadOnlyCollection<string> keywords => m_roKeywords;
+		public ReadOnlyCollection<string> keywords
+			=> m_addOns.Count == 0 ? m_roKeywords : new ReadOnlyCollection<string>(m_roKeywords.Concat(m_addOns.SelectMany(a => a.keywords)).Distinct().ToList());
 
 		/// <summary>
 		/// Gets the application's list of collection Types.
@@ -119,12 +120,12 @@ namespace Zenrolia.Robotics.Language {
 		#endregion
 
 		/// <summary>
-		/// A name is reserved if it matches any keyword, operator, reserved word, built-in
+		/// A name is reserved if it matches any keyword (the add-ons' included), operator, reserved word, built-in
 		/// function, type name, boolean literal or enum constant; all comparisons are exact and
 		/// case-sensitive.
 		/// </summary>
 		public bool IsReservedName(string name) {
-			bool isReserved = m_roKeywords.Contains(name) ||
+			bool isReserved = keywords.Contains(name) ||
 				Operators.Contains(name) ||
 				m_reservedWords.Contains(name) ||
 				m_roFunctions.Any(a => object.Equals(a.name, name)) ||
