@@ -7,20 +7,19 @@ using System.Text;
 namespace Zenrolia.Robotics.Arms
 {
     /// <summary>
-    /// Six-axis jointed arm; every axis is rotary, and the public constructor starts with undefined
-    /// DH offsets and an undefined flange offset.
+    /// Jointed arm; the public constructor starts with undefined DH offsets and an undefined
+    /// flange offset.
     /// </summary>
     internal sealed class AnthropomorphArm : ArmBase
     {
         /// <summary>
-        /// One empty DhParameters per geometry axis, so the offset count follows the geometry while
-        /// the axis array is fixed at six; a geometry with another axis count gives mismatched
-        /// lengths.
+        /// The axes are the geometry's, six when the model has no geometry, with one empty
+        /// DhParameters per axis.
         /// </summary>
         internal AnthropomorphArm(AnthropomorphModel x_model)
             : base(
                 x_model,
-                new Axis[]
+                x_model.Geometry?.Axes ?? new Axis[]
                 {
                     new Axis(ArtType.Rotoid),
                     new Axis(ArtType.Rotoid),
@@ -30,7 +29,7 @@ namespace Zenrolia.Robotics.Arms
                     new Axis(ArtType.Rotoid),
                 },
                 Enumerable.Select(
-                    Enumerable.Range(0, x_model.Geometry.Axes.Length),
+                    Enumerable.Range(0, x_model.Geometry?.Axes.Length ?? 6),
                     x_index => new DhParameters()),
                 double.NaN)
         {
