@@ -20,7 +20,7 @@ using Zenrolia.Robotics.Language.Values;
 namespace Zenrolia.Tests
 {
     /// <summary>VAL collections, arm files and support information.</summary>
-    public class CollectionsAndArmsTests : IDisposable
+    public partial class CollectionsAndArmsTests : IDisposable
     {
         private readonly string m_dir = Path.Combine(Path.GetTempPath(), "zenrolia-coll-" + Guid.NewGuid().ToString("N"));
 
