@@ -22,7 +22,7 @@ using IOPath = System.IO.Path;
 namespace Zenrolia.Tests
 {
     /// <summary>VAL3 applications, their variables and libraries, and the language (001, Robotics/Language).</summary>
-    public class LanguageTests : IDisposable
+    public partial class LanguageTests : IDisposable
     {
         /// <summary>Namespace of an application file of format 2.</summary>
         private const string Format2 = "urn:stubli-robotics-com:val3:application:16v4";
@@ -218,47 +218,6 @@ namespace Zenrolia.Tests
             File.WriteAllText(usrApp("cell/cell.vap"), "<Application xmlns=\"" + Format2 + "\"><Programs/></Application>");
 
             Assert.Throws<RoboticsException>(() => m_controller.ApplicationFactory.getApplication("Disk://cell/cell.vap"));
-        }
-
-        private sealed class Listener : ISyntaxCheckerListener
-        {
-            public readonly List<string> calls = new List<string>();
-            public readonly List<LogMessage> messages = new List<LogMessage>();
-
-            public void OnSyntaxChecking() => calls.Add("checking");
-
-            public void OnMessage(LogMessage message, string controllerName)
-            {
-                lock (messages)
-                    messages.Add(message);
-            }
-
-            public void OnSyntaxChecked() => calls.Add("checked");
-        }
-
-        [Fact]
-        public async Task The_compiler_output_is_classified_for_the_syntax_check_listener()
-        {
-            writeApplication("cell");
-            VALApplication app = m_controller.ApplicationFactory.getApplication("Disk://cell/cell.vap");
-            // A script stands for the compiler of the controller's version: it prints an echoed
-            // make command, an error line and its arguments.
-            Directory.CreateDirectory(m_controller.Version.partitions.root);
-            string compiler = IOPath.Combine(m_controller.Version.partitions.root, VALCompilerProcessInfo.CompilerFileName);
-            File.WriteAllText(compiler, "#!/bin/sh\necho \"cc -I/usr/include\"\necho \"ERROR in file start.pgx line 12 : unknown variable\"\necho \"args $*\"\n");
-            Process.Start("chmod", "+x \"" + compiler + "\"").WaitForExit();
-            var listener = new Listener();
-
-            await new LocalSyntaxChecker(m_controller, new LocalSyntaxCheckerOptions { IsCheckIOLinkActivated = true }, listener)
-                .CheckSyntaxAsync(new[] { app }, CancellationToken.None);
-
-            Assert.Equal(new[] { "checking", "checked" }, listener.calls);
-            var error = Assert.IsType<LogCompileFileError>(listener.messages.Single(m => m is LogCompileFileError));
-            Assert.Equal(SeverityType.ERROR, error.severity);
-            Assert.Equal("start.pgx", error.filePath);
-            Assert.Equal(12, error.lineNumber);
-            Assert.Contains(listener.messages, m => m.GetType() == typeof(LogMessage) && m.message == "cc -I/usr/include");
-            Assert.Contains(listener.messages, m => m.message == "args -checkIoLink -p1 " + usrApp("cell"));
         }
 
         [Fact]

@@ -18,9 +18,11 @@ namespace Zenrolia.Robotics.Language
 		private static readonly Regex m_regExMessage = new Regex(@"-(escape|I(-|/|\\))");
 		/// <summary>
 		/// Example: "ERROR in file a.pgx line 12 : bad" gives Severity "ERROR", FileName "a.pgx",
-		/// LineNumber "12" and ErrorMessage "bad". French keywords are accepted too.
+		/// LineNumber "12" and ErrorMessage "bad". French keywords are accepted too. The item in
+		/// error may follow the line number in brackets, "[ErrorType ItemType ItemInvolved]":
+		/// "ERROR in file a.pgx line 12 [start local i] : bad" names the local i of the program start.
 		/// </summary>
-		private static readonly Regex m_regExError = new Regex(@"^(?<Severity>(ERROR|Warning|Erreur|Avertissement)) (in|dans) (file |fichier )?(?<FileName>.*) line (?<LineNumber>\d+) : (?<ErrorMessage>.*)$");
+		private static readonly Regex m_regExError = new Regex(@"^(?<Severity>(ERROR|Warning|Erreur|Avertissement)) (in|dans) (file |fichier )?(?<FileName>.*) line (?<LineNumber>\d+)( \[(?<ErrorType>[^ \]]+) (?<ItemType>\w+) (?<ItemInvolved>[^\]]*)\])? : (?<ErrorMessage>.*)$");
 
 		/// <summary>
 		/// Translate a raw string into a Log Message Object depending on the kind of raw info (PDL2 , VAL3, make, etc...)

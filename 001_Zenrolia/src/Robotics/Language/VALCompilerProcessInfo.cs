@@ -13,11 +13,6 @@ namespace Zenrolia.Robotics.Language
 	/// </summary>
 	public abstract class VALCompilerProcessInfo
 	{
-		/// <summary>
-		/// File name of the compiler program at the root of the version's tree.
-		/// </summary>
-		public const string CompilerFileName = "Val3Compiler.exe";
-
 		private readonly ControllerFile m_controller;
 
 		/// <summary>
@@ -58,7 +53,7 @@ namespace Zenrolia.Robotics.Language
 			if ((used & CompilerOption.CHECK_IO_LINK) != 0)
 				arguments.Append(" -checkIoLink");
 
-			return new ProcessStartInfo(Path.Combine(m_controller.Version.partitions.root, CompilerFileName), arguments.ToString().TrimStart());
+			return new ProcessStartInfo(Path.Combine(m_controller.Version.partitions.root, Controllers.V0V1.ControllerCompatibility.VAL3CompilerFileName), arguments.ToString().TrimStart());
 		}
 	}
 

@@ -26,7 +26,7 @@ namespace Zenrolia.Robotics.Controllers.V0V1
         protected const string ApplicomModbusConfigFile = "configTag.xml";
         protected const string ModbusModbusName = "modbus";
         protected const string ModbusModbusConfigFile = "modbus.xml";
-        protected const string VAL3CompilerFileName = "v3_pjx.exe";
+        internal const string VAL3CompilerFileName = "v3_pjx.exe";
         /// <summary>
         /// Folders under usr copied with a controller template (V4 and V5 on), and the I/O
         /// templates under sysTemplates (V5.1 on).
