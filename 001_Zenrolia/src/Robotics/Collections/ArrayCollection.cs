@@ -694,9 +694,10 @@ namespace Zenrolia.Robotics.Collections
                                 return index.ToString(CultureInfo.InvariantCulture); 
                             })));
                             value2.Save(new DataSerializationContextV2(dataSerializationContextV2, xElement2, false));
-                            // An element holding only its key attribute is omitted, unless the
-                            // type is a struct type, in which case it is always written.
-                            if (xElement2.Attributes().Count<XAttribute>() > 1 || this.type is StructType)
+                            // An element holding only its key attribute and no child element is
+                            // omitted, unless the type is a struct type, in which case it is always
+                            // written.
+                            if (xElement2.Attributes().Count<XAttribute>() > 1 || xElement2.HasElements || this.type is StructType)
                             {
                                 dataSerializationContextV2.current.Add(xElement2);
                             }

@@ -783,53 +783,57 @@ namespace Zenrolia.Robotics.Language
 			settings.Indent = true;
 			settings.Encoding = context.encoding;
 
-			// FileMode.Create truncates an existing file.
+			var xdocument = new XDocument(new XDeclaration("1.0", context.encoding.WebName, null));
+			var xdatas = new XElement(DataContextV0.DATA_ROOT);
+			// Writes an empty section for every concrete type, in order of type name, so
+			// the file contains every section even when it has no variables.
+			foreach (RoboticsType type in context.types.Where(t => !t.IsAbstract).OrderBy(t => t.Name))
+			{
+				xdatas.Add(new XElement(context.context.getSectionName(type)));
+			}
+
+			// Unless the file is named "Task" (compared case-insensitively), two private
+			// entries are written: "self_id_0" as a num array of 1 (the task id: no task type
+			// exists, and num has a section of this format that the reader knows) and "self"
+			// as a string array of 1. They are built locally and never added to this
+			// collection, and their access attribute makes the reader skip them.
+			if(!StringComparer.OrdinalIgnoreCase.Equals(fullPath.fileNameWithoutExtension, "Task"))
+			{
+				RoboticsType type = context.types[NumType.TypeName];
+				RoboticsType typeString = context.types[StringType.Instance.Name];
+				var variable1 = new GlobalData("self_id_0", Access.PRIVATE, type.CreateArray(1));
+				XElement section = xdatas.Element(context.context.getSectionName(type));
+				variable1.save(new DataSerializationContextV0(context, section, false));
+				var variable2 = new GlobalData("self", Access.PRIVATE, typeString.CreateArray(1));
+				section = xdatas.Element(context.context.getSectionName(typeString));
+				variable2.save(new DataSerializationContextV0(context, section, false));
+			}
+
+			foreach (GlobalData g in this)
+			{
+				// A variable whose type is not in the context types is left out of the
+				// file with a warning, and the rest of the file is still written.
+				if (context.types.Contains(g.collection.type))
+				{
+					XElement section = xdatas.Element(context.context.getSectionName(g.collection.type));
+					g.save(new DataSerializationContextV0(context, section, false));
+				}
+				else
+				{
+					LoggerHelper.log(SeverityType.WARNING, string.Format(CultureInfo.InvariantCulture,
+                        "Unable to save the data '{0}' inside '{1}.dat' since the module does not exist in the provided types context.", g.name, g.collection.type.Name));
+				}
+			}
+
+			xdocument.Add(xdatas);
+
+			// FileMode.Create truncates an existing file, so it is opened only once the
+			// document is built.
 			Stream stream = fullPath.node.getStream(fullPath.fullPath, FileMode.Create, FileAccess.Write);
 			try
 			{
 				using (XmlWriter writer = XmlWriter.Create(stream, settings))
 				{
-					var xdocument = new XDocument(new XDeclaration("1.0", context.encoding.WebName, null));
-					var xdatas = new XElement(DataContextV0.DATA_ROOT);
-					// Writes an empty section for every concrete type, in order of type name, so
-					// the file contains every section even when it has no variables.
-					foreach (RoboticsType type in context.types.Where(t => !t.IsAbstract).OrderBy(t => t.Name))
-					{
-						xdatas.Add(new XElement(context.context.getSectionName(type)));
-					}
-
-					// Unless the file is named "Task" (compared case-insensitively), two private
-					// entries are written: "self_id_0" as a task array of 1 and "self" as a string
-					// array of 1. They are built locally and never added to this collection.
-					if(!StringComparer.OrdinalIgnoreCase.Equals(fullPath.fileNameWithoutExtension, "Task"))
-					{
-						RoboticsType type = context.types["task"];
-						RoboticsType typeString = context.types["string"];
-						var variable1 = new GlobalData("self_id_0", Access.PRIVATE, type.CreateArray(1));
-						XElement section = xdatas.Element(context.context.getSectionName(type));
-						variable1.save(new DataSerializationContextV0(context, section, false));
-						var variable2 = new GlobalData("self", Access.PRIVATE, typeString.CreateArray(1));
-						section = xdatas.Element(context.context.getSectionName(typeString));
-						variable2.save(new DataSerializationContextV0(context, section, false));
-					}
-
-					foreach (GlobalData g in this)
-					{
-						// A variable whose type is not in the context types is left out of the
-						// file with a warning, and the rest of the file is still written.
-						if (context.types.Contains(g.collection.type))
-						{
-							XElement section = xdatas.Element(context.context.getSectionName(g.collection.type));
-							g.save(new DataSerializationContextV0(context, section, false));
-						}
-						else
-						{
-							LoggerHelper.log(SeverityType.WARNING, string.Format(CultureInfo.InvariantCulture,
-                                "Unable to save the data '{0}' inside '{1}.dat' since the module does not exist in the provided types context.", g.name, g.collection.type.Name));
-						}
-					}
-
-					xdocument.Add(xdatas);
 					xdocument.Save(writer);
 				}
 			}

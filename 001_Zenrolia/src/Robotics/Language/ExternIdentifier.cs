@@ -7,8 +7,8 @@ using Zenrolia.ComponentModel;
 namespace Zenrolia.Robotics.Language
 {
 	/// <summary>
-	/// Identifier of an imported item; its name takes the form "&gt;&gt;library&gt;&gt;name", built
-	/// lazily and cached.
+	/// Identifier of an imported item; its name takes the form "library:name" that
+	/// ValueHelper.tryGetValue resolves, built lazily and cached.
 	/// </summary>
 	[Serializable]
 	public sealed class ExternIdentifier : CollectionIdentifier, IEquatable<ExternIdentifier>
@@ -40,8 +40,8 @@ namespace Zenrolia.Robotics.Language
 			get
 			{
 				// Cached until the library name or the wrapped name changes; for library "L" and
-				// name "x" this gives ">>L>>x".
-				return m_name ?? (m_name = string.Format(CultureInfo.InvariantCulture, ">>{0}>>{1}", Library.name, m_identifier.Name));
+				// name "x" this gives "L:x".
+				return m_name ?? (m_name = string.Format(CultureInfo.InvariantCulture, "{0}:{1}", Library.name, m_identifier.Name));
 			}
 		}
 

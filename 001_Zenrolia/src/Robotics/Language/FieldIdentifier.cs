@@ -7,8 +7,8 @@ using Zenrolia.ComponentModel;
 namespace Zenrolia.Robotics.Language
 {
     /// <summary>
-    /// Identifier of a structure field, named "structure.[field]" and refreshed when either part is
-    /// renamed.
+    /// Identifier of a structure field, named "structure.field" as ValueHelper.tryGetValue resolves
+    /// it, and refreshed when either part is renamed.
     /// </summary>
     [Serializable]
     public sealed class FieldIdentifier : CollectionIdentifier, IEquatable<FieldIdentifier>
@@ -33,9 +33,9 @@ namespace Zenrolia.Robotics.Language
 
         public override string? Name {
             get {
-                // For structure "s" and field "f" this yields "s.[f]"; cached until a rename
+                // For structure "s" and field "f" this yields "s.f"; cached until a rename
                 // clears it.
-                return m_name ?? (m_name = string.Format(CultureInfo.InvariantCulture, "{0}.[{1}]", identifier.Name, m_field.name));
+                return m_name ?? (m_name = string.Format(CultureInfo.InvariantCulture, "{0}.{1}", identifier.Name, m_field.name));
             }
         }
 
