@@ -1,13 +1,14 @@
 // Stand-in for the robot controller's SOAP service (a device): a console program that listens on 127.0.0.1 and
 // answers the V0, V1, V2 and V3 operations the library's proxies call, from the requests and its own state.
 using System;
+using System.Threading;
 
 namespace ControllerServer
 {
     public static class Program
     {
         /// <summary>
-        /// ControllerServer PORT [USER PASSWORD]...: serves until standard input closes or a line is read.
+        /// ControllerServer PORT [USER PASSWORD]...: serves until the process is ended.
         /// </summary>
         public static int Main(string[] args)
         {
@@ -23,7 +24,7 @@ namespace ControllerServer
             {
                 server.Start();
                 Console.WriteLine("Controller stand-in listening on http://127.0.0.1:{0}/", server.Port);
-                Console.ReadLine();
+                Thread.Sleep(Timeout.Infinite);
             }
             return 0;
         }

@@ -3,7 +3,8 @@
  * It answers the login line of the Sp1 link (Zenrolia.Robotics.Sp1.bu): the login reply carries the
  * controller's licence verdict, and this stand-in has no licence to give, so a good login gets the
  * licence refusal and the connection ends there. A bad user or password gets its own refusal, and a
- * line that is no login gets the login refusal.
+ * line that is no login gets the login refusal. A link that sends no login line within the login time
+ * is served nothing: it is closed.
  * The login texts are hidden strings of the client (lx.com keys); both ends being ours, this end uses
  * the same placeholders ("lx" + key), built here rather than shared.
  */
@@ -46,6 +47,11 @@ namespace Stubs.Pendant
             listener = new TcpListener(address, port);
             this.accounts = accounts;
         }
+
+        /// <summary>
+        /// Gets or sets the time, in milliseconds, a link has to send its login line before it is closed.
+        /// </summary>
+        public int LoginTimeout { get; set; } = 5000;
 
         /// <summary>
         /// Gets the port listened on, once started.
@@ -121,6 +127,7 @@ namespace Stubs.Pendant
                 try
                 {
                     NetworkStream stream = client.GetStream();
+                    stream.ReadTimeout = LoginTimeout;
                     string line = ReadLine(stream);
                     if (line == null)
                     {
@@ -130,9 +137,9 @@ namespace Stubs.Pendant
                     stream.Write(reply, 0, reply.Length);
                     Console.WriteLine("{0}: login answered", client.Client.RemoteEndPoint);
                 }
-                catch (IOException)
+                catch (Exception e) when (e is IOException || e is SocketException)
                 {
-                    // the client went away
+                    // the client went away, or sent no login in time
                 }
             }
         }

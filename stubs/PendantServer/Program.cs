@@ -1,11 +1,12 @@
 /*
  * Console host of the remote-pendant stand-in (see PendantServer.cs).
- * Usage: PendantServer <address> <port> [<user> <password>]...
+ * Usage: PendantServer <address> <port> [<user> <password>]...; it serves until the process is ended.
  */
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Net;
+using System.Threading;
 
 namespace Stubs.Pendant
 {
@@ -26,8 +27,8 @@ namespace Stubs.Pendant
             using (PendantServer server = new PendantServer(IPAddress.Parse(args[0]), int.Parse(args[1], CultureInfo.InvariantCulture), accounts))
             {
                 server.Start();
-                Console.WriteLine("Pendant stand-in listening on {0}:{1}; Enter stops it.", args[0], server.Port);
-                Console.ReadLine();
+                Console.WriteLine("Pendant stand-in listening on {0}:{1}", args[0], server.Port);
+                Thread.Sleep(Timeout.Infinite);
             }
             return 0;
         }

@@ -11,7 +11,7 @@ using Xunit;
 namespace Zenrolia.Tests
 {
     /// <summary>Remote pendant (Sp1/HT414): login to the pendant service and its refusals.</summary>
-    public class PendantTests
+    public partial class PendantTests
     {
         private static ConnectFailedException Connect(ushort port, string user, string password)
         {
