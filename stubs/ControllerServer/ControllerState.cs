@@ -60,6 +60,9 @@ namespace ControllerServer
         public string SchedulingMode = "SCHEDULING-INTERNAL";
         public double ElapsedTime;
 
+        /// <summary>The start of the error keys the client turns into its exceptions (ProxyFactory.FaultExceptionHandling).</summary>
+        const string Refusal = "server.CollaborativeSafeException.";
+
         readonly HashSet<int> sessions = new HashSet<int>();
         readonly List<(Robot Robot, double[] Joints)> pendingMotions = new List<(Robot, double[])>();
         int lastSession, lastMotion;
@@ -92,7 +95,7 @@ namespace ControllerServer
                 var name = op.Name.LocalName;
                 var content = name == "login" || name == "ping" || name == "getSoapServerVersion" || name == "findServer"
                     ? Answer(name, op, session)
-                    : session.HasValue && sessions.Contains(session.Value) ? Answer(name, op, session) : throw new ControllerFault("server.CollaborativeSafeException.vi_SessionHasExpired");
+                    : session.HasValue && sessions.Contains(session.Value) ? Answer(name, op, session) : throw new ControllerFault(Refusal + "vi_SessionHasExpired", "there is no more session (logged out or expired)");
                 // unlockAllIos answers with the lockAllIos reply, as the client expects.
                 return new XElement(op.Name.Namespace + (name == "unlockAllIos" ? "lockAllIos" : name) + "Response", content);
             }
@@ -170,7 +173,7 @@ namespace ControllerServer
                 {
                     var task = TaskOf(op);
                     if (task.State != "SUSPENDED")
-                        throw new ControllerFault("task " + task.Name + " is not suspended");
+                        throw new ControllerFault(Refusal + "library.CommandFailedException", "task " + task.Name + " is not suspended");
                     var top = task.Frames[0];
                     if (Text(op, "stepType") == "TASKSTEPOUT" && task.Frames.Count > 1)
                         task.Frames.RemoveAt(0);
@@ -185,7 +188,7 @@ namespace ControllerServer
                     var task = TaskOf(op);
                     var index = Int(op, "stackFrameIndex");
                     if (index < 0 || index >= task.Frames.Count)
-                        throw new ControllerFault("STACKFRAMENOTFOUND");
+                        throw new ControllerFault(Refusal + "library.NotFoundException.slib_frame", task.Name + " has no stack frame " + index);
                     var frame = task.Frames[index];
                     return Mime(new XElement("frame", new XAttribute("program", frame.Program), new XAttribute("line", frame.Line),
                         Variables.Select(v => new XElement("local", new XAttribute("name", v.Key), new XAttribute("value", v.Value)))));
@@ -285,7 +288,7 @@ namespace ControllerServer
                     return null;
                 case "getProject":
                     if (!Projects.TryGetValue(Text(op, "name") ?? "", out var project))
-                        throw new ControllerFault("APPLICATIONNOTFOUND");
+                        throw new ControllerFault(Refusal + "library.NotFoundException.vi_project", Text(op, "name"));
                     return new XElement("data", Convert.ToBase64String(project));
                 case "getRobotDhParameters":
                 {
@@ -308,7 +311,7 @@ namespace ControllerServer
                     var path = Text(op, "applicationPath");
                     var application = System.IO.Path.GetFileNameWithoutExtension(path);
                     if (!Applications.ContainsKey(application))
-                        throw new ControllerFault("APPLICATIONNOTFOUND");
+                        throw new ControllerFault(Refusal + "library.NotFoundException.vi_project", application);
                     var task = new Task { Name = application + "~", CreatedBy = application };
                     task.Frames.Add((application, "start", 1));
                     Tasks.Add(task);
@@ -388,7 +391,7 @@ namespace ControllerServer
                     return new XElement("code", "POWER-NO-ERR");
                 }
                 default:
-                    throw new ControllerFault("unknown operation " + name);
+                    throw new ControllerFault(Refusal + "library.CommandFailedException", "unknown operation " + name);
             }
         }
 
@@ -396,14 +399,14 @@ namespace ControllerServer
         {
             var index = Int(op, "robot");
             if (index < 0 || index >= Robots.Count)
-                throw new ControllerFault("robot " + index + " does not exist");
+                throw new ControllerFault(Refusal + "library.CommandFailedException", "robot " + index + " does not exist");
             return Robots[index];
         }
 
         Task TaskOf(XElement op)
         {
             var task = Tasks.FirstOrDefault(t => t.Name == Text(op, "taskName") && t.CreatedBy == Text(op, "createdBy"));
-            return task ?? throw new ControllerFault("TASKNOTFOUND");
+            return task ?? throw new ControllerFault(Refusal + "library.NotFoundException.slib_taskT3", Text(op, "taskName"));
         }
 
         object Move(Robot robot, double[] joints)

@@ -81,16 +81,16 @@ namespace ControllerServer
                 int? session = header == null ? (int?)null : (int)header;
 
                 var reply = new XElement(operation.Name.Namespace + operation.Name.LocalName + "Response");
-                string fault = null;
+                ControllerFault fault = null;
                 try
                 {
                     reply = state.Answer(operation, session) ?? reply;
                 }
                 catch (ControllerFault error)
                 {
-                    fault = error.Message;
+                    fault = error;
                 }
-                var replyBody = fault == null ? reply : Fault(soap, fault);
+                var replyBody = fault == null ? reply : Fault(soap, operation.Name.Namespace, fault);
                 var replyEnvelope = new XElement(soap + "Envelope", new XAttribute(XNamespace.Xmlns + "s", soap), new XElement(soap + "Body", replyBody));
                 context.Response.StatusCode = fault == null ? 200 : 500;
                 if (mtom)
@@ -112,14 +112,27 @@ namespace ControllerServer
             }
         }
 
-        /// <summary>A fault without detail: the client sees a plain FaultException.</summary>
-        static XElement Fault(XNamespace soap, string message)
+        /// <summary>
+        /// A fault whose detail is the ServerException the client's fault contract declares: its nodes hold the error
+        /// key, then the message. It is written as Mono's WCF client reads fault details, with the DataContractSerializer
+        /// of the client's detail type (ServerV0 … ServerV3, after the operation's namespace, "CS8ServerV0" or
+        /// "urn:CS8ServerVn"), whose element names and namespaces are derived from that type's CLR names.
+        /// </summary>
+        static XElement Fault(XNamespace soap, XNamespace operation, ControllerFault fault)
         {
+            var version = operation.NamespaceName.Substring(operation.NamespaceName.Length - 1);
+            XNamespace contract = "http://schemas.datacontract.org/2004/07/Zenrolia.Robotics.Soap.Proxies.ServerV" + version;
+            XNamespace xml = "http://schemas.datacontract.org/2004/07/System.Xml";
+            var detail = new XElement(contract + "ServerException",
+                new XElement(contract + "Nodes", new XAttribute(XNamespace.Xmlns + "x", xml),
+                    new XElement(xml + "XmlElement", new XElement("key", fault.Key)),
+                    new XElement(xml + "XmlElement", new XElement("message", fault.Message))));
             if (soap == Soap11)
-                return new XElement(soap + "Fault", new XElement("faultcode", "s:Server"), new XElement("faultstring", message));
+                return new XElement(soap + "Fault", new XElement("faultcode", "s:Server"), new XElement("faultstring", fault.Message), new XElement("detail", detail));
             return new XElement(soap + "Fault",
                 new XElement(soap + "Code", new XElement(soap + "Value", "s:Receiver")),
-                new XElement(soap + "Reason", new XElement(soap + "Text", new XAttribute(XNamespace.Xml + "lang", "en"), message)));
+                new XElement(soap + "Reason", new XElement(soap + "Text", new XAttribute(XNamespace.Xml + "lang", "en"), fault.Message)),
+                new XElement(soap + "Detail", detail));
         }
 
         static void Write(HttpListenerResponse response, string contentType, byte[] data)
@@ -186,11 +199,15 @@ namespace ControllerServer
         }
     }
 
-    /// <summary>An operation the controller refuses; it becomes a SOAP fault without detail.</summary>
+    /// <summary>An operation the controller refuses; it becomes a SOAP fault carrying its error key and message.</summary>
     public sealed class ControllerFault : Exception
     {
-        public ControllerFault(string message) : base(message)
+        public ControllerFault(string key, string message) : base(message)
         {
+            Key = key;
         }
+
+        /// <summary>The error key the client reads to choose its exception.</summary>
+        public string Key { get; }
     }
 }

@@ -14,7 +14,7 @@ using V3 = Zenrolia.Robotics.Soap.Proxies.ServerV3;
 namespace Zenrolia.Tests
 {
     /// <summary>The SOAP client against the controller stand-in, started on 127.0.0.1 on a free port.</summary>
-    public class SoapTests : IDisposable
+    public partial class SoapTests : IDisposable
     {
         readonly ControllerState state = new ControllerState();
         readonly SoapServer server;
@@ -41,7 +41,7 @@ namespace Zenrolia.Tests
             Assert.Equal(9, compatibility);
             Assert.NotNull(version);
             proxy.Dispose();
-            Assert.Throws<FaultException>(() => new Zenrolia.Robotics.Soap.Proxies.ServerV0.CS8ServerV0PortTypeClient(new BasicHttpBinding(), new EndpointAddress(server.Address)).getRobots(1));
+            Assert.Throws<FaultException<Zenrolia.Robotics.Soap.Proxies.ServerV0.ServerException>>(() => new Zenrolia.Robotics.Soap.Proxies.ServerV0.CS8ServerV0PortTypeClient(new BasicHttpBinding(), new EndpointAddress(server.Address)).getRobots(1));
         }
 
         [Fact]
@@ -101,7 +101,7 @@ namespace Zenrolia.Tests
             Assert.Equal("RUNNING", proxy.GetTasksAsync().Wait().Single().state);
             proxy.KillAsync(task.name, task.createdBy).Wait();
             Assert.Empty(state.Tasks);
-            Assert.Throws<CustomSoapException>(() => proxy.KillAsync(task.name, task.createdBy).Wait());
+            Assert.Throws<TaskNotFoundException>(() => proxy.KillAsync(task.name, task.createdBy).Wait());
         }
 
         [Fact]
