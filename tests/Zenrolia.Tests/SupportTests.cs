@@ -19,7 +19,7 @@ using Zenrolia.Robotics.Settings;
 namespace Zenrolia.Tests
 {
     /// <summary>Translation, lifetimes, angles, target names and the small helpers of 001.</summary>
-    public class SupportTests
+    public partial class SupportTests
     {
         [Fact]
         public void TranslationManager_translates_from_a_catalogue_and_returns_unknown_keys()

@@ -1,6 +1,7 @@
 /*
  * Builds Angle values from strings and common numeric types for the component-model
- * type-conversion system. It reports that it can produce strings and InstanceDescriptor. Strings
+ * type-conversion system. It reports that it can produce strings and InstanceDescriptor, and writes
+ * strings through ToString(Angle, CultureInfo) in the culture it is given. Strings
  * go to Angle.Parse with the supplied culture. Any other non-null value is converted to float and
  * taken as a number of degrees.
  */
@@ -78,6 +79,20 @@ namespace Zenrolia.Robotics
 			// A null source has nothing to convert; the base helper builds the exception thrown
 			// here.
 			throw GetConvertFromException(null);
+		}
+
+		/// <summary>Convert an angle to the given type; strings are written in the given culture</summary>
+		/// <param name="typeDescriptorContext"></param>
+		/// <param name="cultureInfo">Culture in which the angle is written.</param>
+		/// <param name="value">The angle to convert</param>
+		/// <param name="destinationType">The desired type.</param>
+		/// <returns></returns>
+		public override object ConvertTo(ITypeDescriptorContext typeDescriptorContext, CultureInfo cultureInfo, object value, Type destinationType)
+		{
+			if (destinationType == typeof(string) && value is Angle angle)
+				return ToString(angle, cultureInfo);
+
+			return base.ConvertTo(typeDescriptorContext, cultureInfo, value, destinationType);
 		}
 
 		/// <summary>Convert an angle value to string</summary>

@@ -97,7 +97,10 @@ namespace Zenrolia.Robotics {
                                  string path,
                                  bool createDirectory) {
       // Path.Combine returns path alone when it is rooted, discarding the AppData folder.
-      return Path.Combine(GetPath(appData, createDirectory), path);
+      var p = Path.Combine(GetPath(appData, createDirectory), path);
+      if (createDirectory)
+        Directory.CreateDirectory(p);
+      return p;
     }
 
     /// <summary>
