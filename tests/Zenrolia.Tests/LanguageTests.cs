@@ -22,7 +22,7 @@ using IOPath = System.IO.Path;
 namespace Zenrolia.Tests
 {
     /// <summary>VAL3 applications, their variables and libraries, and the language (001, Robotics/Language).</summary>
-    public class LanguageTests : IDisposable
+    public partial class LanguageTests : IDisposable
     {
         /// <summary>Namespace of an application file of format 2.</summary>
         private const string Format2 = "urn:stubli-robotics-com:val3:application:16v4";

@@ -509,6 +509,7 @@ namespace Zenrolia.Robotics.Language
         {
             // Warning: don't change order instructions.
             m_types.CollectionChanged += types_CollectionChanged;
+            m_types.adding += types_Adding;
             // An application without variables has a null database, so the variable name and type
             // checks are only wired up when one exists.
             if (m_database != null)
@@ -530,17 +531,19 @@ namespace Zenrolia.Robotics.Language
             m_libraries.Application = this;
             m_libraries.CollectionChanged += libraries_CollectionChanged;
 
-            // One subscription watches three library properties. The change set of m_libraries
-            // also covers libraries added later, each readOnly, require or version change emits
-            // the library, and libraries_Changed receives it. The handle replaces Disposable.Empty
-            // so Dispose can end all three together.
+            // One subscription watches four library properties. The change set of m_libraries
+            // also covers libraries added later, each readOnly, require, version or name change
+            // emits the library, and libraries_Changed receives it. The handle replaces
+            // Disposable.Empty so Dispose can end all four together.
             m_disposable = Observable.Merge(
                                          m_libraries.ToObservableChangeSet()
                                                     .WhenAnyPropertyChanged(nameof(VALLibrary.readOnly)),
                                          m_libraries.ToObservableChangeSet()
                                                     .WhenAnyPropertyChanged(nameof(VALLibrary.require)),
                                          m_libraries.ToObservableChangeSet()
-                                                    .WhenAnyPropertyChanged(nameof(VALLibrary.version)))
+                                                    .WhenAnyPropertyChanged(nameof(VALLibrary.version)),
+                                         m_libraries.ToObservableChangeSet()
+                                                    .WhenAnyPropertyChanged(nameof(VALLibrary.name)))
                                      .Subscribe(libraries_Changed);
         }
 
@@ -593,6 +596,7 @@ namespace Zenrolia.Robotics.Language
                 {
                     // Unsubscribe from aggregate changed event.
                     m_types.CollectionChanged -= types_CollectionChanged;
+                    m_types.adding -= types_Adding;
 
                     // The database is unsubscribed and also disposed here, so it must not be used
                     // through this application afterwards.
@@ -640,16 +644,13 @@ namespace Zenrolia.Robotics.Language
         private void types_CollectionChanged(
             object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Every handled case marks the application modified. Add, Replace and Reset first
-            // check application struct types for circular references, so a throw leaves the flag
-            // as it was; Remove deletes whatever depended on the removed type. Move is not
-            // handled.
+            // Every handled case marks the application modified. Added and replacing types were
+            // checked by types_Adding before they entered; Reset checks application struct types
+            // for circular references, so a throw leaves the flag as it was; Remove deletes
+            // whatever depended on the removed type. Move is not handled.
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Add:
-                    foreach (ApplicationStructType t in e.NewItems.OfType<ApplicationStructType>())
-                        types_AddAppStructType(t);
-
                     modified = true;
                     break;
                 case NotifyCollectionChangedAction.Remove:
@@ -659,9 +660,6 @@ namespace Zenrolia.Robotics.Language
                     modified = true;
                     break;
                 case NotifyCollectionChangedAction.Replace:
-                    foreach (ApplicationStructType t in e.NewItems.OfType<ApplicationStructType>())
-                        types_AddAppStructType(t);
-
                     modified = true;
                     break;
                 case NotifyCollectionChangedAction.Reset:
@@ -675,6 +673,16 @@ namespace Zenrolia.Robotics.Language
                     modified = true;
                     break;
             }
+        }
+
+        /// <summary>
+        /// Occurs before a type enters the types of the application; a refused type does not
+        /// enter.
+        /// </summary>
+        private void types_Adding(RoboticsType x_type)
+        {
+            if (x_type is ApplicationStructType appStructType)
+                types_AddAppStructType(appStructType);
         }
 
         /// <summary>
@@ -704,7 +712,7 @@ namespace Zenrolia.Robotics.Language
         /// When the specified library is already in this application, or included in this 
         /// application (Recursive reference).
         /// </exception>
-        private void library_AddLibrary(VALLibrary x_library)
+        internal void library_AddLibrary(VALLibrary x_library)
         {
             // Get logical full path of the specified application.
             string logicalFullPath = x_library.path.logicalPath;
@@ -794,8 +802,8 @@ namespace Zenrolia.Robotics.Language
         /// </summary>
         private void libraries_Changed(VALLibrary library)
         {
-            // Fires for readOnly, require and version changes on any library, through the merged
-            // subscription built in initialize.
+            // Fires for readOnly, require, version and name changes on any library, through the
+            // merged subscription built in initialize.
             modified = true;
         }
 
@@ -813,16 +821,14 @@ namespace Zenrolia.Robotics.Language
         /// </summary>
         protected virtual void onLibraryCollectionChanged(NotifyCollectionChangedEventArgs x_e)
         {
-            // Added or replacing libraries are checked for circular references before the flag is
-            // set, so a throw leaves modified unchanged; a removal needs no check.
+            // Added or replacing libraries were checked for circular references by the collection
+            // before they entered, so a refused one changes nothing; a Reset is checked here,
+            // before the flag is set, and a removal needs no check.
             switch (x_e.Action)
             {
                 case NotifyCollectionChangedAction.Add:
                     // A new version of the specified library is added to the application and we do
                     // not mind, because the version works with this application.
-                    foreach (VALLibrary library in x_e.NewItems.OfType<VALLibrary>())
-                        library_AddLibrary(library);
-
                     modified = true;
                     break;
                 case NotifyCollectionChangedAction.Remove:
@@ -832,9 +838,6 @@ namespace Zenrolia.Robotics.Language
                 case NotifyCollectionChangedAction.Replace:
                     // A new version of the specified library is added to the application and we do
                     // not mind, because the version works with this application.
-                    foreach (VALLibrary library in x_e.NewItems.OfType<VALLibrary>())
-                        library_AddLibrary(library);
-
                     modified = true;
                     break;
                 case NotifyCollectionChangedAction.Reset:
@@ -870,6 +873,9 @@ namespace Zenrolia.Robotics.Language
             {
                 case NotifyCollectionChangedAction.Add:
                 {
+                    // A new container has no file yet, so SaveAll writes it.
+                    foreach (VALProgramContainer container in x_e.NewItems)
+                        container.IsModified = true;
                     modified = true;
                     break;
                 }
@@ -884,6 +890,7 @@ namespace Zenrolia.Robotics.Language
                     // The application is modified only if the path of the program changes.
                     VALProgramContainer oldProgram = (VALProgramContainer) x_e.OldItems[0];
                     VALProgramContainer newProgram = (VALProgramContainer) x_e.NewItems[0];
+                    newProgram.IsModified = true;
 
                     if (!string.Equals(oldProgram.FullPath, newProgram.FullPath,
                                        StringComparison.OrdinalIgnoreCase))

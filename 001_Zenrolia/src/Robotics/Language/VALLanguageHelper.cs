@@ -234,11 +234,12 @@ namespace Zenrolia.Robotics.Language
 			}
 			else
 			{
-				foreach (var app in references)
+				foreach (var app in references.Where(a => !chain.Contains(a)).ToList())
 				{
 					// The chain is extended for the recursive call and restored afterwards, so it
-					// always matches the current search path. The search stops at the first cycle
-					// found.
+					// always matches the current search path. An application already on it is not
+					// entered again, so a cycle that leaves out the checked application ends. The
+					// search stops at the first cycle found.
 					chain.Add(app);
 					flag = checkCircularReference(application, chain);
 					chain.Remove(app);

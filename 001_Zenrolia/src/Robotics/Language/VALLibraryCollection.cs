@@ -86,6 +86,22 @@ namespace Zenrolia.Robotics.Language
 			return new ValueIdentifier(new ExternIdentifier(library, source.baseIdentifier), source.key);
 		}
 
+		/// <summary>
+		/// The owning application checks a library before it enters, so a refused one does not
+		/// stay.
+		/// </summary>
+		protected override void InsertItem(int index, VALLibrary item)
+		{
+			Application?.library_AddLibrary(item);
+			base.InsertItem(index, item);
+		}
+
+		protected override void SetItem(int index, VALLibrary item)
+		{
+			Application?.library_AddLibrary(item);
+			base.SetItem(index, item);
+		}
+
 		private void OnCollectionChanged_Reset(NotifyCollectionChangedEventArgs args)
 		{
 			// On Reset Items already holds the new contents, so this loop clears them and the

@@ -9,12 +9,16 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Splat;
 using Zenrolia.Robotics.Language.Serialization;
 using ReactiveUI;
+using System.Reactive.Linq;
+using DynamicData;
+using DynamicData.Binding;
 
 namespace Zenrolia.Robotics.Language
 {
@@ -54,7 +58,17 @@ namespace Zenrolia.Robotics.Language
             // its absolute form compare equal. It throws on a malformed path.
             FullPath = Path.GetFullPath(fullPath);
             Programs = new PrivateProgramCollection(this, programs);
+            // Adding, removing or replacing a program, or changing one, its parameters or its
+            // locals, marks the container modified; the programs it starts with do not.
+            watch(Programs).Merge(Programs.ToObservableChangeSet().MergeMany(p => watch(p.Parameters).Merge(watch(p.Locals))))
+                           .Subscribe(_ => IsModified = true);
         }
+
+        /// <summary>
+        /// Emits on each change of the list and on each property change of an item in it.
+        /// </summary>
+        private static IObservable<object> watch<T>(ObservableCollection<T> items) where T : class, INotifyPropertyChanged
+            => items.ObserveCollectionChanges().Select(e => (object) e).Merge(items.ToObservableChangeSet().WhenAnyPropertyChanged());
 
         public string FullPath { get; }
 

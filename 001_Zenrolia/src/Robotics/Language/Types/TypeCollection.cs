@@ -28,6 +28,26 @@ namespace Zenrolia.Robotics.Language.Types
         {
         }
 
+        /// <summary>
+        /// Called with each type before it enters; a handler that throws refuses the type.
+        /// </summary>
+        [field: NonSerialized]
+        internal event Action<RoboticsType> adding;
+
+        /// <inheritdoc/>
+        protected override void InsertItem(int index, RoboticsType item)
+        {
+            adding?.Invoke(item);
+            base.InsertItem(index, item);
+        }
+
+        /// <inheritdoc/>
+        protected override void SetItem(int index, RoboticsType item)
+        {
+            adding?.Invoke(item);
+            base.SetItem(index, item);
+        }
+
         /// <inheritdoc/>
         protected override string GetKeyForItem(RoboticsType type) { return type.Name; }
     }
