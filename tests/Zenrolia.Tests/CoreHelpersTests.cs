@@ -4,6 +4,10 @@ using Zenrolia.ComponentModel;
 using Zenrolia.Robotics;
 using Xunit;
 
+// The library keeps process-wide state (the service locator, the languages and their types) that
+// it does not guard against threads: the test classes run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Zenrolia.Tests
 {
     /// <summary>Ordering, range lists, modulus and product information (001, top level).</summary>
