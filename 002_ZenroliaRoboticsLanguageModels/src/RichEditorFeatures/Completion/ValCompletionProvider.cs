@@ -178,10 +178,15 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Completion
 
          var images = new CommonImageSourceProvider(CommonImage.Template);
 
-         foreach (var snippet in service.RootFolder.Items)
+         foreach (var snippet in GetSnippets(service.RootFolder))
          {
             session.Items.Add(new CompletionItem(snippet.Title, images, GetDescriptionProvider(snippet), snippet.Title, null, snippet));
          }
+      }
+
+      private static IEnumerable<ICodeSnippet> GetSnippets(ICodeSnippetFolder folder)
+      {
+         return folder.Items.Concat(folder.Folders.SelectMany(GetSnippets));
       }
 
       private static IContentProvider GetDescriptionProvider(ICodeSnippetMetadata metadata)

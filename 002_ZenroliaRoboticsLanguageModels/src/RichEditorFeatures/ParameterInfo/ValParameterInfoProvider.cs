@@ -147,7 +147,9 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.ParameterInfo
                 switch (token.Id)
                 {
                     case ValParameterInfoSessionProvider.RightParenthesisTokenId:
-                        if (!reader.GoToPreviousMatchingTokenById(ValParameterInfoSessionProvider.RightParenthesisTokenId, ValParameterInfoSessionProvider.LeftParenthesisTokenId))
+                    case ValParameterInfoSessionProvider.RightBracketTokenId:
+                    case ValParameterInfoSessionProvider.RightBraceTokenId:
+                        if (!reader.GoToGroupStart(token.Id))
                             return result;
 
                         break;
@@ -219,6 +221,8 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.ParameterInfo
         internal const int CommaTokenId = 29;
         internal const int LeftParenthesisTokenId = 32;
         internal const int RightParenthesisTokenId = 33;
+        internal const int RightBracketTokenId = 35;
+        internal const int RightBraceTokenId = 37;
 
         public Models.Documents.TextSnapshotOffset? ArgumentsSnapshotOffset { get; private set; }
 

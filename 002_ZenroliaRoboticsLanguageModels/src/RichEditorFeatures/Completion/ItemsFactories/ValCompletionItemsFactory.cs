@@ -129,6 +129,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Completion.ItemsF
       {
          return textInformation.IsCursorAfterThisTokenId(new ValTokenIdStruct(29)) ||
              textInformation.IsCursorAfterThisTokenId(new ValTokenIdStruct(48)) ||
+             textInformation.IsCursorAfterThisTokenId(new ValTokenIdStruct(44)) ||
              textInformation.IsCursorAfterThisTokenId(new ValTokenIdStruct(42)) ||
              textInformation.IsCursorAfterThisTokenId(new ValTokenIdStruct(45)) ||
              textInformation.IsCursorAfterThisTokenId(new ValTokenIdStruct(32)) ||

@@ -24,12 +24,12 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.ParameterInfo.Ite
             var formatter = ParameterFormatter.GetParameterFormatter(parameter);
             var typeName = m_htmlFormatter.Color(formatter.GetTypeDescription(), Colors.Blue);
 
+            typeName += formatter.GetCollectionDescription();
+
             if (parameter.Modifier == Modifier.Reference)
             {
                 typeName += "&amp;";
             }
-
-            typeName += formatter.GetCollectionDescription();
 
             return typeName + " " + parameter.Name;
         }
