@@ -32,7 +32,7 @@ namespace Zenrolia.Robotics.Language.Models.Documents
         /// </summary>
         /// <param name="snapshotOffset">La position de départ</param>
         /// <returns>La plage du statement satisfaisante</returns>
-        public static TextSnapshotRange GetStatementRange(TextSnapshotOffset snapshotOffset)
+        public static TextSnapshotRange GetStatementRange(this TextSnapshotOffset snapshotOffset)
         {
             TextSnapshotRange snapshotRange = TextSnapshotRange.Deleted;
             if (snapshotOffset.Snapshot.Document is IEditorDocument document)

@@ -16,8 +16,6 @@ using Zenrolia.Robotics.Language.Models.Types;
 using Zenrolia.Robotics.Language.Services;
 using Zenrolia.Robotics.Language.Exceptions;
 using Zenrolia.Robotics.Language.Models.RichEditorFeatures.Resolution;
-using Zenrolia.Robotics.Language.Models.ValTask;
-using Zenrolia.Robotics.Value;
 using ActiproSoftware.Text;
 using ActiproSoftware.Text.Implementation;
 using ActiproSoftware.Text.Lexing;

@@ -2,7 +2,7 @@ namespace Zenrolia.Robotics.Language.Models.Types
 {
     public sealed class ValAnyType : ValType
     {
-        public ValAnyType() : base("*", null)
+        public ValAnyType() : base("*", (IValType)null)
         {
         }
     }

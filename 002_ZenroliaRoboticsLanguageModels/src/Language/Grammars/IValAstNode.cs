@@ -1,5 +1,7 @@
+using ActiproSoftware.Text.Parsing;
+
 namespace Zenrolia.Robotics.Language.Models.Language.Grammars {
-  public interface IValAstNode {
+  public interface IValAstNode : IAstNode {
 
     #region Properties
 

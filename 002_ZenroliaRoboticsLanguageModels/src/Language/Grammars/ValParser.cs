@@ -18,6 +18,20 @@ namespace Zenrolia.Robotics.Language.Models.Language.Grammars
 
         private static ValParser _expressionParser;
 
+        /// <summary>
+        /// The token ids (<see cref="ValTokenId"/>) under the names the snapshot reader extensions give them. The three
+        /// "separators" stand for the first token of a line that invokes a program: call, taskCreate, taskCreateSync.
+        /// </summary>
+        public enum ValTokenType
+        {
+            PeriodOperator = ValTokenId.Dot,
+            LibraryKeyword = ValTokenId.Colon,
+            OpenParenthesisSeparator = ValTokenId.OpenParenthesis,
+            ClosedParenthesisSeparator = ValTokenId.Call,
+            CommaSeparator = ValTokenId.TaskCreate,
+            SemiColonSeparator = ValTokenId.TaskCreateSync
+        }
+
         #region Constructors
 
         public ValParser() : base(new ValGrammar(ValGrammarRootNonTerminal.CompilationUnit))

@@ -1,0 +1,33 @@
+// A node of the VAL syntax tree, built by the grammar (ValGrammar) through the parser's tree construction.
+using System.Collections.Generic;
+using ActiproSoftware.Text.Parsing;
+using ActiproSoftware.Text.Parsing.Implementation;
+using Zenrolia.Robotics.Language.Models.Language.Grammars;
+
+namespace Zenrolia.Robotics.Language.Models.Language
+{
+    /// <summary>A <c>do ... until condition</c> statement.</summary>
+    public partial class DoStatement : Statement
+    {
+        public DoStatement()
+        {
+            Statements = new List<Statement>();
+        }
+
+        public IList<Statement> Statements { get; }
+
+        public Expression ConditionExpression { get; set; }
+
+        /// <inheritdoc />
+        protected override IEnumerable<IAstNode> GetChildrenEnumerator()
+        {
+            foreach (var child in Statements)
+                yield return child;
+            yield return ConditionExpression;
+        }
+
+        public override void Accept(ValSyntaxVisitor visitor) => visitor.Visit(this);
+
+        public override T Accept<T>(ValSyntaxVisitor<T> visitor) => visitor.Visit(this);
+    }
+}

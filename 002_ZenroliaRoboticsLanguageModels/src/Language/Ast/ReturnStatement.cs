@@ -1,0 +1,16 @@
+// A node of the VAL syntax tree, built by the grammar (ValGrammar) through the parser's tree construction.
+using System.Collections.Generic;
+using ActiproSoftware.Text.Parsing;
+using ActiproSoftware.Text.Parsing.Implementation;
+using Zenrolia.Robotics.Language.Models.Language.Grammars;
+
+namespace Zenrolia.Robotics.Language.Models.Language
+{
+    /// <summary>A <c>return</c> statement.</summary>
+    public partial class ReturnStatement : Statement
+    {
+        public override void Accept(ValSyntaxVisitor visitor) => visitor.Visit(this);
+
+        public override T Accept<T>(ValSyntaxVisitor<T> visitor) => visitor.Visit(this);
+    }
+}
