@@ -1,4 +1,5 @@
 using ActiproSoftware.Text;
+using Zenrolia.Robotics.Language.Models.Language;
 
 namespace Zenrolia.Robotics.Language.Models.Utility
 {
@@ -7,13 +8,6 @@ namespace Zenrolia.Robotics.Language.Models.Utility
     /// </summary>
     internal static class ArgumentsReaderExtension
     {
-        private const int LeftParenthesisTokenId = 32;
-        private const int RightParenthesisTokenId = 33;
-        private const int LeftBracketTokenId = 34;
-        private const int RightBracketTokenId = 35;
-        private const int LeftBraceTokenId = 36;
-        private const int RightBraceTokenId = 37;
-
         /// <summary>
         /// Moves the reader, which stands on a token closing a group (<paramref name="tokenId"/>: ")", "]" or "}"), to the
         /// token that opens that group, skipping the groups nested in it.
@@ -23,12 +17,12 @@ namespace Zenrolia.Robotics.Language.Models.Utility
         {
             switch (tokenId)
             {
-                case RightBracketTokenId:
-                    return reader.GoToPreviousMatchingTokenById(RightBracketTokenId, LeftBracketTokenId);
-                case RightBraceTokenId:
-                    return reader.GoToPreviousMatchingTokenById(RightBraceTokenId, LeftBraceTokenId);
+                case ValTokenId.CloseSquareBrace:
+                    return reader.GoToPreviousMatchingTokenById(ValTokenId.CloseSquareBrace, ValTokenId.OpenSquareBrace);
+                case ValTokenId.CloseCurlyBrace:
+                    return reader.GoToPreviousMatchingTokenById(ValTokenId.CloseCurlyBrace, ValTokenId.OpenCurlyBrace);
                 default:
-                    return reader.GoToPreviousMatchingTokenById(RightParenthesisTokenId, LeftParenthesisTokenId);
+                    return reader.GoToPreviousMatchingTokenById(ValTokenId.CloseParenthesis, ValTokenId.OpenParenthesis);
             }
         }
     }

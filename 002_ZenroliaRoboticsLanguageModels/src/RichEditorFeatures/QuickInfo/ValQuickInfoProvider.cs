@@ -53,7 +53,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.QuickInfo
       if (parseData?.Ast == null)
         return null;
 
-      return GetQuickInfoContext(parseData, offset);
+      return GetQuickInfoContext((ILLParseData)parseData, offset);
     }
 
     internal static QuickInfoContext GetQuickInfoContext(ILLParseData parseData, int cursorOffset)
