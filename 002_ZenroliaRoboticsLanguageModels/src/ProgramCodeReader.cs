@@ -1,7 +1,7 @@
 /*
  * Reads one program's code out of an XML file. It finds the first Program element whose name
- * attribute equals the id's name, moves to the following Code element and returns the first CDATA
- * text after it. When no element matches, the result is an empty string.
+ * attribute equals the id's name and returns the content of its Code element. When no element
+ * matches, the result is an empty string.
  */
 using Zenrolia.Robotics.Language.Exceptions;
 using Zenrolia.Robotics.Language.Models.Types;
@@ -29,9 +29,7 @@ namespace Zenrolia.Robotics.Language.Models
             
             using (XmlReader l_reader = XmlReader.Create(new StringReader(File.ReadAllText(programId.Path))))
             {
-                // Both loops stop once content has been found; an empty CDATA leaves it empty, so
-                // reading carries on. The element name and the name value are compared
-                // case-sensitively.
+                // The element name and the name value are compared case-sensitively.
                 while ((l_reader.Read()) && (string.IsNullOrEmpty(l_fileContent)))
                 {
                     if (l_reader.NodeType == XmlNodeType.Element && l_reader.Name.Equals("Program"))
@@ -39,14 +37,13 @@ namespace Zenrolia.Robotics.Language.Models
                         l_reader.MoveToAttribute("name");
                         if (l_reader.Value.Equals(programId.Name))
                         {
-                            l_reader.ReadToFollowing("Code");
-                            while ((l_reader.Read()) && string.IsNullOrEmpty(l_fileContent))
+                            // The code is the content (CDATA or text) of this program's own Code element, even when empty.
+                            l_reader.MoveToElement();
+                            if (l_reader.ReadToDescendant("Code"))
                             {
-                                if (l_reader.NodeType == XmlNodeType.CDATA)
-                                {
-                                    l_fileContent = l_reader.Value;
-                                }
+                                l_fileContent = l_reader.ReadElementContentAsString();
                             }
+                            break;
                         }
                     }
                 }

@@ -21,8 +21,7 @@ namespace Zenrolia.Robotics.Language.Models.Types
 
         public override bool Equals(object obj)
         {
-            var l_valData = (ValData)obj;
-            return Equals(l_valData);
+            return obj is ValData l_valData && Equals(l_valData);
         }
 
         public override int GetHashCode()

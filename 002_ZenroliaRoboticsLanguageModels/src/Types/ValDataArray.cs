@@ -23,14 +23,14 @@ namespace Zenrolia.Robotics.Language.Models.Types
 
         public override bool Equals(object obj)
         {
-            return this.Equals((ValDataArray)obj);
+            return obj is ValDataArray l_other && this.Equals(l_other);
         }
 
         public override int GetHashCode()
         {
             unchecked
             {
-                return this.Name.GetHashCode() + this.Accessibility.GetHashCode() + this.Type.GetHashCode() + this.Sizes.GetHashCode();
+                return this.Name.GetHashCode() + this.Accessibility.GetHashCode() + this.Type.GetHashCode() + this.Sizes.Aggregate(0, (hash, size) => hash * 31 + size);
             }
         }
     }

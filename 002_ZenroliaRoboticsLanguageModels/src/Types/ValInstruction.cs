@@ -39,7 +39,7 @@ namespace Zenrolia.Robotics.Language.Models.Types
 
         public override bool Equals(object obj)
         {
-            return Equals((ValInstruction)obj);
+            return obj is ValInstruction l_other && Equals(l_other);
         }
 
         public override int GetHashCode()

@@ -58,7 +58,7 @@ namespace Zenrolia.Robotics.Language.Models.Types
 
         public override bool Equals(object obj)
         {
-            return this.Equals((ValLibrary)obj);
+            return obj is ValLibrary l_other && this.Equals(l_other);
         }
 
         public override int GetHashCode() => this.Name.GetHashCode() ^ this.Path.GetHashCode();

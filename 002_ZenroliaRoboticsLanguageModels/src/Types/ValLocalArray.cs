@@ -30,7 +30,7 @@ namespace Zenrolia.Robotics.Language.Models.Types
 
         public override bool Equals(object obj)
         {
-            return Equals((ValLocalArray)obj);
+            return obj is ValLocalArray l_other && Equals(l_other);
         }
 
         public override int GetHashCode()

@@ -31,7 +31,7 @@ namespace Zenrolia.Robotics.Language.Models.Types
 
         public override bool Equals(object obj)
         {
-            return this.Equals((ValParameter)obj);
+            return obj is ValParameter l_other && this.Equals(l_other);
         }
 
         public override int GetHashCode()

@@ -91,8 +91,7 @@ namespace Zenrolia.Robotics.Language.Models.Types
 
         public override bool Equals(object obj)
         {
-            var l_valProgram = (ValProgram)obj;
-            return Equals(l_valProgram);
+            return obj is ValProgram l_valProgram && Equals(l_valProgram);
         }
 
         public override int GetHashCode()

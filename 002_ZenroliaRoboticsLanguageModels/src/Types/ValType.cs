@@ -111,7 +111,7 @@ namespace Zenrolia.Robotics.Language.Models.Types
 
         public override int GetHashCode()
         {
-            return Name.GetHashCode();
+            return StringComparer.Ordinal.GetHashCode(Id);
         }
 
         public override string ToString()

@@ -486,7 +486,7 @@ namespace Zenrolia.Robotics.Language.Models.Language.Grammars
         private bool CanMatchExpressionInvocation(IParserState state)
         {
             return state.TokenReader.AreNext((int) ValTokenId.Identifier, (int) ValTokenId.TokenOpenParenthesis) ||
-                   state.TokenReader.AreNext((int) ValTokenId.Identifier, (int) ValTokenId.Point, (int) ValTokenId.Identifier, (int) ValTokenId.TokenOpenParenthesis);
+                   state.TokenReader.AreNext((int) ValTokenId.Identifier, (int) ValTokenId.Colon, (int) ValTokenId.Identifier, (int) ValTokenId.TokenOpenParenthesis);
         }
 
         private void ConfigureArgumentList()

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using ActiproSoftware.Text;
+using ActiproSoftware.Text.Lexing;
 using ActiproSoftware.Text.Parsing;
 using ActiproSoftware.Text.Parsing.LLParser;
 using Zenrolia.Robotics.Language.Models.Documents;
@@ -10,6 +11,7 @@ namespace Zenrolia.Robotics.Language.Models.Language.Grammars
     internal sealed class ValParseData : IValParseData, ILLParseData
     {
         private readonly ILLParseData m_parseData;
+        private readonly ILexer m_lexer;
 
         /// <summary>
         /// Gets the errors.
@@ -42,9 +44,11 @@ namespace Zenrolia.Robotics.Language.Models.Language.Grammars
         /// Initializes a new instance of the <see cref="ValParseData" /> class.
         /// </summary>
         /// <param name="parseData">The <see cref="T:ActiproSoftware.Text.Parsing.LLParser.ILLParseData" />.</param>
-        public ValParseData(ILLParseData parseData)
+        /// <param name="lexer">The parser's lexer: it gives the tokens of a text parsed without a document.</param>
+        public ValParseData(ILLParseData parseData, ILexer lexer = null)
         {
             m_parseData = parseData;
+            m_lexer = lexer;
         }
 
         /// <summary>
@@ -54,7 +58,17 @@ namespace Zenrolia.Robotics.Language.Models.Language.Grammars
         /// <returns></returns>
         public string GetTokenText(int offset)
         {
-            var lReader = ((IParseErrorProvider)m_parseData).Snapshot.GetReader(offset);
+            var lSnapshot = ((IParseErrorProvider)m_parseData).Snapshot;
+            var lReader = lSnapshot.GetReader(offset);
+            if (lReader.Token == null && m_lexer != null)
+            {
+                // A text parsed without a document has a snapshot without a language, hence without tokens.
+                var lTokens = m_lexer.Tokenize(lSnapshot.GetTextBufferReader());
+                var lIndex = lTokens.ToList().FindIndex(t => t.StartOffset <= offset && offset < t.EndOffset);
+                if (lIndex > 0 && lTokens[lIndex].StartOffset == offset && char.IsWhiteSpace(lSnapshot.Text[offset]))
+                    lIndex--;
+                return lIndex < 0 ? null : lSnapshot.GetSubstring(lTokens[lIndex].TextRange);
+            }
 
             if (lReader.IsAtTokenStart && lReader.IsCharacterWhitespace)
                 lReader.GoToPreviousWordStart();

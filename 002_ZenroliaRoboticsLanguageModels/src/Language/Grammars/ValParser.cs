@@ -71,7 +71,7 @@ namespace Zenrolia.Robotics.Language.Models.Language.Grammars
 
         protected override IParseData CreateParseData(IParseRequest request, IParserState state)
         {
-            return new ValParseData(base.CreateParseData(request, state) as ILLParseData);
+            return new ValParseData(base.CreateParseData(request, state) as ILLParseData, m_valLexer);
         }
     }
 }

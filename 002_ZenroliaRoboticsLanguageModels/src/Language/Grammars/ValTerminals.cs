@@ -152,7 +152,7 @@ namespace Zenrolia.Robotics.Language.Models.Language.Grammars
             SuperiorEqual = new Terminal((int)ValTokenType.SuperiorEqual, "SuperiorEqual") { ErrorAlias = Operator.GreaterOrEquals.GetDescription() };
             SuperiorStrictly = new Terminal((int)ValTokenType.SuperiorStrictly, "SuperiorStrictly") { ErrorAlias = Operator.Greater.GetDescription() };
 
-            Equality = new Terminal((int)ValTokenType.Equality, "Equality") { ErrorAlias = Operator.Assignment.GetDescription() };
+            Equality = new Terminal((int)ValTokenType.Equality, "Equality") { ErrorAlias = Operator.IsEqual.GetDescription() };
             Addition = new Terminal((int)ValTokenType.Addition, "Addition") { ErrorAlias = Operator.Addition.GetDescription() };
             Subtraction = new Terminal((int) ValTokenType.Subtraction, "Subtraction") { ErrorAlias = Operator.Subtraction.GetDescription() };
             Inequality = new Terminal((int)ValTokenType.Inequality, "Inequality") { ErrorAlias = Operator.Inequals.GetDescription() };
