@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Zenrolia.Robotics.Language.Models.ContentProvider;
 using Zenrolia.Robotics.Language.Models.Debugger;
 using Zenrolia.Robotics.Language.Models.Language.Grammars;
@@ -146,6 +147,9 @@ namespace Zenrolia.Robotics.Language.Models.Language
             // Errors and warnings
             RegisterService(new CodeDocumentTaggerProvider<ParseErrorTagger>(typeof(ParseErrorTagger)));
 
+            // Program contexts (read by the function tagger and the IntelliPrompt features)
+            RegisterService<IProgramContextFactory>(new ProgramContextFactory());
+
             // Function tagger
             RegisterService(new CodeDocumentTaggerProvider<FunctionTagger>(typeof(FunctionTagger)));
 
@@ -178,8 +182,11 @@ namespace Zenrolia.Robotics.Language.Models.Language
 
         public void UpdateFunctions()
         {
-            m_functions = new List<ValFunction>(m_classificationTypeValueProvider.GetFunctions());
-            m_libraryFunctions = new List<ValLibraryFunction>(m_classificationTypeValueProvider.GetLibraryFunctions());
+            if (m_classificationTypeValueProvider != null)
+            {
+                m_functions = new List<ValFunction>(m_classificationTypeValueProvider.GetFunctions());
+                m_libraryFunctions = new List<ValLibraryFunction>(m_classificationTypeValueProvider.GetLibraryFunctions());
+            }
             FunctionsUpdated?.Invoke(this, EventArgs.Empty);
         }
 
@@ -219,7 +226,17 @@ namespace Zenrolia.Robotics.Language.Models.Language
         protected override void OnServiceAdded(CollectionChangeEventArgs<object> e)
         {
             base.OnServiceAdded(e);
-            if (e.Item is IValEditorViewMouseInputEventSink l_eventSink)
+            // The sink's interface takes WPF mouse events: it is looked up by name here, and loaded only for a service that has it.
+            if (e.Item?.GetType().GetInterface(nameof(IValEditorViewMouseInputEventSink)) != null)
+            {
+                RegisterMouseInputEventSink(e.Item);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RegisterMouseInputEventSink(object service)
+        {
+            if (service is IValEditorViewMouseInputEventSink l_eventSink)
             {
                 RegisterService(new ValEditorViewMouseInputEventSinkAdapter(l_eventSink));
             }
