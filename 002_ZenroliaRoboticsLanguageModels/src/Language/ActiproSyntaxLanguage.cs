@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Zenrolia.Robotics.Language.Models.ContentProvider;
 using Zenrolia.Robotics.Language.Models.Debugger;
 using Zenrolia.Robotics.Language.Models.Language.Grammars;
@@ -226,17 +225,7 @@ namespace Zenrolia.Robotics.Language.Models.Language
         protected override void OnServiceAdded(CollectionChangeEventArgs<object> e)
         {
             base.OnServiceAdded(e);
-            // The sink's interface takes WPF mouse events: it is looked up by name here, and loaded only for a service that has it.
-            if (e.Item?.GetType().GetInterface(nameof(IValEditorViewMouseInputEventSink)) != null)
-            {
-                RegisterMouseInputEventSink(e.Item);
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RegisterMouseInputEventSink(object service)
-        {
-            if (service is IValEditorViewMouseInputEventSink l_eventSink)
+            if (e.Item is IValEditorViewMouseInputEventSink l_eventSink)
             {
                 RegisterService(new ValEditorViewMouseInputEventSinkAdapter(l_eventSink));
             }
