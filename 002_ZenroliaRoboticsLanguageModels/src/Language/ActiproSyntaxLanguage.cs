@@ -146,6 +146,9 @@ namespace Zenrolia.Robotics.Language.Models.Language
             // Errors and warnings
             RegisterService(new CodeDocumentTaggerProvider<ParseErrorTagger>(typeof(ParseErrorTagger)));
 
+            // Program contexts (read by the function tagger and the IntelliPrompt features)
+            RegisterService<IProgramContextFactory>(new ProgramContextFactory());
+
             // Function tagger
             RegisterService(new CodeDocumentTaggerProvider<FunctionTagger>(typeof(FunctionTagger)));
 
@@ -178,8 +181,11 @@ namespace Zenrolia.Robotics.Language.Models.Language
 
         public void UpdateFunctions()
         {
-            m_functions = new List<ValFunction>(m_classificationTypeValueProvider.GetFunctions());
-            m_libraryFunctions = new List<ValLibraryFunction>(m_classificationTypeValueProvider.GetLibraryFunctions());
+            if (m_classificationTypeValueProvider != null)
+            {
+                m_functions = new List<ValFunction>(m_classificationTypeValueProvider.GetFunctions());
+                m_libraryFunctions = new List<ValLibraryFunction>(m_classificationTypeValueProvider.GetLibraryFunctions());
+            }
             FunctionsUpdated?.Invoke(this, EventArgs.Empty);
         }
 
