@@ -1,6 +1,7 @@
 namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
 {
     using System;
+    using System.Linq;
     using ActiproSoftware.Text.Parsing;
     using Language.Grammars;
 
@@ -71,6 +72,33 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
 
             this.FormatterContext.RemoveWhitespaces();
 
+            this.FormatterContext.GotoEndOffset(node);
+        }
+
+        /// <summary>
+        /// Visitor for <see cref="CaseSection" /> nodes.
+        /// </summary>
+        public override void Visit(CaseSection node)
+        {
+            this.FixIndentationCore(node);
+
+            if (!this.FormatterContext.GotoStartOffset(node))
+            {
+                this.FormatterContext.GotoEndOffset(node);
+                return;
+            }
+
+            this.FormatterContext.GotoEndOffset(node.ConditionsExpression.LastOrDefault());
+            this.FormatterContext.RemoveWhitespaces();
+
+            foreach (var statement in node.Statements)
+            {
+                statement.Accept(this);
+            }
+
+            this.FormatterContext.CleanEndToken(node, 13);
+
+            this.FormatterContext.RemoveWhitespaces();
             this.FormatterContext.GotoEndOffset(node);
         }
 

@@ -37,7 +37,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Indentation
             var formatAllRange = new TextSnapshotRange(snapshotOffset);
             if (!(document.ParseData is ILLParseData parseData) || parseData.Ast == null)
             {
-                return TextSnapshotRange.Deleted;
+                return formatAllRange;
             }
             var snapshotOffsetNow = snapshotOffset.TranslateTo(parseData.Snapshot);
             if (snapshotOffsetNow.IsDeleted)

@@ -52,8 +52,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Outlining
                 }
             }
 
-            Reader.Offset = node.StartOffset.Value;
-            if (node.HasFalseStatements)
+            if (node.HasFalseStatements && node.FalseStatements[0].StartOffset.HasValue)
             {
                 Reader.Offset = node.FalseStatements[0].StartOffset.Value;
                 if (Reader.GoToPreviousToken(t => t.Id == ElseTokenId))
