@@ -81,12 +81,12 @@ namespace Zenrolia.Robotics.Language.Models.Language
         public const int CloseBrace = CloseCurlyBrace;
         public const int Terminator = LineTerminator;
         public const int Word = Identifier;
+        public const int tasks = TaskCreate;
+        public const int task = TaskCreateSync;
 
         // Names the callers test for that the VAL lexer never gives: ids past the lexer's own.
         public const int Is = 61;
         public const int Then = 62;
-        public const int task = 63;
-        public const int tasks = 64;
 
         public static bool IsKeywordClassificationType(this int id) => (id >= QuestionMark && id <= EndFor) || (id >= Begin && id <= Return);
 
