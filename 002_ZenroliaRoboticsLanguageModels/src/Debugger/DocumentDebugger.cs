@@ -293,7 +293,7 @@ namespace Zenrolia.Robotics.Language.Models.Debugger
 
         private static ActiproSoftware.Text.TextSnapshotRange IncludeNewLine(ActiproSoftware.Text.ITextSnapshotLine line)
         {
-            return new ActiproSoftware.Text.TextSnapshotRange(line.Snapshot, line.StartOffset, line.EndOffset + 1);
+            return new ActiproSoftware.Text.TextSnapshotRange(line.Snapshot, line.StartOffset, line.EndOffsetIncludingLineTerminator);
         }
 
         private static Breakpoint CreateBreakpoint(Documents.IProgramDocument document, int displayLine)

@@ -211,6 +211,8 @@ namespace Zenrolia.Robotics.Language.Models.Language
             RegisterService(new CodeDocumentTaggerProvider<ReadOnlyIndicatorTagger>(typeof(ReadOnlyIndicatorTagger)));
             RegisterService(new CodeDocumentTaggerProvider<CurrentStatementIndicatorTagger>(typeof(CurrentStatementIndicatorTagger)));
             RegisterService(new CodeDocumentTaggerProvider<NextStatementIndicatorTagger>(typeof(NextStatementIndicatorTagger)));
+            RegisterService(new CodeDocumentTaggerProvider<EditIndicatorTagger>(typeof(EditIndicatorTagger)));
+            new DebuggerClassificationTypeProvider().RegisterAll();
         }
         #endregion
 
@@ -221,8 +223,18 @@ namespace Zenrolia.Robotics.Language.Models.Language
             base.OnServiceAdded(e);
             if (e.Item is IValEditorViewMouseInputEventSink l_eventSink)
             {
-                RegisterService(new ValEditorViewMouseInputEventSinkAdapter(l_eventSink));
+                RegisterMouseInputEventSinkAdapter(l_eventSink);
             }
+        }
+
+        /// <summary>
+        /// The only mention of the adapter, which takes WPF mouse input, kept apart so that the method every
+        /// registration runs through does not need WPF to be compiled.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void RegisterMouseInputEventSinkAdapter(IValEditorViewMouseInputEventSink eventSink)
+        {
+            RegisterService(new ValEditorViewMouseInputEventSinkAdapter(eventSink));
         }
         #endregion
 

@@ -234,8 +234,18 @@ namespace Zenrolia.Robotics.Language.ViewModels
 			document.IndicatorManager.Clear<NextStatementIndicatorTagger, NextStatementIndicatorTag>();
 			if (!statementText.IsDeleted && !statementText.IsZeroLength)
 			{
-				document.IndicatorManager.Add<NextStatementIndicatorTagger, NextStatementIndicatorTag>(new TextSnapshotRange(document.CurrentSnapshot, statementText), new NextStatementIndicatorTag());
+				AddNextStatement(document, statementText);
 			}
+		}
+
+		/// <summary>
+		/// The only mention of the next statement tag, which draws a WPF glyph, kept apart so that the method every
+		/// current statement change runs through does not need WPF to be compiled.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static void AddNextStatement(IEditorDocument document, TextSnapshotRange statementText)
+		{
+			document.IndicatorManager.Add<NextStatementIndicatorTagger, NextStatementIndicatorTag>(new TextSnapshotRange(document.CurrentSnapshot, statementText), new NextStatementIndicatorTag());
 		}
 
 		private IEnumerable<Breakpoint> GetDocumentBreakpoints()
