@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using ActiproSoftware.Text;
 using ActiproSoftware.Text.Implementation;
+using ActiproSoftware.Text.Tagging;
+using ActiproSoftware.Text.Tagging.Implementation;
 using ActiproSoftware.Text.Parsing.Implementation;
 using Zenrolia.IO;
 using Zenrolia.Robotics.Controller;
@@ -17,6 +20,7 @@ using Zenrolia.Robotics.Language.Models.Language.Grammars;
 using Zenrolia.Robotics.Language.Models.Types;
 using Zenrolia.Robotics.Language.Models.Watchers;
 using Zenrolia.Robotics.Language.Serialization;
+using Zenrolia.Robotics.Language.Services;
 using Xunit;
 using ClassificationType = Zenrolia.Robotics.Language.Models.Documents.ClassificationType;
 using Expression = Zenrolia.Robotics.Language.Models.Language.Expression;
@@ -241,6 +245,109 @@ namespace Zenrolia.Tests
             watcher.Open[start.Id] = "begin\nend";
             Assert.Equal("begin\nend", start.Code);
             Assert.Throws<UnknowProgramPathException>(() => new ProgramCodeReader().Read(new ValProgramId(IOPath.Combine(m_root, "none.pgx"), "start")));
+        }
+
+        private sealed class ValueProvider : IClassificationTypeValueProvider
+        {
+            public readonly List<ValFunction> Functions = new List<ValFunction> { new ValFunction("abs", new ValType("num")) };
+
+            public LanguageVersion Version => LanguageVersion.V4;
+
+            public IEnumerable<string> GetKeywords() => new[] { "if", "endIf" };
+
+            public IEnumerable<ValConstant> GetConstants() => new[] { new ValConstant("PI", new ValType("num")) };
+
+            public IEnumerable<ValFunction> GetFunctions() => Functions;
+
+            public IEnumerable<ValLibraryFunction> GetLibraryFunctions() => new[] { new ValLibraryFunction(new ValFunction("open", new ValType("bool"))) };
+        }
+
+        private sealed class ApplicationWatcher : IApplicationWatcher
+        {
+            public IApplicationContentProvider Application;
+
+            public IApplicationContentProvider GetApplicationForThisProgram(ValProgramId id) => Application;
+        }
+
+        [Fact]
+        public void The_language_object_parses_code_without_a_value_provider()
+        {
+            var language = new ActiproSyntaxLanguage(null);
+            bool updated = false;
+            language.FunctionsUpdated += (sender, e) => updated = true;
+
+            IValParseData data = language.ParseCode("begin\n  if x == 3\n    x = 2\nend\n");
+
+            Assert.Equal(new[] { "4: endIf expected" }, errors(data).Take(1));
+            Assert.Empty(language.Keywords);
+            language.UpdateFunctions();
+            Assert.True(updated);
+            Assert.Empty(language.Functions);
+        }
+
+        [Fact]
+        public void The_language_object_takes_the_provider_s_constants_functions_and_instructions()
+        {
+            var language = new ActiproSyntaxLanguage(new ValueProvider());
+
+            IValParseData data = language.ParseCode("begin\n  x = abs(PI)\nend\n");
+
+            Assert.Empty(data.Errors);
+            Assert.Equal("PI", ((ConstantLiteral)((ExpressionInvocation)((BinaryExpression)((ExpressionStatement)body(data).Statements[0]).Expression).RightExpression).Arguments[0]).Value);
+            Assert.Equal(new[] { "taskCreate" }, language.Instructions.Select(i => i.Name));
+            Assert.Equal(new[] { "abs" }, language.Functions.Select(f => f.Name));
+            Assert.Equal(new[] { "open" }, language.FunctionsForLibrary.Select(f => f.Name));
+        }
+
+        [Fact]
+        public void A_program_opens_as_a_document_whose_context_comes_from_the_application_watcher()
+        {
+            var language = new ActiproSyntaxLanguage(new ValueProvider());
+            var watcher = new EditorWatcher();
+            var program = new ValProgram(watcher, new ValProgramId("start.pgx", "start"));
+            watcher.Open[program.Id] = "begin\n  x = abs(1)\n  call lib:go()\nend\n";
+            language.RegisterService<IApplicationWatcher>(new ApplicationWatcher
+            {
+                Application = new ValApplication(new ValApplicationId("app.vap"), new IValType[0], new ValData[0], new ValLibrary[0], new[] { program })
+            });
+
+            IProgramDocument document = new ProgramEditorFactory().Create(language, program);
+
+            Assert.Same(program, document.CurrentProgram);
+            Assert.Same(language, document.SyntaxLanguage);
+            Assert.Equal(watcher.Open[program.Id], document.CurrentCode);
+            Assert.Equal(2, document.TabSize);
+            Assert.False(document.IsModified);
+            Assert.IsType<CallStatement>(body(document.ValParseData).Statements[1]);
+            ActiproSoftware.Text.TextSnapshotRange line = document.GetLineRange(3);
+            Assert.Equal("call lib:go()", line.Snapshot.GetSubstring(line.TextRange));
+            IProgramContext context = language.GetService<IProgramContextFactory>().CreateContext(document);
+            Assert.Equal(new[] { "start" }, context.Programs.Select(p => p.Name));
+            Assert.Equal(new[] { "abs" }, context.Functions.Select(f => f.Name));
+        }
+
+        [Fact]
+        public void Refreshed_functions_are_tagged_in_open_documents()
+        {
+            var provider = new ValueProvider();
+            var language = new ActiproSyntaxLanguage(provider);
+            var watcher = new EditorWatcher();
+            var program = new ValProgram(watcher, new ValProgramId("start.pgx", "start"));
+            watcher.Open[program.Id] = "begin\n  x = abs(1) + sin(2) + y.abs(3)\n  call abs()\nend\n";
+            language.RegisterService<IApplicationWatcher>(new ApplicationWatcher());
+            var document = (ICodeDocument)new ProgramEditorFactory().Create(language, program);
+            FunctionTagger tagger = language.GetService<CodeDocumentTaggerProvider<FunctionTagger>>().GetTagger(document);
+            ActiproSoftware.Text.ITextSnapshot snapshot = ((IEditorDocument)document).CurrentSnapshot;
+            Func<string[]> tagged = () => tagger.GetTags(new NormalizedTextSnapshotRangeCollection(snapshot.SnapshotRange), null)
+                                                .Select(t => snapshot.GetSubstring(t.SnapshotRange.TextRange)).ToArray();
+            int changes = 0;
+            tagger.TagsChanged += (sender, e) => changes++;
+
+            Assert.Equal(new[] { "abs" }, tagged());
+            provider.Functions.Add(new ValFunction("sin", new ValType("num")));
+            language.UpdateFunctions();
+            Assert.Equal(1, changes);
+            Assert.Equal(new[] { "abs", "sin" }, tagged());
         }
     }
 }
