@@ -3,8 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using ActiproSoftware.Text.Implementation;
-using ActiproSoftware.Text.Parsing.Implementation;
 using Zenrolia.Robotics.Language.Models.Language;
 using Zenrolia.Robotics.Language.Models.Language.Grammars;
 
@@ -21,8 +19,8 @@ namespace Zenrolia.Language.Example
             }
 
             string code = File.ReadAllText(args[0]).Replace("\r\n", "\n");
-            var parser = new ValParser();
-            var data = (IValParseData)parser.Parse(new ParseRequest(args[0], new StringTextBufferReader(code), parser, null));
+            // The language object without a value provider: no host functions or constants, the VAL grammar alone.
+            IValParseData data = new ActiproSyntaxLanguage(null).ParseCode(code);
 
             var errors = data.Errors.ToList();
             foreach (ValParseError error in errors)
