@@ -16,8 +16,6 @@ using Zenrolia.Robotics.Language.Models.Types;
 using Zenrolia.Robotics.Language.Services;
 using Zenrolia.Robotics.Language.Exceptions;
 using Zenrolia.Robotics.Language.Models.RichEditorFeatures.Resolution;
-using Zenrolia.Robotics.Language.Models.ValTask;
-using Zenrolia.Robotics.Value;
 using ActiproSoftware.Text;
 using ActiproSoftware.Text.Implementation;
 using ActiproSoftware.Text.Lexing;
@@ -148,6 +146,9 @@ namespace Zenrolia.Robotics.Language.Models.Language
             // Errors and warnings
             RegisterService(new CodeDocumentTaggerProvider<ParseErrorTagger>(typeof(ParseErrorTagger)));
 
+            // Program contexts (read by the function tagger and the IntelliPrompt features)
+            RegisterService<IProgramContextFactory>(new ProgramContextFactory());
+
             // Function tagger
             RegisterService(new CodeDocumentTaggerProvider<FunctionTagger>(typeof(FunctionTagger)));
 
@@ -180,8 +181,11 @@ namespace Zenrolia.Robotics.Language.Models.Language
 
         public void UpdateFunctions()
         {
-            m_functions = new List<ValFunction>(m_classificationTypeValueProvider.GetFunctions());
-            m_libraryFunctions = new List<ValLibraryFunction>(m_classificationTypeValueProvider.GetLibraryFunctions());
+            if (m_classificationTypeValueProvider != null)
+            {
+                m_functions = new List<ValFunction>(m_classificationTypeValueProvider.GetFunctions());
+                m_libraryFunctions = new List<ValLibraryFunction>(m_classificationTypeValueProvider.GetLibraryFunctions());
+            }
             FunctionsUpdated?.Invoke(this, EventArgs.Empty);
         }
 
@@ -213,6 +217,8 @@ namespace Zenrolia.Robotics.Language.Models.Language
             RegisterService(new CodeDocumentTaggerProvider<ReadOnlyIndicatorTagger>(typeof(ReadOnlyIndicatorTagger)));
             RegisterService(new CodeDocumentTaggerProvider<CurrentStatementIndicatorTagger>(typeof(CurrentStatementIndicatorTagger)));
             RegisterService(new CodeDocumentTaggerProvider<NextStatementIndicatorTagger>(typeof(NextStatementIndicatorTagger)));
+            RegisterService(new CodeDocumentTaggerProvider<EditIndicatorTagger>(typeof(EditIndicatorTagger)));
+            new DebuggerClassificationTypeProvider().RegisterAll();
         }
         #endregion
 
@@ -223,8 +229,18 @@ namespace Zenrolia.Robotics.Language.Models.Language
             base.OnServiceAdded(e);
             if (e.Item is IValEditorViewMouseInputEventSink l_eventSink)
             {
-                RegisterService(new ValEditorViewMouseInputEventSinkAdapter(l_eventSink));
+                RegisterMouseInputEventSinkAdapter(l_eventSink);
             }
+        }
+
+        /// <summary>
+        /// The only mention of the adapter, which takes WPF mouse input, kept apart so that the method every
+        /// registration runs through does not need WPF to be compiled.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void RegisterMouseInputEventSinkAdapter(IValEditorViewMouseInputEventSink eventSink)
+        {
+            RegisterService(new ValEditorViewMouseInputEventSinkAdapter(eventSink));
         }
         #endregion
 
