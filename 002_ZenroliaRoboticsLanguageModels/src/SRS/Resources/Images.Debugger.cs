@@ -1,5 +1,5 @@
 /*
- * The debugger's indicator glyph images, in the same resource set as the editor's item images (Images.cs). Each is a
+ * The debugger's indicator glyph images, in the same resource set as the editor's item images (Images.cs): each is a
  * blank 16×16 placeholder PNG shipped in this assembly's WPF resources, under the pack URI its name gives.
  */
 using System;
@@ -9,10 +9,10 @@ namespace SRS.Resources
 {
     public static partial class Images
     {
-        /// <summary>The glyph of the line being edited while debugging.</summary>
-        public static readonly Lazy<BitmapImage> Add16 = new Lazy<BitmapImage>(() => new BitmapImage(new Uri("pack://application:,,,/Zenrolia.Robotics.Language;component/Resources/Images/Add16.png", UriKind.Absolute)));
+        /// <summary>The line being edited while debugging.</summary>
+        public static readonly Lazy<BitmapImage> Add16 = Load("Add16");
 
-        /// <summary>The glyph of the next statement.</summary>
-        public static readonly Lazy<BitmapImage> CurrentInstructionPointer16 = new Lazy<BitmapImage>(() => new BitmapImage(new Uri("pack://application:,,,/Zenrolia.Robotics.Language;component/Resources/Images/CurrentInstructionPointer16.png", UriKind.Absolute)));
+        /// <summary>The next statement.</summary>
+        public static readonly Lazy<BitmapImage> CurrentInstructionPointer16 = Load("CurrentInstructionPointer16");
     }
 }
