@@ -172,13 +172,14 @@ namespace Zenrolia.Tests
         }
 
         [Fact]
-        public void Structure_matcher_pairs_do_with_its_until()
+        public void Structure_matcher_pairs_a_block_keyword_with_its_end()
         {
-            var document = open("begin\n  do\n    x=x+1\n  until x>3\nend");
+            var document = open("begin\n  do\n    x=x+1\n  until x>3\n  while x>0\n    x=x-1\n  endWhile\nend");
             var snapshot = document.CurrentSnapshot;
-            var match = m_language.GetService<IStructureMatcher>().Match(new TextSnapshotOffset(snapshot, snapshot.Text.IndexOf("do")), null);
+            var matcher = m_language.GetService<IStructureMatcher>();
 
-            Assert.Equal(new[] { "do", "until" }, match.Results.Select(result => result.SnapshotRange.Text));
+            Assert.Equal(new[] { "do", "until" }, matcher.Match(new TextSnapshotOffset(snapshot, snapshot.Text.IndexOf("do")), null).Results.Select(result => result.SnapshotRange.Text));
+            Assert.Equal(new[] { "while", "endWhile" }, matcher.Match(new TextSnapshotOffset(snapshot, snapshot.Text.IndexOf("while")), null).Results.Select(result => result.SnapshotRange.Text));
         }
 
         [Fact]

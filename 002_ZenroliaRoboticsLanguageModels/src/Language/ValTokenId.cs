@@ -84,10 +84,6 @@ namespace Zenrolia.Robotics.Language.Models.Language
         public const int tasks = TaskCreate;
         public const int task = TaskCreateSync;
 
-        // Names the callers test for that the VAL lexer never gives: ids past the lexer's own.
-        public const int Is = 61;
-        public const int Then = 62;
-
         public static bool IsKeywordClassificationType(this int id) => (id >= QuestionMark && id <= EndFor) || (id >= Begin && id <= Return);
 
         public static bool IsNumberClassificationType(this int id) => id == Number;

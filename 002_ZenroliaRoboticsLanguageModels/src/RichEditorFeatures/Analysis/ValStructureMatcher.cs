@@ -28,16 +28,16 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Analysis
             }
 
             public override IEnumerable<StructureMatchResult> Visit(RoutineBody node) =>
-                DefaultStatement(node, ValTokenId.Is, ValTokenId.End);
+                DefaultStatement(node, ValTokenId.Begin, ValTokenId.End);
 
             public override IEnumerable<StructureMatchResult> Visit(WhileStatement node) =>
-                DefaultStatement(node, ValTokenId.While, ValTokenId.End);
+                DefaultStatement(node, ValTokenId.While, ValTokenId.EndWhile);
 
             public override IEnumerable<StructureMatchResult> Visit(ForStatement node) =>
-                DefaultStatement(node, ValTokenId.For, ValTokenId.Do);
+                DefaultStatement(node, ValTokenId.For, ValTokenId.EndFor);
 
             public override IEnumerable<StructureMatchResult> Visit(SwitchStatement node) =>
-                DefaultStatement(node, ValTokenId.Switch, ValTokenId.End);
+                DefaultStatement(node, ValTokenId.Switch, ValTokenId.EndSwitch);
 
             public override IEnumerable<StructureMatchResult> Visit(CaseSection node) =>
                 DefaultStatement(node, ValTokenId.Case, ValTokenId.Point);
@@ -46,7 +46,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Analysis
                 DefaultStatement(node, ValTokenId.Default, ValTokenId.Point);
 
             public override IEnumerable<StructureMatchResult> Visit(IfStatement node) =>
-                DefaultStatement(node, ValTokenId.If, ValTokenId.Then);
+                DefaultStatement(node, ValTokenId.If, ValTokenId.EndIf);
 
             public override IEnumerable<StructureMatchResult> Visit(DoStatement node)
             {
