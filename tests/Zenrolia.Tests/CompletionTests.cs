@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using ActiproSoftware.Text;
-using ActiproSoftware.Text.Implementation;
-using ActiproSoftware.Text.Parsing;
 using ActiproSoftware.Text.Parsing.LLParser;
 using Xunit;
+using Zenrolia.Robotics.Language;
+using Zenrolia.Robotics.Language.Models;
 using Zenrolia.Robotics.Language.Models.ContentProvider;
-using Zenrolia.Robotics.Language.Models.Debugger;
 using Zenrolia.Robotics.Language.Models.Documents;
 using Zenrolia.Robotics.Language.Models.Language;
 using Zenrolia.Robotics.Language.Models.Language.Grammars;
@@ -15,6 +14,8 @@ using Zenrolia.Robotics.Language.Models.RichEditorFeatures.Completion.ItemsFacto
 using Zenrolia.Robotics.Language.Models.RichEditorFeatures.ParameterInfo;
 using Zenrolia.Robotics.Language.Models.RichEditorFeatures.QuickInfo;
 using Zenrolia.Robotics.Language.Models.Types;
+using Zenrolia.Robotics.Language.Models.Watchers;
+using Zenrolia.Robotics.Language.Services;
 
 namespace Zenrolia.Tests
 {
@@ -27,85 +28,79 @@ namespace Zenrolia.Tests
     {
         private static readonly IValType Num = new ValType("num");
 
-        private readonly Language m_language = new Language();
+        private readonly Host m_host = new Host();
 
-        private readonly ValProgram m_start;
-
-        private readonly ValApplication m_application;
+        private readonly ActiproSyntaxLanguage m_language;
 
         public CompletionTests()
         {
-            m_start = new ValProgram(null, new ValProgramId("Disk://app/start.pgx", "start"),
-                parameters: new[] { new ValParameter("nSpeed", Num, Modifier.None) }, locals: new[] { new ValLocal("l_nIndex", Num) });
-            var move = new ValProgram(null, new ValProgramId("Disk://app/move.pgx", "move"),
-                parameters: new[] { new ValParameter("nX", Num, Modifier.None), new ValParameter("nY", Num, Modifier.Reference) });
-            var library = new ValLibrary("tool", new[] { new ValData("nLength", Num, Accessibility.Public) },
-                new[] { new ValProgram(null, new ValProgramId("Disk://tool/grip.pgx", "grip")) }, "Disk://tool");
-            m_application = new ValApplication(new ValApplicationId("Disk://app"), new[] { Num }, new[] { new ValData("nCount", Num, Accessibility.Public) },
-                new[] { library }, new[] { m_start, move });
+            m_language = new ActiproSyntaxLanguage(m_host);
+            m_language.RegisterService<IApplicationWatcher>(m_host);
         }
 
         /// <summary>
-        /// The VAL language as the editor features read it: its lexer and parser, its instructions, keywords, constants and
-        /// functions. It stands in for the language object (ActiproSyntaxLanguage), which waits for the debugger's classes.
+        /// The host: the language's keywords, constants and functions, and one application with a global, a library (with
+        /// a public data and a public program) and the programs "start" (a parameter and a local, the code under test)
+        /// and "move" (two parameters).
         /// </summary>
-        private sealed class Language : SyntaxLanguage, IZenroliaSyntaxLanguage
+        private sealed class Host : IProgramEditorWatcher, IProgramCodeReader, IApplicationWatcher, IClassificationTypeValueProvider
         {
-            public Language() : base("VAL")
+            public string Code { get; set; } = string.Empty;
+
+            public ValProgram Start { get; }
+
+            public ValApplication Application { get; }
+
+            public Host()
             {
-                var lexer = new ValLexer(new ValClassificationTypeProvider());
-                this.RegisterLexer(lexer);
-                this.RegisterParser(new ValParser(new ValGrammar(ValGrammarRootNonTerminal.CompilationUnit), lexer));
+                Start = new ValProgram(this, new ValProgramId("Disk://app/start.pgx", "start"), this,
+                    parameters: new[] { new ValParameter("nSpeed", Num, Modifier.None) }, locals: new[] { new ValLocal("l_nIndex", Num) });
+                var move = new ValProgram(this, new ValProgramId("Disk://app/move.pgx", "move"), this,
+                    parameters: new[] { new ValParameter("nX", Num, Modifier.None), new ValParameter("nY", Num, Modifier.Reference) });
+                var library = new ValLibrary("tool", new[] { new ValData("nLength", Num, Accessibility.Public) },
+                    new[] { new ValProgram(this, new ValProgramId("Disk://tool/grip.pgx", "grip"), this) }, "Disk://tool");
+                Application = new ValApplication(new ValApplicationId("Disk://app"), new[] { Num },
+                    new[] { new ValData("nCount", Num, Accessibility.Public) }, new[] { library }, new[] { Start, move });
             }
 
-            public IEnumerable<ValInstruction> Instructions => new[] { ValInstruction.TaskCreate() };
+            public bool IsThisProgramOpen(ValProgramId programId) => false;
 
-            public IEnumerable<ValFunction> Functions => new[] { new ValFunction("sin", Num) };
+            public string GetEditorCodeForThisProgram(ValProgramId programId) => null;
 
-            public IEnumerable<ValLibraryFunction> FunctionsForLibrary => new ValLibraryFunction[0];
+            public string Read(ValProgramId programId) => Code;
 
-            public IEnumerable<string> BooleanOperator => new[] { "and", "or", "xor" };
+            public IApplicationContentProvider GetApplicationForThisProgram(ValProgramId id) => Application;
 
-            public IEnumerable<string> Keywords => new[] { "if", "call" };
+            public LanguageVersion Version => LanguageVersion.V4;
 
-            public IEnumerable<ValConstant> Constants => new[] { new ValConstant("true", new ValType("bool")) };
+            public IEnumerable<string> GetKeywords() => new[] { "if", "call" };
 
-            public IEnumerable<char> AllowedExtraCharactersInIdentifier => new[] { '_' };
+            public IEnumerable<ValConstant> GetConstants() => new[] { new ValConstant("true", new ValType("bool")) };
 
-            public IValParseData ParseCode(string code) => (IValParseData)this.Parse(code);
+            public IEnumerable<ValFunction> GetFunctions() => new[] { new ValFunction("sin", Num) };
 
-            public void UpdateFunctions() => FunctionsUpdated?.Invoke(this, EventArgs.Empty);
-
-            public void RegisterCodeSnippets(IEnumerable<IValCodeSnippetFolder> folders)
-            {
-            }
-
-            public void RegisterDebugger(IValDebugger debugger)
-            {
-            }
-
-            public event EventHandler FunctionsUpdated;
+            public IEnumerable<ValLibraryFunction> GetLibraryFunctions() => new ValLibraryFunction[0];
         }
 
-        /// <summary>A document of the language holding <paramref name="code"/> less its "|", which marks the caret.</summary>
-        private IEditorDocument open(string code, out int caret)
+        /// <summary>Opens "start" holding <paramref name="code"/> less its "|", which marks the caret.</summary>
+        private IProgramDocument open(string code, out int caret)
         {
             caret = code.IndexOf('|');
-            var document = new EditorDocument { Language = m_language };
-            document.SetText(code.Replace("|", string.Empty));
-            return document;
+            m_host.Code = code.Replace("|", string.Empty);
+            return new ProgramEditorFactory().Create(m_language, m_host.Start);
         }
 
-        /// <summary>The program "start" in its application, as the completion, parameter and quick-info providers see it.</summary>
-        private IProgramContext context() => new ProgramContext(m_language, m_application, m_start);
+        /// <summary>The program's context, as the completion, parameter and quick-info providers ask the language for it.</summary>
+        private IProgramContext context(IProgramDocument document) => m_language.GetService<IProgramContextFactory>().CreateContext(document);
 
         /// <summary>The list completion chooses at the caret, as the completion session asks for it.</summary>
         private Type completionAt(string code)
         {
-            var snapshot = open(code, out var caret).CurrentSnapshot;
+            var document = open(code, out var caret);
+            var snapshot = ((IEditorDocument)document).CurrentSnapshot;
             var node = EditorViewExtension.GetCurrentNode(snapshot, caret);
             var reader = snapshot.GetReader(caret);
-            return new ValCompletionItemsFactory(context(), m_language).Create(new TextInformation(reader, caret), node).GetType();
+            return new ValCompletionItemsFactory(context(document), (IZenroliaSyntaxLanguage)reader.Language).Create(new TextInformation(reader, caret), node).GetType();
         }
 
         [Fact]
@@ -130,7 +125,7 @@ namespace Zenrolia.Tests
         /// <summary>The argument the caret is in, as parameter info bolds it.</summary>
         private int? argumentAt(string code)
         {
-            var snapshot = open(code, out var caret).CurrentSnapshot;
+            var snapshot = ((IEditorDocument)open(code, out var caret)).CurrentSnapshot;
             return new ValParameterInfoProvider().GetArgumentIndex(new ActiproSoftware.Text.TextSnapshotOffset(snapshot, caret));
         }
 
@@ -154,8 +149,8 @@ namespace Zenrolia.Tests
         private ISymbol quickInfoAt(string code)
         {
             var document = open(code, out var caret);
-            var quickInfo = ValQuickInfoProvider.GetQuickInfoContext((ILLParseData)document.ParseData, caret);
-            return quickInfo.Node.TryGetSymbol(context());
+            var quickInfo = ValQuickInfoProvider.GetQuickInfoContext((ILLParseData)((IEditorDocument)document).ParseData, caret);
+            return quickInfo.Node.TryGetSymbol(context(document));
         }
 
         [Fact]
