@@ -108,9 +108,10 @@ namespace Zenrolia.Tests
         {
             Assert.Equal(typeof(ValCompletionItemsLineStart), completionAt("begin\n  nCount=1\n  l_n|\nend"));
             Assert.Equal(typeof(ValCompletionItemsBeforeExpression), completionAt("begin\n  nCount=l_nIndex+|\nend"));
+            Assert.Equal(typeof(ValCompletionItemsAfterExpression), completionAt("begin\n  nCount=l_nIndex |\nend"));
             Assert.Equal(typeof(ValCompletionItemsAfterDot), completionAt("begin\n  nCount=l_nIndex.|\nend"));
-            Assert.Equal(typeof(ValCompletionItemsAfterColonInsideLibraryAccess), completionAt("begin\n  nCount=tool:n|\nend"));
-            Assert.Equal(typeof(ValCompletionItemsAfterColonInsideLibraryAccessInsideLibraryProgramInvocation), completionAt("begin\n  call tool:g|\nend"));
+            Assert.Equal(typeof(ValCompletionItemsAfterColonInsideLibraryAccess), completionAt("begin\n  nCount=tool:|\nend"));
+            Assert.Equal(typeof(ValCompletionItemsAfterColonInsideLibraryAccessInsideLibraryProgramInvocation), completionAt("begin\n  call tool:|\nend"));
             Assert.Equal(typeof(ValCompletionItemsProgramsAndLibs), completionAt("begin\n  call |\nend"));
             Assert.Equal(typeof(ValCompletionItemsProgramsAndLibs), completionAt("begin\n  taskCreate \"t\", 10, |\nend"));
             Assert.Equal(typeof(ValCompletionItemsOutOfBody), completionAt("begin\n  nCount=1\nend\n  |"));

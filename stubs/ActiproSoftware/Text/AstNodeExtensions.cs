@@ -9,7 +9,8 @@ namespace ActiproSoftware.Text
     {
         /// <summary>
         /// The deepest node of the subtree of <paramref name="node"/> whose span holds <paramref name="offset"/> (a
-        /// span's end included), following the first child that holds it; null if none does.
+        /// span's end excluded: the character at a node's end offset belongs to what follows it, as the editor features
+        /// read the node before the caret), following the first child that holds it; null if none does.
         /// </summary>
         public static IAstNode FindDescendantNode(this IAstNode node, int offset)
         {
@@ -23,6 +24,6 @@ namespace ActiproSoftware.Text
         }
 
         internal static bool Contains(IAstNode node, int offset)
-            => node.StartOffset.HasValue && node.EndOffset.HasValue && offset >= node.StartOffset.Value && offset <= node.EndOffset.Value;
+            => node.StartOffset.HasValue && node.EndOffset.HasValue && offset >= node.StartOffset.Value && offset < node.EndOffset.Value;
     }
 }
