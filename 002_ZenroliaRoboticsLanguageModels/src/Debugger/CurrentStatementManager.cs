@@ -17,6 +17,7 @@ using ActiproSoftware.Text.Tagging.Implementation;
 using ActiproSoftware.Windows.Controls.SyntaxEditor;
 
 using Zenrolia.Robotics.Language.Models.Language;
+using ValTokenType = Zenrolia.Robotics.Language.Models.Language.ValTokenId;
 
 namespace Zenrolia.Robotics.Language.Models.Debugger
 {

@@ -5,6 +5,7 @@ using ActiproSoftware.Text.Parsing;
 using ActiproSoftware.Text.Utility;
 using System;
 using System.CodeDom.Compiler;
+using TokenId = Zenrolia.Robotics.Language.Models.Language.ValTokenId;
 
 namespace Zenrolia.Robotics.Language.Models.Language
 {

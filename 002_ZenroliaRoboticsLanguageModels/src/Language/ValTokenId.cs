@@ -83,6 +83,16 @@ namespace Zenrolia.Robotics.Language.Models.Language
         public const int Word = Identifier;
         public const int tasks = TaskCreate;
         public const int task = TaskCreateSync;
+        public const int TaskCreateSynchronize = TaskCreateSync;
+        public const int EndOfLine = LineTerminator;
+        public const int Assignation = Assignment;
+        public const int InferiorEqual = LowerEqual;
+        public const int InferiorStrictly = Lower;
+        public const int SuperiorEqual = GreaterEqual;
+        public const int SuperiorStrictly = Greater;
+        public const int String = PrimaryStringText;
+        public const int StringStartDelimiter = PrimaryStringStartDelimiter;
+        public const int TabCharacter = Whitespace;
 
         public static bool IsKeywordClassificationType(this int id) => (id >= QuestionMark && id <= EndFor) || (id >= Begin && id <= Return);
 
@@ -121,70 +131,5 @@ namespace Zenrolia.Robotics.Language.Models.Language
                     return false;
             }
         }
-    }
-
-    /// <summary>The lexer's token ids (<see cref="ValTokenId"/>) under the names <see cref="ValLexer"/> gives them.</summary>
-    public enum TokenId
-    {
-        QuestionMark = ValTokenId.QuestionMark,
-        TaskCreate = ValTokenId.TaskCreate,
-        TaskCreateSync = ValTokenId.TaskCreateSync,
-        Call = ValTokenId.Call,
-        If = ValTokenId.If,
-        ElseIf = ValTokenId.ElseIf,
-        EndIf = ValTokenId.EndIf,
-        Else = ValTokenId.Else,
-        Switch = ValTokenId.Switch,
-        EndSwitch = ValTokenId.EndSwitch,
-        Case = ValTokenId.Case,
-        Default = ValTokenId.Default,
-        Break = ValTokenId.Break,
-        While = ValTokenId.While,
-        EndWhile = ValTokenId.EndWhile,
-        Do = ValTokenId.Do,
-        Until = ValTokenId.Until,
-        For = ValTokenId.For,
-        To = ValTokenId.To,
-        Step = ValTokenId.Step,
-        EndFor = ValTokenId.EndFor,
-        Number = ValTokenId.Number,
-        Begin = ValTokenId.Begin,
-        End = ValTokenId.End,
-        Return = ValTokenId.Return,
-        Whitespace = ValTokenId.Whitespace,
-        Constant = ValTokenId.Constant,
-        LineTerminator = ValTokenId.LineTerminator,
-        Comma = ValTokenId.Comma,
-        Colon = ValTokenId.Colon,
-        Dot = ValTokenId.Dot,
-        OpenParenthesis = ValTokenId.OpenParenthesis,
-        CloseParenthesis = ValTokenId.CloseParenthesis,
-        OpenSquareBrace = ValTokenId.OpenSquareBrace,
-        CloseSquareBrace = ValTokenId.CloseSquareBrace,
-        OpenCurlyBrace = ValTokenId.OpenCurlyBrace,
-        CloseCurlyBrace = ValTokenId.CloseCurlyBrace,
-        LowerEqual = ValTokenId.LowerEqual,
-        Lower = ValTokenId.Lower,
-        GreaterEqual = ValTokenId.GreaterEqual,
-        Greater = ValTokenId.Greater,
-        Subtraction = ValTokenId.Subtraction,
-        Division = ValTokenId.Division,
-        Equality = ValTokenId.Equality,
-        Addition = ValTokenId.Addition,
-        Inequality = ValTokenId.Inequality,
-        Multiplication = ValTokenId.Multiplication,
-        Assignment = ValTokenId.Assignment,
-        And = ValTokenId.And,
-        Or = ValTokenId.Or,
-        XOr = ValTokenId.XOr,
-        Not = ValTokenId.Not,
-        Modulus = ValTokenId.Modulus,
-        Identifier = ValTokenId.Identifier,
-        PrimaryStringText = ValTokenId.PrimaryStringText,
-        PrimaryStringStartDelimiter = ValTokenId.PrimaryStringStartDelimiter,
-        PrimaryStringEndDelimiter = ValTokenId.PrimaryStringEndDelimiter,
-        SingleLineCommentText = ValTokenId.SingleLineCommentText,
-        SingleLineCommentStartDelimiter = ValTokenId.SingleLineCommentStartDelimiter,
-        SingleLineCommentEndDelimiter = ValTokenId.SingleLineCommentEndDelimiter
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using ActiproSoftware.Text.Parsing.LLParser.Implementation;
 using Zenrolia.Robotics.Language.Models.Language.Content;
+using ValTokenType = Zenrolia.Robotics.Language.Models.Language.ValTokenId;
 
 namespace Zenrolia.Robotics.Language.Models.Language.Grammars
 {

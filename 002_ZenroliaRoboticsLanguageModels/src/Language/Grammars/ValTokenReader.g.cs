@@ -1,5 +1,6 @@
 using ActiproSoftware.Text.Lexing;
 using ActiproSoftware.Text.Parsing.LLParser.Implementation;
+using Token = Zenrolia.Robotics.Language.Models.Language.ValTokenId;
 
 namespace Zenrolia.Robotics.Language.Models.Language.Grammars
 {
