@@ -1,7 +1,7 @@
 /*
  * The item images of the editor's resource set (completion, quick info, signatures). The images themselves are not in
- * the code: each is a blank 16×16 placeholder PNG shipped in this assembly's WPF resources (Resources/Resources.g.resx),
- * under the pack URI its name gives.
+ * the code: each is a blank 16×16 placeholder PNG shipped in this assembly's WPF resources (the csproj writes every file
+ * under Resources/ into its .g.resources), under the pack URI its name gives.
  */
 using System;
 using System.Windows.Media.Imaging;
