@@ -1,9 +1,12 @@
 using System;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Text;
 using Splat;
 using Xunit;
+using Zenrolia.IO;
+using Zenrolia.Robotics.Controller;
 using Zenrolia.Robotics.Language;
 using Zenrolia.Robotics.Language.Serialization;
 using Zenrolia.Robotics.Language.Types;
@@ -44,6 +47,53 @@ namespace Zenrolia.Tests
 
                 Assert.False((bool)domain.GetData("registered"));
                 Assert.Equal("start|entry|nPos", domain.GetData("back"));
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+            }
+        }
+
+        /// <summary>A caller's own factory of format 2 applications, which opens no controller.</summary>
+        private sealed class PlainApplicationFactory : VALApplicationFactory
+        {
+            private readonly ControllerFile m_files;
+
+            public PlainApplicationFactory(ControllerFile files) : base(files.pathResolver, files.pathFormatter) => m_files = files;
+
+            public override ReadOnlyCollection<CollectionType> collectionTypes => m_files.compatibility.collectionTypes;
+
+            public override ProgramSaveContext programSaveContext => new ProgramSaveContext(ProgramFormat.VERSION1, Encoding.UTF8);
+
+            protected override VALApplication loadApplication(string path)
+                => VALApplication.load(path, new ApplicationBuilder(null, this, new ApplicationSaveContext(ApplicationFormat.VERSION2, Encoding.UTF8), m_files.compatibility.types));
+
+            protected override VALApplication createApplication(string path, VALApplication template) => throw new NotSupportedException();
+        }
+
+        private static void openApplication()
+        {
+            AppDomain domain = AppDomain.CurrentDomain;
+            var root = (string)domain.GetData("root");
+            var files = new ControllerFile(null, new Partitions(IOPath.Combine(root, "controller")), new ControllerVersion("s8.10.2", new Version(6, 0), IOPath.Combine(root, "version")), null);
+            domain.SetData("registered", Locator.Current.GetService<IPgxSerializerV1>() != null);
+
+            VALApplication app = new PlainApplicationFactory(files).getApplication("Disk://cell/cell.vap");
+            domain.SetData("programs", string.Join("|", app.containers.SelectMany(c => c.Programs).Select(p => p.Name + ":" + p.Code)));
+        }
+
+        [Fact]
+        public void An_application_is_opened_in_a_process_that_opened_no_controller()
+        {
+            writeApplication("cell", program: new VALProgram("start", "begin\r\nend", Access.PUBLIC, "entry", new VALParameter[0]));
+            AppDomain domain = AppDomain.CreateDomain("vap", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("root", m_root);
+                domain.DoCallBack(openApplication);
+
+                Assert.False((bool)domain.GetData("registered"));
+                Assert.Equal("start:begin\r\nend", domain.GetData("programs"));
             }
             finally
             {

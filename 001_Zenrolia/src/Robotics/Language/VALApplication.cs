@@ -1568,7 +1568,7 @@ namespace Zenrolia.Robotics.Language
                 TraceEventType.Verbose, -1, "Load variables");
 
             // Formats 0 and 1 share the V0 program serializer, taken from the service locator.
-            var serializer = Locator.Current.GetService<IPgxSerializerV0>();
+            var serializer = FileApplicationFactory.programSerializer<IPgxSerializerV0>();
 
             // Program file names are relative to the application directory. The query is lazy, so
             // the programs are actually loaded inside setContainers, and a throw from any program
@@ -1698,7 +1698,7 @@ namespace Zenrolia.Robotics.Language
             LanguageTrace.languageSource.TraceEvent(
                 TraceEventType.Verbose, -1, "Load variables");
 
-            var serializer = Locator.Current.GetService<IPgxSerializerV0>();
+            var serializer = FileApplicationFactory.programSerializer<IPgxSerializerV0>();
 
             IEnumerable<VALProgramContainer> programs =
                 document.Element(ZenroliaXmlConstants.nsVersion2 + "Application")
@@ -1858,7 +1858,7 @@ namespace Zenrolia.Robotics.Language
 
             // Format 2 programs use the V1 program serializer and are loaded against m_types,
             // which now include the application types.
-            var serializer = Locator.Current.GetService<IPgxSerializerV1>();
+            var serializer = FileApplicationFactory.programSerializer<IPgxSerializerV1>();
 
             // A Program entry whose path cannot be resolved, or whose file does not exist, is
             // skipped without a message rather than failing the load.
