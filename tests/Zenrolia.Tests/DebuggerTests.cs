@@ -107,6 +107,30 @@ namespace Zenrolia.Tests
         }
 
         [Fact]
+        public void A_paste_that_moves_a_breakpoint_and_comments_it_out_marks_it_on_its_new_line_and_moves_the_others()
+        {
+            using (new ProgramDocumentViewModel(m_document, m_debugger))
+            {
+                m_documentDebugger.ToggleBreakpoint(at(3));
+                m_documentDebugger.ToggleBreakpoint(at(5));
+
+                // "  a = 1" moves to line 4 behind "//"; "  call b()" moves to line 6.
+                var change = editorDocument.CreateTextChange(TextChangeTypes.Paste);
+                change.InsertText(editorDocument.CurrentSnapshot.Lines[2].StartOffset, "  b = 2\n  // ");
+                change.Apply();
+                Assert.Equal(new[] { 6 }, debuggerLines());
+                Assert.Equal(new[] { 4 }, debuggerLines(BreakpointState.Error));
+
+                // A later edit above them moves both.
+                change = editorDocument.CreateTextChange(TextChangeTypes.Typing);
+                change.InsertText(editorDocument.CurrentSnapshot.Lines[1].StartOffset, "\n");
+                change.Apply();
+                Assert.Equal(new[] { 7 }, debuggerLines());
+                Assert.Equal(new[] { 5 }, debuggerLines(BreakpointState.Error));
+            }
+        }
+
+        [Fact]
         public void The_current_statement_follows_the_debugger_while_it_runs_this_program()
         {
             using (new ProgramDocumentViewModel(m_document, m_debugger))

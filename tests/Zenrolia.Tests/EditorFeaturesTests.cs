@@ -65,7 +65,7 @@ namespace Zenrolia.Tests
 
             public IEnumerable<ValFunction> GetFunctions() => new[] { new ValFunction("sin", new ValType("num")) };
 
-            public IEnumerable<ValLibraryFunction> GetLibraryFunctions() => new ValLibraryFunction[0];
+            public IEnumerable<ValLibraryFunction> GetLibraryFunctions() => new[] { new ValLibraryFunction(new ValFunction("libLoad", new ValType("num"))) };
         }
 
         private IEditorDocument open(string code)
@@ -174,22 +174,24 @@ namespace Zenrolia.Tests
         [Fact]
         public void Structure_matcher_pairs_a_block_keyword_with_its_end()
         {
-            var document = open("begin\n  do\n    x=x+1\n  until x>3\n  while x>0\n    x=x-1\n  endWhile\nend");
+            var document = open("begin\n  do\n    x=p.x\n  until x>3\n  while x>0\n    x=x-1\n  endWhile\n  switch x\n    case 1\n      x=2\n    break\n    default\n    break\n  endSwitch\nend");
             var snapshot = document.CurrentSnapshot;
             var matcher = m_language.GetService<IStructureMatcher>();
 
             Assert.Equal(new[] { "do", "until" }, matcher.Match(new TextSnapshotOffset(snapshot, snapshot.Text.IndexOf("do")), null).Results.Select(result => result.SnapshotRange.Text));
             Assert.Equal(new[] { "while", "endWhile" }, matcher.Match(new TextSnapshotOffset(snapshot, snapshot.Text.IndexOf("while")), null).Results.Select(result => result.SnapshotRange.Text));
+            Assert.Equal(new[] { "case", "break" }, matcher.Match(new TextSnapshotOffset(snapshot, snapshot.Text.IndexOf("case")), null).Results.Select(result => result.SnapshotRange.Text));
+            Assert.Equal(new[] { "default", "break" }, matcher.Match(new TextSnapshotOffset(snapshot, snapshot.Text.IndexOf("default")), null).Results.Select(result => result.SnapshotRange.Text));
         }
 
         [Fact]
-        public void Case_corrector_writes_a_called_function_as_the_language_names_it()
+        public void Case_corrector_writes_a_called_function_and_a_library_function_as_the_language_names_them()
         {
             var features = new EditorFeaturesTests(new Host(""));
-            var document = features.open("begin\n  x=SIN(1)\n  SIN=2\nend");
+            var document = features.open("begin\n  x=SIN(1)\n  SIN=2\n  l_nCount=grip:LIBLOAD(\"a\")\nend");
             features.m_language.GetAutoCorrector().AutoCorrect(document.CurrentSnapshot.SnapshotRange);
 
-            Assert.Equal("begin\n  x=sin(1)\n  SIN=2\nend", document.CurrentSnapshot.Text);
+            Assert.Equal("begin\n  x=sin(1)\n  SIN=2\n  l_nCount=grip:libLoad(\"a\")\nend", document.CurrentSnapshot.Text);
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Analysis
 
             var reader = GetReader(snapshot, token);
 
-            if (reader.IsPrefixedByADot() || IsPrefixedByColon(reader) || !IsInvocation(reader))
+            if (reader.IsPrefixedByADot() || !IsInvocation(reader))
             {
                 return null;
             }

@@ -40,10 +40,10 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Analysis
                 DefaultStatement(node, ValTokenId.Switch, ValTokenId.EndSwitch);
 
             public override IEnumerable<StructureMatchResult> Visit(CaseSection node) =>
-                DefaultStatement(node, ValTokenId.Case, ValTokenId.Point);
+                DefaultStatement(node, ValTokenId.Case, ValTokenId.Break);
 
             public override IEnumerable<StructureMatchResult> Visit(DefaultCaseSection node) =>
-                DefaultStatement(node, ValTokenId.Default, ValTokenId.Point);
+                DefaultStatement(node, ValTokenId.Default, ValTokenId.Break);
 
             public override IEnumerable<StructureMatchResult> Visit(IfStatement node) =>
                 DefaultStatement(node, ValTokenId.If, ValTokenId.EndIf);

@@ -94,18 +94,22 @@ namespace Zenrolia.Robotics.Language.ViewModels
 
 		private void OnTextChanged(object sender, TextSnapshotChangedEventArgs e)
 		{
-			// Update breakpoint validity based on the changes
-			this.UpdateDocumentBreakpointStates();
+			// The whole change raises one BreakpointsChanged, once the breakpoints stand on their new lines
+			using (this.m_debugger.SuspendBreakpointsChanged())
+			{
+				// Update breakpoint validity based on the changes
+				this.UpdateDocumentBreakpointStates();
 
-			// Apply changes to the model
-			var documentBreakpoints = new HashSet<Breakpoint>(this.GetDocumentBreakpoints());
-			var debuggerBreakpoints = new HashSet<Breakpoint>(this.GetDebuggerBreakpoints());
+				// Apply changes to the model
+				var documentBreakpoints = new HashSet<Breakpoint>(this.GetDocumentBreakpoints());
+				var debuggerBreakpoints = new HashSet<Breakpoint>(this.GetDebuggerBreakpoints());
 
-			var toAdd = new HashSet<Breakpoint>(documentBreakpoints);
-			toAdd.ExceptWith(debuggerBreakpoints);
-			var toRemove = new HashSet<Breakpoint>(debuggerBreakpoints);
-			toRemove.ExceptWith(documentBreakpoints);
-			this.m_debugger.AddRemoveBreakpoints(toAdd, toRemove);
+				var toAdd = new HashSet<Breakpoint>(documentBreakpoints);
+				toAdd.ExceptWith(debuggerBreakpoints);
+				var toRemove = new HashSet<Breakpoint>(debuggerBreakpoints);
+				toRemove.ExceptWith(documentBreakpoints);
+				this.m_debugger.AddRemoveBreakpoints(toAdd, toRemove);
+			}
 		}
 
 		private void OnCurrentStatementChanged(object sender, CurrentStatementChangedEventArgs e)
@@ -129,11 +133,11 @@ namespace Zenrolia.Robotics.Language.ViewModels
 					new ActiproTextSnapshot(breakpointTagVersionRange.Snapshot),
 					breakpointTagVersionRange.StartOffset));
 
-				this.UpdateBreakpoint(breakpointIndicatorTagVersionRange);
+				this.UpdateBreakpoint(breakpointIndicatorTagVersionRange, breakpointTagVersionRange.StartLine.Index + 1);
 			}
 		}
 
-		private void UpdateBreakpoint(TagVersionRange<BreakpointIndicatorTag> breakpointTagVersionRange)
+		private void UpdateBreakpoint(TagVersionRange<BreakpointIndicatorTag> breakpointTagVersionRange, int displayLine)
 		{
 			var bp = (Breakpoint) breakpointTagVersionRange.Tag.Tag;
 			var enabled = bp.State == BreakpointState.Enabled;
@@ -141,7 +145,7 @@ namespace Zenrolia.Robotics.Language.ViewModels
 			{
 				var debugger = ((ICodeDocument) this.m_editorDocument).Language.GetService<IValDebugger>();
 				debugger.RemoveBreakpoints(new[] { bp });
-				debugger.AddBreakpoints(new[]{new Breakpoint(bp.LocationLine,
+				debugger.AddBreakpoints(new[]{new Breakpoint(new ValProgramLine(bp.LocationLine.ProgramId, displayLine),
 					breakpointTagVersionRange.Tag.IsEnabled ?
 					BreakpointState.Enabled :
 					BreakpointState.Error)});
