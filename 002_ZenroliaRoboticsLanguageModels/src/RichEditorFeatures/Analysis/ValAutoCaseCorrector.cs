@@ -70,12 +70,6 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Analysis
             return valFunction.Name;
         }
 
-        private static bool IsPrefixedByColon(ITextSnapshotReader reader)
-        {
-            var token = reader.PeekTokenReverse();
-            return token != null && token.Id == ValTokenId.Colon;
-        }
-
         private static bool IsInvocation(ITextSnapshotReader reader)
         {
             var offset = reader.Offset;
