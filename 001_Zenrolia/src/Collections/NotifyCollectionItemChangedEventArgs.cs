@@ -72,7 +72,7 @@ namespace Zenrolia.Collections
         /// <inheritdoc />
         public override int GetHashCode()
         {
-            return this.PropertyName.GetHashCode() ^ this.item.GetHashCode();
+            return (this.PropertyName == null ? 0 : this.PropertyName.GetHashCode()) ^ (this.item == null ? 0 : this.item.GetHashCode());
         }
     }
 }
