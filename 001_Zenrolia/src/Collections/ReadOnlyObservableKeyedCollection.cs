@@ -115,8 +115,9 @@ namespace Zenrolia.Collections
 		{
 			// The original arguments are reused, so action, items and indexes match what the
 			// wrapped collection reported.
-			if (CollectionChanged != null)
-				CollectionChanged(this, x_e);
+			NotifyCollectionChangedEventHandler handler = CollectionChanged;
+			if (handler != null)
+				handler(this, x_e);
 		}
 
 		#endregion
