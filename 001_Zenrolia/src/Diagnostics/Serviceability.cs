@@ -27,7 +27,7 @@ namespace Zenrolia.Diagnostics
         public static TraceSwitch levelSwitch { get; } = new TraceSwitch("Zenrolia.Trace.SourceNameLevelSwitch", "Please set this switch in your .config file only, additional parameters to trace setup are not supported.", "Error");
         public static TraceSource languageSource { get; } = new TraceSource("Language");
         public static TraceSource defaultSource { get; } = setupSource("Default");
-        public static BooleanSwitch keepInternalDTX { get; } = new BooleanSwitch("Zenrolia.Trace.KeepInternalDTX", "Disables the asynchronous DTXs optimization and keep Command.internalDTX.", "Error");
+        public static BooleanSwitch keepInternalDTX { get; } = new BooleanSwitch("Zenrolia.Trace.KeepInternalDTX", "Disables the asynchronous DTXs optimization and keep Command.internalDTX.", "false");
 
         /// <summary>
         /// Output a trace with the given source.
