@@ -84,6 +84,8 @@ namespace Zenrolia.Tests
             const string cycle = "<nodes><node name='A' sim_path='B://x'/><node name='B' sim_path='A://y'/></nodes>";
             Assert.Throws<NodePathException>(() => NodeReaderHelper.updateNodes(new Dictionary<string, DependantNode>(), defaultNode,
                                                                                 new MemoryStream(Encoding.UTF8.GetBytes(cycle)), true));
+            Assert.Throws<NodePathException>(() => NodeReaderHelper.updateNodes(new Dictionary<string, DependantNode>(), defaultNode,
+                                                                                new MemoryStream(Encoding.UTF8.GetBytes("<nodes><node sim_path='x'/></nodes>")), true));
         }
 
         [Fact]

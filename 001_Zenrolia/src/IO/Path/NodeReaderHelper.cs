@@ -50,7 +50,7 @@ namespace Zenrolia.IO.Path
                     var root = XDocument.Load(reader).Root.Elements("node").Select(
                         p => new XElementItem
                         {
-                            name = p.Attribute("name").Value,
+                            name = (string)p.getXObject<XAttribute>("@name"),
                             path = (string)(x_simulated ? p.getXObject<XAttribute>("@sim_path") : p.getXObject<XAttribute>("@path"))
                         }).ToList();
 
