@@ -322,8 +322,13 @@ internal sealed class Inflater
 
     internal void ReadBytes(byte[] buffer, int offset, int count)
     {
-      int read = this.stream.Read(buffer, offset, count);
-      this.position += (long) (read << 3);
+      int read;
+      while (count > 0 && (read = this.stream.Read(buffer, offset, count)) > 0)
+      {
+        offset += read;
+        count -= read;
+        this.position += (long) (read << 3);
+      }
     }
   }
 
