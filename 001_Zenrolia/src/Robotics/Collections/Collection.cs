@@ -143,6 +143,10 @@ namespace Zenrolia.Robotics.Collections
 				{
 					throw new NotSupportedException(string.Format(CultureInfo.InvariantCulture, Resources.REXC_BAD_DATA_TYPE, v.Type.Name, x_type.Name));
 				}
+				if (v.IsModified)
+				{
+					this.m_nbValuesModified++;
+				}
 				// Subscribes to the value so that later IsModified changes adjust the modified
 				// count.
 				this.hookItemEvent(v);
