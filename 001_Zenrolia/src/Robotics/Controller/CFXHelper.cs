@@ -49,10 +49,10 @@ namespace Zenrolia.Robotics.Controller
             if (l_subElt == null)
             {
                 // New elements are appended at the end of the parent.
-                l_subElt = new XElement(x_tagName, new XAttribute ("name", x_eltName), new XAttribute ("value", x_eltValue));
+                l_subElt = new XElement(x_tagName, new XAttribute ("name", x_eltName));
                 x_elt.Add(l_subElt);
             }            
-            // Also runs on a just-created element, with no effect; a null value removes the
+            // Also sets the value on a just-created element; a null value removes the
             // attribute.
             l_subElt.SetAttributeValue ("value", x_eltValue);         
         }
