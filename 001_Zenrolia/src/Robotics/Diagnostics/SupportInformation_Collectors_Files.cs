@@ -119,7 +119,7 @@ namespace Zenrolia.Robotics.Diagnostics
          get
          {
             String rootRegistryKey = @"SOFTWARE\Microsoft\NET Framework Setup\NDP";
-            RegistryKey ndpKey = Registry.LocalMachine.OpenSubKey(rootRegistryKey, false);
+            using (RegistryKey ndpKey = Registry.LocalMachine.OpenSubKey(rootRegistryKey, false))
             if (ndpKey != null)
             {
                // The walk starts with an empty base name, so reported names are relative to the
@@ -156,7 +156,7 @@ namespace Zenrolia.Robotics.Diagnostics
             String finalVersionName = baseName + (string.IsNullOrEmpty(baseName) ? string.Empty : @"\") + versionName;
             // The key is reopened by full path from root rather than through versionKey, so the
             // path is built from the accumulated name.
-            RegistryKey key = root.OpenSubKey(rootRegistryKey + @"\" + finalVersionName, false);
+            using (RegistryKey key = root.OpenSubKey(rootRegistryKey + @"\" + finalVersionName, false))
             if (key != null)
             {
                string version = key.GetValue("Version") as string;
