@@ -18,7 +18,7 @@ namespace Zenrolia.Robotics.Language
     internal sealed class ExternDataCollection : ObservableCollection<ExternData>, IDisposable
     {
         private readonly VALLibrary m_library;
-        private readonly VALApplication m_libApp;
+        private VALApplication m_libApp;
         private bool m_disposed;
 
         /// <summary>
@@ -80,10 +80,21 @@ namespace Zenrolia.Robotics.Language
 
         private void Lib_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // A new application means a new database, so the whole list is rebuilt; handlers stay
-            // attached to the database seen at construction.
+            // A new application means a new database, so the whole list is rebuilt; handlers move
+            // to the new database.
             if (e.PropertyName == PropertyHelper.ExtractPropertyName(() => m_library.application))
             {
+                if (m_libApp != null && m_libApp.database != null)
+                {
+                    m_libApp.database.CollectionChanged -= db_CollectionChanged;
+                    m_libApp.database.itemChanged -= OnLibraryNotified;
+                }
+                m_libApp = m_library.application;
+                if (m_libApp != null && m_libApp.database != null)
+                {
+                    m_libApp.database.CollectionChanged += db_CollectionChanged;
+                    m_libApp.database.itemChanged += OnLibraryNotified;
+                }
                 Clear();
                 foreach (var item in CreateExternDataList(m_library))
                 {
@@ -137,6 +148,8 @@ namespace Zenrolia.Robotics.Language
 
         private void db_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (e.Action == NotifyCollectionChangedAction.Move)
+                return;
             var newItems = e.NewItems;
             if (newItems != null)
             {
