@@ -102,14 +102,13 @@ namespace Zenrolia.Robotics.Language
         [SuppressMessage("ReSharper", "BaseObjectEqualsIsObjectEquals")]
         public override bool Equals(object? obj)
         {
-            return base.Equals(obj as FieldIdentifier);
+            return Equals(obj as FieldIdentifier);
         }
 
         public override int GetHashCode()
         {
-            // Hashes the field instance while equality compares structure identifier and name;
-            // equal identifiers for different field objects can hash differently.
-            return m_field.GetHashCode();
+            // Hashes the full name, which equal identifiers always share.
+            return StringComparer.Ordinal.GetHashCode(Name ?? string.Empty);
         }
 
         // IEquatable<FieldIdentifier> members
