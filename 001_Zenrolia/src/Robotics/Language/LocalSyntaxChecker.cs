@@ -107,7 +107,7 @@ namespace Zenrolia.Robotics.Language
 						process.BeginErrorReadLine();
 						// Cancelling only stops reading output; the compiler process keeps running
 						// and WaitForExit still waits for it to end.
-						cancellationToken.Register(() =>
+						using (cancellationToken.Register(() =>
 						{
 							try
 							{
@@ -117,9 +117,8 @@ namespace Zenrolia.Robotics.Language
 							catch (InvalidOperationException)
 							{
 							}
-						});
-
-						process.WaitForExit();
+						}))
+							process.WaitForExit();
 
 						// Exit codes are checked only when the compiler declares one, since some
 						// compilers report failure only in their output.
