@@ -186,9 +186,10 @@ namespace Zenrolia.Robotics.Language.Serialization
 				this.types.Add(x_type);
 				// The application may be gone or may already hold a type of that name; adding it
 				// again is skipped.
-				if (this.application != null && !this.application.types.Contains(x_type.Name))
+				var app = this.application;
+				if (app != null && !app.types.Contains(x_type.Name))
 				{
-					this.application.types.Add(x_type);
+					app.types.Add(x_type);
 				}
 			}
 			else
