@@ -105,7 +105,7 @@ namespace Zenrolia.Robotics.Language.Types
                 {
                   // Switching to public adds a field; switching to private removes it by its
                   // current name.
-                  this.fields.Add(ir.createField(value));
+                  addTypeField(new[] { value });
                   break;
                 }
               case Access.PRIVATE:
