@@ -171,6 +171,19 @@ namespace Zenrolia.Tests
         }
 
         [Fact]
+        public void Struct_field_saved_under_another_type_is_read_under_its_saved_type()
+        {
+            var type = new StructType("pair");
+            type.fields.Add(new ArrayTypeField("a", NumType.Instance, Access.PUBLIC, new[] { 1 }));
+            var types = new TypeCollection(new RoboticsType[] { NumType.Instance, AnthroJointType.Instance, type });
+            var element = new XElement("value", new XElement(XmlChunk.XMLNS_SERIALIZE + "field",
+                new XAttribute("name", "a"), new XAttribute("type", AnthroJointType.TypeName), new XAttribute("dimension", "1")));
+
+            var structure = (VALStructure)type.CreateValue(new DataDeserializationContextV2(types, null, null, element));
+            Assert.Same(AnthroJointType.Instance, structure.fields["a"].collection.type);
+        }
+
+        [Fact]
         public void Array_data_is_read_in_the_layout_the_collections_write()
         {
             // The V2 layout of ArrayCollection.save: a type and a dimension, then one element per

@@ -190,9 +190,9 @@ namespace Zenrolia.Robotics.Language.Types
 							{
 								var message = TranslationManager.Translate( "Field {0} has data {1} not matching {2} in structure {3}.", (string)fieldname, (string)dataref, field.ToString(), Name );
 								Zenrolia.Logger.LoggerHelper.log( Zenrolia.Logger.SeverityType.ERROR, message );
-								// The fallback uses the declared field type fieldreftype, not the
-								// saved type resolved above.
-								field = new UnresolvedTypeField( fieldname, fieldreftype );
+								// The fallback keeps the current field type, which is the saved
+								// type resolved above when the type names differed.
+								field = new UnresolvedTypeField( fieldname, field.type );
 								res.Add( field.name, field.type.CreateUnresolved( new DataDeserializationContextV2( ctx, i ) ) );
 							}
 						}
