@@ -6,7 +6,7 @@ namespace Zenrolia.Robotics.Language.Types
     /// Represents the type of a field for a given system type.
     /// </summary>
     [Serializable]
-    [System.Diagnostics.DebuggerDisplay("Name = {Name}, Type = {type.Name}")]
+    [System.Diagnostics.DebuggerDisplay("Name = {Name}, Type = {Type.Name}")]
     public class SystemFieldType
     {
         #region public
