@@ -17,6 +17,7 @@ namespace Zenrolia.Robotics.Language {
 		/// Backing delegate for closed; the accessors below swap it with compare-and-exchange so
 		/// concurrent subscribers are not lost.
 		/// </summary>
+		[NonSerialized]
 		private EventHandler<LoadingApplicationEventArgs> m_evOnClosed;
 		[NonSerialized]
 		private readonly ApplicationCollection m_backApplications;
