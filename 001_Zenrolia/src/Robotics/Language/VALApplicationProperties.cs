@@ -6,6 +6,7 @@ namespace Zenrolia.Robotics.Language {
 	[DebuggerDisplay("Version = {version}, StackSize = {stackSize}, MillimeterUnit = {millimeterUnit}")]
 	[Serializable]
 	public class VALApplicationProperties : INotifyPropertyChanged {
+		[field: NonSerialized]
 		public event PropertyChangedEventHandler PropertyChanged;
 
 		/// <summary>
