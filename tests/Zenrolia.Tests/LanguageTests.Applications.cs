@@ -77,6 +77,12 @@ namespace Zenrolia.Tests
             app.libraries.Add(library("tools"));
             Assert.Equal("tools", app.libraries.Single().name);
             Assert.True(app.modified);
+
+            // A library moved within the list still reaches its application.
+            writeApplication("kit");
+            app.libraries.Add(library("kit"));
+            app.libraries.Move(0, 1);
+            Assert.NotNull(app.libraries[1].application);
         }
 
         [Fact]

@@ -122,7 +122,7 @@ namespace Zenrolia.Robotics.Language
 					library.libraries = this;
 
 			// Removed and replaced items lose their link to this collection.
-			if (args.OldItems != null)
+			if (args.OldItems != null && args.Action != NotifyCollectionChangedAction.Move)
 				foreach (VALLibrary library in args.OldItems)
 					library.libraries = null;
 		}
