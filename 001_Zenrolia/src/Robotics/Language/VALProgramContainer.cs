@@ -227,7 +227,8 @@ namespace Zenrolia.Robotics.Language
 
                 item.Container = Container;
                 base.SetItem(index, item);
-                removedProgram.Container = null;
+                if (!ReferenceEquals(removedProgram, item))
+                    removedProgram.Container = null;
             }
         }
     }
