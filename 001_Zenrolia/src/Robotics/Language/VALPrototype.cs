@@ -156,7 +156,14 @@ namespace Zenrolia.Robotics.Language
         /// <returns>A <see cref="Int32"/>.</returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = function.name == null ? 0 : function.name.GetHashCode();
+                hash = hash * 31 + library.GetHashCode();
+                hash = hash * 31 + (returnType == null ? 0 : returnType.GetHashCode());
+                hash = hash * 31 + parameters.Count;
+                return hash;
+            }
         }
 
         /// <summary>
