@@ -156,7 +156,7 @@ namespace Zenrolia.Robotics.Language
             // settings source; String.Format passes this instance, so its symbols and filter
             // apply.
             if (x_arg is VALPrototypeParameter)
-                l_result = FormatParameter((VALPrototypeParameter)(x_arg), x_format, x_formatProvider as VALPrototypeParameterFormatInfo);
+                l_result = FormatParameter((VALPrototypeParameter)(x_arg), x_format, getInstance(x_formatProvider));
             else
             {
                 try
