@@ -226,6 +226,8 @@ namespace Zenrolia.Robotics.Language
 			var field = m_fields[x_field.name];
 			field.collection.PropertyChanged -= onFieldContentChanged;
 			m_fields.Remove(field);
+			field.collection.Dispose();
+			field.Dispose();
 		}
 
 		/// <summary>
@@ -298,14 +300,15 @@ namespace Zenrolia.Robotics.Language
 			{
 				if (propertyName == "access")
 				{
-					// The sender is edited in place: a field is added when it becomes PUBLIC and
+					// The structure's field is added when it becomes PUBLIC and
 					// removed otherwise.
-					var addIfcontains = (IList<TypeField>)sender;
-
 					if (field.access == Access.PUBLIC)
-						addIfcontains.Add(field);
-					else
-						addIfcontains.Remove(field);
+					{
+						if (!fields.Contains(field.name))
+							initializeField(typeCore.createField(field));
+					}
+					else if (fields.Contains(field.name))
+						removeField(field);
 				}
 				else if (propertyName == "value")
 				{
