@@ -79,7 +79,7 @@ namespace Zenrolia.Robotics.Language.Values
 		/// <param name="value">The value.</param>
 		/// <exception cref="ArgumentNullException"><paramref name="value" /> is <see langword="null" />.</exception>
 		protected EnumValue(EnumValue value)
-			: base(value.Type)
+			: base(value?.Type)
 		{
 			if (value == null)
 			{
