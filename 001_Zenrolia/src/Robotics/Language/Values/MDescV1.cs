@@ -76,9 +76,9 @@ namespace Zenrolia.Robotics.Language.Values
 			{
 				case Serialization.DataFormat.DATA_V0:
 					var ctxv0 = (Serialization.DataSerializationContextV0) context;
-					// The cast just above is discarded; V0 writes into a new mdescv1 child
-					// element, whose name differs from the mdescv0 element that MDescV0 reads.
-					ctxv0 = new Serialization.DataSerializationContextV0((Serialization.DataSerializationContextV0) context, new XElement(Serialization.DataContextV0.DATA_NAMESPACE + "mdescv1"), true);
+					// The cast just above is discarded; V0 writes into a new mdescv0 child
+					// element, the same element that MDescV0 reads.
+					ctxv0 = new Serialization.DataSerializationContextV0((Serialization.DataSerializationContextV0) context, new XElement(Serialization.DataContextV0.DATA_NAMESPACE + "mdescv0"), true);
 
 					base.Save(ctxv0);
 					// V0 has no cartesian mode, so CARTESIAN is written as OFF and a warning is
