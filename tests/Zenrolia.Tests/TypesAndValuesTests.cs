@@ -184,6 +184,17 @@ namespace Zenrolia.Tests
         }
 
         [Fact]
+        public void A_value_whose_load_failed_is_still_marked_modified_by_a_later_edit()
+        {
+            var types = new TypeCollection(new RoboticsType[] { NumType.Instance });
+            var num = new Num();
+            Assert.ThrowsAny<Exception>(() => num.Deserialize(new DataDeserializationContextV2(types, null, null, new XElement("value", new XAttribute("num", "abc")))));
+
+            num.Value = 2;
+            Assert.True(num.IsModified);
+        }
+
+        [Fact]
         public void Array_data_is_read_in_the_layout_the_collections_write()
         {
             // The V2 layout of ArrayCollection.save: a type and a dimension, then one element per

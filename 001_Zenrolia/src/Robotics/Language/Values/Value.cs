@@ -145,9 +145,15 @@ public abstract class Value : NotifyPropertyChangedObject, IDestroyable, IClonea
     public void Deserialize(DataDeserializationContext context)
     {
         this.StopModified = true;
-        // If Load throws, StopModified stays true, since nothing resets it afterwards.
-        Load(context);
-        this.StopModified = false;
+        // StopModified is reset afterwards even if Load throws.
+        try
+        {
+            Load(context);
+        }
+        finally
+        {
+            this.StopModified = false;
+        }
     }
 
     //
