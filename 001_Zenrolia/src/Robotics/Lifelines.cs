@@ -88,14 +88,17 @@ namespace Zenrolia.Robotics
 
 		private string m_id;
 
+		private bool m_terminating;
+
 		// Actual terminaison of the lifetime
 		// we should not allow extern to call this method
 		internal void terminate()
 		{
 			// IsTerminated is set only after callbacks and children finish, so this guard covers
-			// calls made after a completed termination.
-			if (IsTerminated)
+			// calls made after a completed termination and calls made while termination runs.
+			if (IsTerminated || m_terminating)
 				return;
+			m_terminating = true;
 
 			this.Log().Info("Terminating Lifetime : " + m_id);
 			{
