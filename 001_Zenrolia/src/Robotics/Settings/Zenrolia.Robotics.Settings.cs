@@ -77,6 +77,9 @@ namespace Zenrolia.Robotics.Settings
             public RoboticsSettingsException(string message, Exception inner)
                 : base(message, inner)
             {
+                URI = string.Empty;
+                LineNumber = -1;
+                LinePosition = -1;
             }
 
             protected RoboticsSettingsException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
