@@ -238,7 +238,7 @@ namespace Zenrolia.Robotics.Soap.Proxies
                 {
                     int.TryParse(this.SoapServerV0.getCS8Compatibility(this.SessionId), out compatibility);
                     Parameter versionParameter = this.SoapServerV0.getControllerParameters(this.SessionId)
-                        .FirstOrDefault(a => a.key.Equals("version", StringComparison.CurrentCultureIgnoreCase));
+                        .FirstOrDefault(a => a.key.Equals("version", StringComparison.OrdinalIgnoreCase));
                     if (versionParameter != null)
                     {
                         SrcVersion.TryParse(versionParameter.value, out result);
