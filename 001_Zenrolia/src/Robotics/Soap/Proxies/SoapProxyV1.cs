@@ -81,7 +81,18 @@ namespace Zenrolia.Robotics.Soap.Proxies
             // CloseServers finds null and skips straight to the base close.
             while (_soapServerV1 != null)
             {
-                _soapServerV1.Close();
+                try
+                {
+                    _soapServerV1.Close();
+                }
+                catch (CommunicationException)
+                {
+                    _soapServerV1.Abort();
+                }
+                catch (TimeoutException)
+                {
+                    _soapServerV1.Abort();
+                }
                 _soapServerV1 = null;
             }
 

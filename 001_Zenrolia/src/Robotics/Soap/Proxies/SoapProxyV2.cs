@@ -69,7 +69,18 @@ namespace Zenrolia.Robotics.Soap.Proxies
         {
             if (_soapServerV2 != null)
             {
-                _soapServerV2.Close();
+                try
+                {
+                    _soapServerV2.Close();
+                }
+                catch (CommunicationException)
+                {
+                    _soapServerV2.Abort();
+                }
+                catch (TimeoutException)
+                {
+                    _soapServerV2.Abort();
+                }
                 _soapServerV2 = null;
             }
 
