@@ -37,12 +37,19 @@ namespace Zenrolia.Robotics
 				{
 					string s;
 
-					// It's better/more secure to indicate that the end has been reached with null rather than string.empty.
-					while ((s = reader.ReadLine()) != null)
+					try
 					{
-						// A ReadLine exception is not passed to OnError. It ends up in the
-						// Observable.Start observable, which is subscribed without a handler.
-						observer.OnNext(s);
+						// It's better/more secure to indicate that the end has been reached with null rather than string.empty.
+						while ((s = reader.ReadLine()) != null)
+						{
+							// A ReadLine exception is passed to the observer's OnError.
+							observer.OnNext(s);
+						}
+					}
+					catch (Exception ex)
+					{
+						observer.OnError(ex);
+						return;
 					}
 
 					observer.OnCompleted();
