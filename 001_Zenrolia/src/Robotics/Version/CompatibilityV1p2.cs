@@ -191,69 +191,76 @@ namespace Zenrolia.Robotics.Versions
             string tempDir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName());
             string localAppDir = System.IO.Path.Combine(tempDir, appName);
 
-            // Copies with the no-UI parameter, since this local staging copy should not drive the
-            // caller's progress display.
-            if (!FileManagerHelper.CopyDir(srcFM, srcAppDir, FileManagerHelper.localFileManager, localAppDir, FileManagerHelper.copyFileNoIHM))
-            {
-                return new ReplyConversion("");
-            }
-
-            // If the formatter-built path is missing, this retries with System.IO.Path, which uses
-            // local path rules.
-            string appFile = FileManagerHelper.localFileManager.pathFormatter.combine(localAppDir, appName + "");
-            if (!FileManagerHelper.localFileManager.fileExist(appFile))
-            {
-                appFile = System.IO.Path.Combine(localAppDir, appName + "");
-            }
-
-            string outputDir = System.IO.Path.Combine(tempDir, "");
-            System.IO.Directory.CreateDirectory(outputDir);
-
-            Process process = new Process();
-            ProcessStartInfo startInfo = new ProcessStartInfo();
-            startInfo.FileName = version.partitions.formatter.combine(version.partitions.root, "");
-            startInfo.WorkingDirectory = version.partitions.root;
-            startInfo.RedirectStandardOutput = true;
-            startInfo.CreateNoWindow = true;
-            startInfo.UseShellExecute = false;
-            // Standard output is redirected and read to the end before WaitForExit. Waiting first
-            // could deadlock once the output buffer fills.
-            startInfo.Arguments = string.Format(CultureInfo.InvariantCulture, "", appFile, outputDir);
-            process.StartInfo = startInfo;
-            process.Start();
-            string output = process.StandardOutput.ReadToEnd();
-            process.WaitForExit();
-
             ReplyConversion reply;
-            // A non-zero exit code returns the converter's output as the reply. The destination
-            // copy is attempted only on success.
-            if (process.ExitCode != 0)
-            {
-                reply = new ReplyConversion(output);
-            }
-            else if (FileManagerHelper.CopyDir(FileManagerHelper.localFileManager, outputDir, dstFM, dstDir, param))
-            {
-                reply = ReplyConversion.OK;
-            }
-            else
-            {
-                reply = new ReplyConversion("");
-            }
-
-            // Cleanup of the temp folder is best effort. These failures are swallowed so they
-            // cannot replace the conversion result.
             try
             {
-                System.IO.Directory.Delete(tempDir, true);
+                // Copies with the no-UI parameter, since this local staging copy should not drive the
+                // caller's progress display.
+                if (!FileManagerHelper.CopyDir(srcFM, srcAppDir, FileManagerHelper.localFileManager, localAppDir, FileManagerHelper.copyFileNoIHM))
+                {
+                    return new ReplyConversion("");
+                }
+
+                // If the formatter-built path is missing, this retries with System.IO.Path, which uses
+                // local path rules.
+                string appFile = FileManagerHelper.localFileManager.pathFormatter.combine(localAppDir, appName + "");
+                if (!FileManagerHelper.localFileManager.fileExist(appFile))
+                {
+                    appFile = System.IO.Path.Combine(localAppDir, appName + "");
+                }
+
+                string outputDir = System.IO.Path.Combine(tempDir, "");
+                System.IO.Directory.CreateDirectory(outputDir);
+
+                using (Process process = new Process())
+                {
+                    ProcessStartInfo startInfo = new ProcessStartInfo();
+                    startInfo.FileName = version.partitions.formatter.combine(version.partitions.root, "");
+                    startInfo.WorkingDirectory = version.partitions.root;
+                    startInfo.RedirectStandardOutput = true;
+                    startInfo.CreateNoWindow = true;
+                    startInfo.UseShellExecute = false;
+                    // Standard output is redirected and read to the end before WaitForExit. Waiting first
+                    // could deadlock once the output buffer fills.
+                    startInfo.Arguments = string.Format(CultureInfo.InvariantCulture, "", appFile, outputDir);
+                    process.StartInfo = startInfo;
+                    process.Start();
+                    string output = process.StandardOutput.ReadToEnd();
+                    process.WaitForExit();
+
+                    // A non-zero exit code returns the converter's output as the reply. The destination
+                    // copy is attempted only on success.
+                    if (process.ExitCode != 0)
+                    {
+                        reply = new ReplyConversion(output);
+                    }
+                    else if (FileManagerHelper.CopyDir(FileManagerHelper.localFileManager, outputDir, dstFM, dstDir, param))
+                    {
+                        reply = ReplyConversion.OK;
+                    }
+                    else
+                    {
+                        reply = new ReplyConversion("");
+                    }
+                }
             }
-            catch (System.IO.IOException)
+            finally
             {
-            }
-            catch (UnauthorizedAccessException)
-            {
-            }
-            catch (ArgumentException)
-            {
+                // Cleanup of the temp folder is best effort. These failures are swallowed so they
+                // cannot replace the conversion result.
+                try
+                {
+                    System.IO.Directory.Delete(tempDir, true);
+                }
+                catch (System.IO.IOException)
+                {
+                }
+                catch (UnauthorizedAccessException)
+                {
+                }
+                catch (ArgumentException)
+                {
+                }
             }
 
             return reply;
