@@ -151,6 +151,7 @@ namespace Zenrolia.Sp1
         private string userPassword;
         private bu link;
         private bool numLockOn;     // state of the num lock led
+        private bool numLockForced; // num lock toggled off by a key press, to restore on release
 
         private const string END_OF_LINE = "\n";
         public const int HT414_NB_LED = 13;
@@ -214,13 +215,13 @@ namespace Zenrolia.Sp1
                 LogHost.Default.Info(lx.com(10644));
                 link.Dispose();
                 link = null;
+            }
 
-                if (tcpClient != null)
-                {
-                    LogHost.Default.Info(lx.com(10626));
-                    tcpClient.Close();
-                    tcpClient = null;
-                }
+            if (tcpClient != null)
+            {
+                LogHost.Default.Info(lx.com(10626));
+                tcpClient.Close();
+                tcpClient = null;
             }
         }
 
@@ -244,6 +245,7 @@ namespace Zenrolia.Sp1
                 catch (IOException)
                 {
                     disconnect();
+                    return false;
                 }
             }
             return htKey != HT414_KEY.ID_NUM;
@@ -269,6 +271,7 @@ namespace Zenrolia.Sp1
                 catch (IOException)
                 {
                     disconnect();
+                    return false;
                 }
             }
             return htKey != HT414_KEY.ID_NUM;
@@ -661,8 +664,8 @@ namespace Zenrolia.Sp1
                 case HT414_Windows_Keys.F6: { htKey = shift == false ? HT414_KEY.ID_SKH6 : HT414_KEY.ID_START; } break;
                 case HT414_Windows_Keys.F7: { htKey = shift == false ? HT414_KEY.ID_SKH7 : HT414_KEY.ID_HOLD; } break;
                 case HT414_Windows_Keys.F8: { htKey = HT414_KEY.ID_SKH8; } break;
-                case HT414_Windows_Keys.Add: { if (shift == true) htKey = HT414_KEY.ID_SPP; else { if (numLockOn == true) numForce = true; useShift = true; htKey = HT414_KEY.ID_R_ADD; } } break;
-                case HT414_Windows_Keys.Subtract: { if (shift == true) htKey = HT414_KEY.ID_SPM; else { if (numLockOn == true) numForce = true; useShift = true; htKey = HT414_KEY.ID_F_SUBSTRACT; } } break;
+                case HT414_Windows_Keys.Add: { if (shift == true) htKey = HT414_KEY.ID_SPP; else { if (isPressed ? numLockOn : numLockForced) numForce = true; useShift = true; htKey = HT414_KEY.ID_R_ADD; } } break;
+                case HT414_Windows_Keys.Subtract: { if (shift == true) htKey = HT414_KEY.ID_SPM; else { if (isPressed ? numLockOn : numLockForced) numForce = true; useShift = true; htKey = HT414_KEY.ID_F_SUBSTRACT; } } break;
                 case HT414_Windows_Keys.F11: { htKey = HT414_KEY.ID_SHIFT; } break;
 
                 case HT414_Windows_Keys.Enter: { htKey = HT414_KEY.ID_RET; } break;
@@ -675,6 +678,7 @@ namespace Zenrolia.Sp1
                 {
                     if (numForce == true)
                     {
+                        numLockForced = true;
                         link.yh(HT414_KEY.ID_NUM);
                         link.yi(HT414_KEY.ID_NUM);
                     }
@@ -697,6 +701,7 @@ namespace Zenrolia.Sp1
 
                     if (numForce == true)
                     {
+                        numLockForced = false;
                         link.yh(HT414_KEY.ID_NUM);
                         link.yi(HT414_KEY.ID_NUM);
                     }
