@@ -60,13 +60,15 @@ namespace System.Collections.Generic
 		}
 
 		/// <summary>
-		/// The hash uses the selected key, or the object itself when there is no selector; a custom
-		/// comparison delegate does not affect it.
+		/// The hash uses the selected key, or the object itself when there is no selector; with a custom
+		/// comparison delegate every item shares one hash, since that delegate's notion of equality is unknown.
 		/// </summary>
 		public override int GetHashCode(T obj)
 		{
+			if (Compare != (Func<object, object, bool>)Object.Equals)
+				return 0;
 			if (Selector != null)
-				return Selector(obj).GetHashCode();
+				return Selector(obj)?.GetHashCode() ?? 0;
 			return obj.GetHashCode();
 		}
 	}
