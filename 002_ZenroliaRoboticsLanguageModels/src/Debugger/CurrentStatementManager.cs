@@ -212,7 +212,7 @@ namespace Zenrolia.Robotics.Language.Models.Debugger
         /// data.</param>
         protected virtual void OnViewMouseUp(IValEditorView view, MouseButtonEventArgs e)
         {
-            if (e == null || e.Handled) return;
+            if (e == null) return;
             // A release ends only a drag that a press started; other left releases and other
             // buttons are ignored.
             if (e.ChangedButton != MouseButton.Left || !m_isDragging) return;
@@ -224,6 +224,7 @@ namespace Zenrolia.Robotics.Language.Models.Debugger
             m_isDragging = false;
             System.Windows.Application.Current.MainWindow.ForceCursor = false;
             System.Windows.Application.Current.MainWindow.Cursor = null;
+            if (e.Handled) return;
 
             // Determine what the hit test hit
             var hitTestResult = editorView.SyntaxEditor.HitTest(e.GetPosition(editorView.VisualElement));
