@@ -42,10 +42,6 @@ namespace Zenrolia.Robotics.Language.Models.Documents
                 return null;
             }
 
-            IAstNode parentFromOldNode = oldNode.Parent;
-            int indexOfOldNode = parentFromOldNode.Children.IndexOf(oldNode);
-            parentFromOldNode.Children.Remove(oldNode);
-            parentFromOldNode.Children.Insert(indexOfOldNode, temporaryNode);
             return (IValAstNode)temporaryNode;
         }
 
