@@ -19,7 +19,7 @@ namespace Zenrolia.Robotics.Language.Models.Language.Grammars
         /// <value>
         /// The errors.
         /// </value>
-        public IEnumerable<ValParseError> Errors => ((IParseErrorProvider)m_parseData).Errors.Select(o => new ValParseError(((IParseErrorProvider)m_parseData).Snapshot.PositionRangeToTextRange(o.PositionRange), o.Description));
+        public IEnumerable<ValParseError> Errors => ((IParseErrorProvider)m_parseData).Errors.Select(o => new ValParseError(((IParseErrorProvider)m_parseData).Snapshot?.PositionRangeToTextRange(o.PositionRange) ?? default(ActiproSoftware.Text.TextRange), o.Description));
 
         IEnumerable<IParseError> IParseErrorProvider.Errors => ((IParseErrorProvider)m_parseData).Errors;
 
