@@ -312,11 +312,10 @@ namespace Zenrolia.Robotics.Language.Models.Language.Grammars
         /// Visit function for CompilationUnit node
         /// </summary>
         /// <param name="node">Node to visit</param>
-        public void Visit(CompilationUnit node)
+        public virtual void Visit(CompilationUnit node)
         {
-            // This overload is not virtual, so a derived visitor cannot override it; whatever
-            // happens for the root comes from DefaultVisit. A method with the same signature in a
-            // derived class would hide this one rather than replace it.
+            // Like the other overloads, the root falls back to DefaultVisit unless a derived
+            // visitor overrides this method.
             DefaultVisit(node);
         }
     }
@@ -648,10 +647,10 @@ namespace Zenrolia.Robotics.Language.Models.Language.Grammars
        /// </summary>
        /// <param name="node">Node to visit</param>
        /// <returns>Built object</returns>
-        public T Visit(CompilationUnit node)
+        public virtual T Visit(CompilationUnit node)
         {
-            // This overload is not virtual, so the value for the root node always comes from
-            // DefaultVisit. A derived class changes it only by overriding that method.
+            // The value for the root node comes from DefaultVisit unless a derived class
+            // overrides this method.
             return DefaultVisit(node);
         }
     }
