@@ -13,7 +13,7 @@ namespace Zenrolia.Robotics.Language.Models.Language.Grammars
         protected override ActiproSoftware.Text.Lexing.IToken GetNextToken()
         {
             var result = base.GetNextToken();
-            while(!IsAtEnd)
+            while(result != null)
             {
                 if(result.Id == (int)Token.TabCharacter)
                     result = base.GetNextToken();
