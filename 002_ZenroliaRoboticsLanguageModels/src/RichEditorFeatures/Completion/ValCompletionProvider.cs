@@ -166,7 +166,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Completion
          return false;
       }
 
-      private static int GetEditorLexicalStateId(IEditorView view) => view.SyntaxEditor.Document.CurrentSnapshot.GetReader(view.SyntaxEditor.Caret.Offset).Token.LexicalStateId;
+      private static int GetEditorLexicalStateId(IEditorView view) => view.SyntaxEditor.Document.CurrentSnapshot.GetReader(view.SyntaxEditor.Caret.Offset).Token?.LexicalStateId ?? (int) ValLexicalState.Default;
 
       private void FillWithSnippets(CompletionSession session, ISyntaxLanguage language)
       {
