@@ -13,12 +13,12 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Completion
 
       public bool Equals(ValTokenIdStruct other)
       {
-         return other.Value == Value;
+         return other != null && other.Value == Value;
       }
 
       public override bool Equals(object obj)
       {
-         return Equals((ValTokenIdStruct)obj);
+         return Equals(obj as ValTokenIdStruct);
       }
 
       public override int GetHashCode()
