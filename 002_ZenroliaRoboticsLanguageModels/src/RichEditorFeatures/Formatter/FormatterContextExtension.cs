@@ -111,13 +111,6 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
             context.EditWhitespacesBefore(isToken, string.Empty);
 
         /// <summary>
-        /// Removes the whitespace after the reader when the token <paramref name="tokenId"/> follows it, and moves the
-        /// reader to that token.
-        /// </summary>
-        public static void RemoveWhitespacesAfter(this IFormatterContext context, int tokenId) =>
-            context.EditWhitespacesBefore(id => id == tokenId, string.Empty);
-
-        /// <summary>
         /// Finds the last token <paramref name="tokenId"/> of <paramref name="node"/> (its end keyword), gives its line
         /// the node's indentation, and moves the reader past it; false when the node has no such token.
         /// </summary>

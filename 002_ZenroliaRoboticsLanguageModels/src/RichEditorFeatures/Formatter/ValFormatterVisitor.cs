@@ -715,7 +715,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
             node.Target.Accept(this);
             this.FormatterContext.GotoEndOffset(node.Target);
 
-            this.FormatterContext.RemoveWhitespacesAfter(34);
+            this.FormatterContext.RemoveWhitespacesBefore(34);
             this.FormatterContext.Skip(34);
 
             foreach (var argument in node.Arguments)
