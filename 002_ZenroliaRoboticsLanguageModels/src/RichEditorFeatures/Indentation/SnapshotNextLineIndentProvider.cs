@@ -54,7 +54,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Indentation
         {
             m_reader.GoToCurrentSnapshotLineStart();
             var tmpIndex = Index;
-            while(m_reader.IsCharacterWhitespace && tmpIndex == Index)
+            while(m_reader.IsCharacterWhitespace && tmpIndex == m_reader.SnapshotLine.Index)
             {
                 m_reader.GoToNextToken();
             }
