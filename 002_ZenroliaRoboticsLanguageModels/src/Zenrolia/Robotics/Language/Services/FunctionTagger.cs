@@ -3,8 +3,8 @@
  * constructor takes the language's context factory and classification provider, then loads the
  * program's plain and library function lists through Reset. The language's FunctionsUpdated event
  * reloads those lists and asks the editor to re-tag the whole document. GetTags walks the tokens
- * of each requested range and tags an invocation name found in the matching list. It reuses one
- * cached snapshot reader per snapshot version behind a lock, and OnClosed detaches the event
+ * of each requested range and tags an invocation name found in the matching list. It gives each
+ * range its own snapshot reader, and OnClosed detaches the event
  * handler.
  */
 using System;
@@ -137,15 +137,14 @@ namespace Zenrolia.Robotics.Language.Services
                 // through and creates the reader.
                 if (Equals(m_version, snapshot.Version))
                 {
-                    // re-use the reader if the version hasn't changed
-                    m_reader.Offset = offset;
-                    return m_reader;
+                    // each caller gets its own reader, as enumerations may overlap
+                    return snapshot.GetReader(offset);
                 }
 
                 // create a new reader for this version
                 m_version = snapshot.Version;
                 m_reader = snapshot.GetReader(offset);
-                return m_reader;
+                return snapshot.GetReader(offset);
             }
         }
 
