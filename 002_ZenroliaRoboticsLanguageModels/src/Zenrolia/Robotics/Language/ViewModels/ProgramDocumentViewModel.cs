@@ -23,6 +23,7 @@ namespace Zenrolia.Robotics.Language.ViewModels
 		private readonly IValDebugger m_debugger;
 		private readonly IProgramDocument m_document;
 		private readonly IEditorDocument m_editorDocument;
+		private readonly List<System.Action> m_breakpointHandlerRemovers = new List<System.Action>();
 
 		#endregion //Fields
 
@@ -84,7 +85,18 @@ namespace Zenrolia.Robotics.Language.ViewModels
 				this.m_editorDocument.TextChanged -= this.OnTextChanged;
 				this.m_debugger.BreakpointsChanged -= this.OnDebuggerBreakpointsChanged;
 				this.m_debugger.IsDebuggingChanged -= this.OnIsDebuggingChanged;
+				this.DetachBreakpointHandlers();
 			}
+		}
+
+		private void DetachBreakpointHandlers()
+		{
+			foreach (var remove in this.m_breakpointHandlerRemovers)
+			{
+				remove();
+			}
+
+			this.m_breakpointHandlerRemovers.Clear();
 		}
 
 		private void OnDebuggerBreakpointsChanged(object sender, System.EventArgs e)
@@ -155,6 +167,7 @@ namespace Zenrolia.Robotics.Language.ViewModels
 		private void UpdateDocumentBreakpoints()
 		{
 			this.m_editorDocument.IndicatorManager.Breakpoints.Clear();
+			this.DetachBreakpointHandlers();
 
 			var snapshot = this.m_editorDocument.CurrentSnapshot;
 
@@ -176,10 +189,12 @@ namespace Zenrolia.Robotics.Language.ViewModels
 						IsEnabled = bp.State == BreakpointState.Enabled
 					};
 					breakpointIndicatorTag.Tag = bp;
-					bp.PropertyChanged += (o, e) =>
+					System.ComponentModel.PropertyChangedEventHandler handler = (o, e) =>
 					{
 						breakpointIndicatorTag.IsEnabled = bp.State == BreakpointState.Enabled;
 					};
+					bp.PropertyChanged += handler;
+					this.m_breakpointHandlerRemovers.Add(() => bp.PropertyChanged -= handler);
 
 					this.m_editorDocument.IndicatorManager.Breakpoints.Add(
 						new TextSnapshotRange(snapshot, range),
