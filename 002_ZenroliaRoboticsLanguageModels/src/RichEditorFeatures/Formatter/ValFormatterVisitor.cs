@@ -96,7 +96,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 statement.Accept(this);
             }
 
-            this.FormatterContext.CleanEndToken(node, 13);
+            this.FormatterContext.CleanEndToken(node, ValTokenId.Break);
 
             this.FormatterContext.RemoveWhitespaces();
             this.FormatterContext.GotoEndOffset(node);
@@ -124,7 +124,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 return;
             }
 
-            this.FormatterContext.Skip(12);
+            this.FormatterContext.Skip(ValTokenId.Default);
             this.FormatterContext.RemoveWhitespaces();
 
             foreach (var statement in node.Statements)
@@ -132,7 +132,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 statement.Accept(this);
             }
 
-            this.FormatterContext.CleanEndToken(node, 13);
+            this.FormatterContext.CleanEndToken(node, ValTokenId.Break);
 
             this.FormatterContext.RemoveWhitespaces();
             this.FormatterContext.GotoEndOffset(node);
@@ -151,7 +151,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 return;
             }
 
-            this.FormatterContext.Skip(16);
+            this.FormatterContext.Skip(ValTokenId.Do);
             this.FormatterContext.RemoveWhitespaces();
 
             foreach (var statement in node.Statements)
@@ -159,7 +159,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 statement.Accept(this);
             }
 
-            this.FormatterContext.CleanEndToken(node, 17);
+            this.FormatterContext.CleanEndToken(node, ValTokenId.Until);
 
             if (node.ConditionExpression == null)
             {
@@ -188,7 +188,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 return;
             }
 
-            this.FormatterContext.Skip(6);
+            this.FormatterContext.Skip(ValTokenId.ElseIf);
 
             if (node.ConditionExpression != null)
             {
@@ -276,7 +276,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 statement.Accept(this);
             }
 
-            this.FormatterContext.CleanEndToken(node, 21);
+            this.FormatterContext.CleanEndToken(node, ValTokenId.EndFor);
 
             this.FormatterContext.RemoveWhitespaces();
             this.FormatterContext.GotoEndOffset(node);
@@ -317,8 +317,8 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 elseIfSection.Accept(this);
             }
 
-            this.FormatterContext.FixIndentationBefore(node, 8);
-            this.FormatterContext.Skip(8);
+            this.FormatterContext.FixIndentationBefore(node, ValTokenId.Else);
+            this.FormatterContext.Skip(ValTokenId.Else);
             this.FormatterContext.RemoveWhitespaces();
 
             if (node.HasFalseStatements)
@@ -329,7 +329,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 }
             }
 
-            this.FormatterContext.CleanEndToken(node, 7);
+            this.FormatterContext.CleanEndToken(node, ValTokenId.EndIf);
 
             this.FormatterContext.RemoveWhitespaces();
             this.FormatterContext.GotoEndOffset(node);
@@ -379,7 +379,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 return;
             }
 
-            this.FormatterContext.Skip(25);
+            this.FormatterContext.Skip(ValTokenId.Return);
             this.FormatterContext.RemoveWhitespaces();
             this.FormatterContext.GotoEndOffset(node);
         }
@@ -397,7 +397,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 return;
             }
 
-            this.FormatterContext.Skip(23);
+            this.FormatterContext.Skip(ValTokenId.Begin);
             this.FormatterContext.RemoveWhitespaces();
 
             foreach (var statement in node.Statements)
@@ -405,7 +405,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 statement.Accept(this);
             }
 
-            this.FormatterContext.CleanEndToken(node, 24);
+            this.FormatterContext.CleanEndToken(node, ValTokenId.End);
 
             this.FormatterContext.RemoveWhitespaces();
             this.FormatterContext.GotoEndOffset(node);
@@ -442,7 +442,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 statement.Accept(this);
             }
 
-            if (!this.FormatterContext.CleanEndToken(node, 10))
+            if (!this.FormatterContext.CleanEndToken(node, ValTokenId.EndSwitch))
             {
                 this.FormatterContext.GotoEndOffset(node);
                 return;
@@ -471,7 +471,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 return;
             }
 
-            this.FormatterContext.Skip(2);
+            this.FormatterContext.Skip(ValTokenId.TaskCreate);
 
             if (node.Name != null)
             {
@@ -480,7 +480,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 node.Name.Accept(this);
                 this.FormatterContext.GotoEndOffset(node.Name);
 
-                this.FormatterContext.RemoveWhitespacesBefore(29);
+                this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Comma);
             }
 
             if (node.Priority != null)
@@ -490,7 +490,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 node.Priority.Accept(this);
                 this.FormatterContext.GotoEndOffset(node.Priority);
 
-                this.FormatterContext.RemoveWhitespacesBefore(29);
+                this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Comma);
             }
 
             if (node.Program != null)
@@ -523,7 +523,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 return;
             }
 
-            this.FormatterContext.Skip(3);
+            this.FormatterContext.Skip(ValTokenId.TaskCreateSync);
 
             if (node.Name != null)
             {
@@ -532,7 +532,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 node.Name.Accept(this);
                 this.FormatterContext.GotoEndOffset(node.Name);
 
-                this.FormatterContext.RemoveWhitespacesBefore(29);
+                this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Comma);
             }
 
             if (node.Period != null)
@@ -542,7 +542,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 node.Period.Accept(this);
                 this.FormatterContext.GotoEndOffset(node.Period);
 
-                this.FormatterContext.RemoveWhitespacesBefore(29);
+                this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Comma);
             }
 
             if (node.Overrun != null)
@@ -552,7 +552,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 node.Overrun.Accept(this);
                 this.FormatterContext.GotoEndOffset(node.Overrun);
 
-                this.FormatterContext.RemoveWhitespacesBefore(29);
+                this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Comma);
             }
 
             if (node.Program != null)
@@ -598,7 +598,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 statement.Accept(this);
             }
 
-            this.FormatterContext.CleanEndToken(node, 15);
+            this.FormatterContext.CleanEndToken(node, ValTokenId.EndWhile);
 
             this.FormatterContext.RemoveWhitespaces();
             this.FormatterContext.GotoEndOffset(node);
@@ -620,7 +620,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
             var indentation = node.GetIndentationCount();
             var indentationSize = indentation * this.FormatterContext.TabSize;
 
-            if (this.FormatterContext.Reader.Token?.Id == 26)
+            if (this.FormatterContext.Reader.Token?.Id == ValTokenId.Whitespace)
             {
                 if (this.FormatterContext.Reader.Token.Length != indentationSize)
                 {
@@ -659,7 +659,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
             node.LeftExpression?.Accept(this);
             this.FormatterContext.GotoEndOffset(node.LeftExpression);
 
-            bool IsOperator(int id) => id >= 38 && id <= 53;
+            bool IsOperator(int id) => id >= ValTokenId.LowerEqual && id <= ValTokenId.Modulus;
 
             if (node.Operator.IsBooleanOperator())
             {
@@ -715,8 +715,8 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
             node.Target.Accept(this);
             this.FormatterContext.GotoEndOffset(node.Target);
 
-            this.FormatterContext.RemoveWhitespacesBefore(34);
-            this.FormatterContext.Skip(34);
+            this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.OpenSquareBrace);
+            this.FormatterContext.Skip(ValTokenId.OpenSquareBrace);
 
             foreach (var argument in node.Arguments)
             {
@@ -725,10 +725,10 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 argument.Accept(this);
                 this.FormatterContext.GotoEndOffset(argument);
 
-                this.FormatterContext.RemoveWhitespacesBefore(29);
+                this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Comma);
             }
 
-            this.FormatterContext.RemoveWhitespacesBefore(35);
+            this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.CloseSquareBrace);
 
             this.FormatterContext.GotoEndOffset(node);
         }
@@ -753,8 +753,8 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
             node.Target.Accept(this);
             this.FormatterContext.GotoEndOffset(node.Target);
 
-            this.FormatterContext.RemoveWhitespacesBefore(32);
-            this.FormatterContext.Skip(32);
+            this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.OpenParenthesis);
+            this.FormatterContext.Skip(ValTokenId.OpenParenthesis);
 
             foreach (var argument in node.Arguments)
             {
@@ -763,10 +763,10 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 argument.Accept(this);
                 this.FormatterContext.GotoEndOffset(argument);
 
-                this.FormatterContext.RemoveWhitespacesBefore(29);
+                this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Comma);
             }
 
-            this.FormatterContext.RemoveWhitespacesBefore(33);
+            this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.CloseParenthesis);
 
             this.FormatterContext.GotoEndOffset(node);
         }
@@ -794,18 +794,18 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
             switch (node.Operator)
             {
                 case MemberAccessOperator.Dot:
-                    this.FormatterContext.RemoveWhitespacesBefore(31);
-                    this.FormatterContext.Skip(31);
+                    this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Dot);
+                    this.FormatterContext.Skip(ValTokenId.Dot);
                     break;
                 case MemberAccessOperator.Colon:
-                    this.FormatterContext.RemoveWhitespacesBefore(30);
-                    this.FormatterContext.Skip(30);
+                    this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Colon);
+                    this.FormatterContext.Skip(ValTokenId.Colon);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
             }
 
-            this.FormatterContext.RemoveWhitespacesBefore(54);
+            this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Identifier);
         }
 
         /// <summary>
@@ -825,7 +825,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 return;
             }
 
-            this.FormatterContext.Skip(32);
+            this.FormatterContext.Skip(ValTokenId.OpenParenthesis);
 
             if (node.Expression != null)
             {
@@ -835,7 +835,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 this.FormatterContext.GotoEndOffset(node.Expression);
             }
 
-            this.FormatterContext.RemoveWhitespacesBefore(33);
+            this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.CloseParenthesis);
 
             this.FormatterContext.GotoEndOffset(node);
         }
@@ -857,7 +857,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 return;
             }
 
-            this.FormatterContext.Skip(36);
+            this.FormatterContext.Skip(ValTokenId.OpenCurlyBrace);
 
             foreach (var expression in node.Expressions)
             {
@@ -866,10 +866,10 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
                 expression.Accept(this);
                 this.FormatterContext.GotoEndOffset(expression);
 
-                this.FormatterContext.RemoveWhitespacesBefore(29);
+                this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Comma);
             }
 
-            this.FormatterContext.RemoveWhitespacesBefore(37);
+            this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.CloseCurlyBrace);
 
             this.FormatterContext.GotoEndOffset(node);
         }
@@ -894,16 +894,16 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
             switch (node.Operator)
             {
                 case Operator.Addition:
-                    this.FormatterContext.RemoveWhitespacesBefore(45);
-                    this.FormatterContext.Skip(45);
+                    this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Addition);
+                    this.FormatterContext.Skip(ValTokenId.Addition);
                     break;
                 case Operator.Subtraction:
-                    this.FormatterContext.RemoveWhitespacesBefore(42);
-                    this.FormatterContext.Skip(42);
+                    this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Subtraction);
+                    this.FormatterContext.Skip(ValTokenId.Subtraction);
                     break;
                 case Operator.Not:
-                    this.FormatterContext.RemoveWhitespacesBefore(52);
-                    this.FormatterContext.Skip(52);
+                    this.FormatterContext.RemoveWhitespacesBefore(ValTokenId.Not);
+                    this.FormatterContext.Skip(ValTokenId.Not);
                     break;
                 case Operator.Division:
                 case Operator.Multiplication:

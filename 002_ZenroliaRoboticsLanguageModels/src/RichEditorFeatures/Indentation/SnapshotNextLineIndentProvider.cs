@@ -84,16 +84,16 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Indentation
         private bool IsCursorAfterToken() => m_initialInitialOffset >= m_reader.Token.EndOffset;
 
         private static readonly int[] StartTokens = {
-            23,
-            5,
-            16,
-            9,
-            18,
-            14,
-            6,
-            8,
-            11,
-            12
+            ValTokenId.Begin,
+            ValTokenId.If,
+            ValTokenId.Do,
+            ValTokenId.Switch,
+            ValTokenId.For,
+            ValTokenId.While,
+            ValTokenId.ElseIf,
+            ValTokenId.Else,
+            ValTokenId.Case,
+            ValTokenId.Default
         };
     }
 }

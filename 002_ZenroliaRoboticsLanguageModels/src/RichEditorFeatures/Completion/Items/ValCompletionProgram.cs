@@ -1,6 +1,7 @@
 using System.Linq;
 using ActiproSoftware.Text;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
+using Zenrolia.Robotics.Language.Models.Language;
 using Zenrolia.Robotics.Language.Models.RichEditorFeatures.QuickInfo.Items.DescriptionGenerators;
 using Zenrolia.Robotics.Language.Models.Types;
 
@@ -26,7 +27,7 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Completion.Items
 		{
 			var completionReader = session.View.CurrentSnapshot.GetReader(session.SnapshotRange.EndOffset);
 
-			if (completionReader.Token != null && completionReader.Token.Id == 32)
+			if (completionReader.Token != null && completionReader.Token.Id == ValTokenId.OpenParenthesis)
 			{
 				AutoCompletePreText = Text;
 				AutoCompletePostText = string.Empty;

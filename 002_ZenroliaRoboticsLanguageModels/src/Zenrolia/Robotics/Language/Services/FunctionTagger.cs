@@ -90,7 +90,7 @@ namespace Zenrolia.Robotics.Language.Services
                 while (l_reader.Offset < l_snapshotRange.EndOffset)
                 {
                     IToken l_token = l_reader.Token;
-                    if (l_token != null && l_token.LexicalStateId == 1)
+                    if (l_token != null && l_token.LexicalStateId == (int)ValLexicalState.Default)
                     {
                         string l_text = l_reader.Snapshot.GetSubstring(l_token.TextRange);
                         if (l_reader.IsInExpressionInvocation() && !l_reader.IsInAProgramInvocation())

@@ -12,6 +12,7 @@ using ActiproSoftware.Text.Tagging.Implementation;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.Highlighting;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.Highlighting.Implementation;
 using ActiproSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation;
+using Zenrolia.Robotics.Language.Models.Language;
 
 namespace Zenrolia.Robotics.Language.Services
 {
@@ -82,7 +83,7 @@ namespace Zenrolia.Robotics.Language.Services
                 do
                 {
                     // return the tag and text range
-                    if (l_reader.Token?.Id == 22
+                    if (l_reader.Token?.Id == ValTokenId.Number
                         && !double.TryParse(l_reader.TokenText, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out _))
                     {
                         // Reached when TryParse rejects the text. The invariant culture with
