@@ -1,6 +1,6 @@
 /*
  * Stand-in for the robot controller's remote-pendant TCP service (a device; not rebuilt).
- * It answers the login line of the Sp1 link (Zenrolia.Robotics.Sp1.bu): the login reply carries the
+ * It answers the login line of the Sp1 link (Zenrolia.Robotics.Sp1.PendantLink): the login reply carries the
  * controller's licence verdict, and this stand-in has no licence to give, so a good login gets the
  * licence refusal and the connection ends there. A bad user or password gets its own refusal, and a
  * line that is no login gets the login refusal. A link that sends no login line within the login time

@@ -149,7 +149,7 @@ namespace Zenrolia.Sp1
         private ushort hostPort;
         private string userName;
         private string userPassword;
-        private bu link;
+        private PendantLink link;
         private bool numLockOn;     // state of the num lock led
         private bool numLockForced; // num lock toggled off by a key press, to restore on release
 
@@ -239,7 +239,7 @@ namespace Zenrolia.Sp1
                 {
                     if (link != null)
                     {
-                        link.yh(htKey);
+                        link.KeyDown(htKey);
                     }
                 }
                 catch (IOException)
@@ -265,7 +265,7 @@ namespace Zenrolia.Sp1
                 {
                     if (link != null)
                     {
-                        link.yi(htKey);
+                        link.KeyUp(htKey);
                     }
                 }
                 catch (IOException)
@@ -436,25 +436,25 @@ namespace Zenrolia.Sp1
                 {
                     if (numForce != numLockOn)
                     {
-                        link.yh(HT414_KEY.ID_NUM);
-                        link.yi(HT414_KEY.ID_NUM);
+                        link.KeyDown(HT414_KEY.ID_NUM);
+                        link.KeyUp(HT414_KEY.ID_NUM);
                     }
                     if (useShift)
                     {
-                        link.yh(HT414_KEY.ID_SHIFT);
+                        link.KeyDown(HT414_KEY.ID_SHIFT);
                     }
 
-                    link.yh(key);
-                    link.yi(key);
+                    link.KeyDown(key);
+                    link.KeyUp(key);
 
                     if (useShift)
                     {
-                        link.yi(HT414_KEY.ID_SHIFT);
+                        link.KeyUp(HT414_KEY.ID_SHIFT);
                     }
                     if (numForce != numLockOn)
                     {
-                        link.yh(HT414_KEY.ID_NUM);
-                        link.yi(HT414_KEY.ID_NUM);
+                        link.KeyDown(HT414_KEY.ID_NUM);
+                        link.KeyUp(HT414_KEY.ID_NUM);
                     }
                 }
                 catch (IOException)
@@ -491,11 +491,11 @@ namespace Zenrolia.Sp1
                         userName, userPassword,
                         plainPassword ? lx.com(10588) : string.Empty
                     });
-                    link.xx(loginCommand);
+                    link.WriteLine(loginCommand);
                     string text;
                     try
                     {
-                        text = link.xy();
+                        text = link.ReadLine();
                     }
                     catch (IOException ex)
                     {
@@ -558,7 +558,7 @@ namespace Zenrolia.Sp1
 
         private void CloseConnection(DisconnectStatus reason)
         {
-            link?.xw();
+            link?.StopReading();
 
             Status = ConnectionStatus.DISCONNECT;
 
@@ -679,31 +679,31 @@ namespace Zenrolia.Sp1
                     if (numForce == true)
                     {
                         numLockForced = true;
-                        link.yh(HT414_KEY.ID_NUM);
-                        link.yi(HT414_KEY.ID_NUM);
+                        link.KeyDown(HT414_KEY.ID_NUM);
+                        link.KeyUp(HT414_KEY.ID_NUM);
                     }
 
                     if (useShift)
                     {
-                        link.yh(HT414_KEY.ID_SHIFT);
+                        link.KeyDown(HT414_KEY.ID_SHIFT);
                     }
 
-                    link.yh(htKey);
+                    link.KeyDown(htKey);
                 }
                 else
                 {
-                    link.yi(htKey);
+                    link.KeyUp(htKey);
 
                     if (useShift)
                     {
-                        link.yi(HT414_KEY.ID_SHIFT);
+                        link.KeyUp(HT414_KEY.ID_SHIFT);
                     }
 
                     if (numForce == true)
                     {
                         numLockForced = false;
-                        link.yh(HT414_KEY.ID_NUM);
-                        link.yi(HT414_KEY.ID_NUM);
+                        link.KeyDown(HT414_KEY.ID_NUM);
+                        link.KeyUp(HT414_KEY.ID_NUM);
                     }
                 }
             }
@@ -736,9 +736,9 @@ namespace Zenrolia.Sp1
                     return Result.ERROR;
                 }
 
-                link = new bu(tcpClient.GetStream(), address, port, options == ConnectionOptions.BACKGROUND_COMMUNICATION);
-                link.csb += OnCommandReceived;
-                link.wy += OnCheckString;
+                link = new PendantLink(tcpClient.GetStream(), address, port, options == ConnectionOptions.BACKGROUND_COMMUNICATION);
+                link.CommandReceived += OnCommandReceived;
+                link.CheckString += OnCheckString;
                 break;
             }
 
@@ -921,7 +921,7 @@ namespace Zenrolia.Sp1
 
         private void StartCommunication()
         {
-            link.xz();
+            link.StartReading();
         }
 
         // is the object has been disposed

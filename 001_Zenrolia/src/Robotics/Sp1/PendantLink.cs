@@ -1,8 +1,8 @@
 /*
  * The link between HT414Protocol and the controller's remote-pendant TCP service (the name is the one
  * HT414Protocol calls it by).
- * Login: lines ending in "\n", UTF-8 (xx sends one, xy reads one).
- * After login (xz): frames both ways, each two bytes of length N (big-endian, 1..300) followed by the N
+ * Login: lines ending in "\n", UTF-8 (WriteLine sends one, ReadLine reads one).
+ * After login (StartReading): frames both ways, each two bytes of length N (big-endian, 1..300) followed by the N
  * first bytes of a PcInterface buffer, the command (ByteCode) in byte 0 and its data after it, read by
  * the frame classes PcInterface hands out. The meaning of each ByteCode is not in the code; the mapping
  * below is this project's own, and stubs/PendantServer follows it.
@@ -30,18 +30,18 @@ namespace Zenrolia.Robotics.Sp1
     /// Link to the remote-pendant service: login lines, then frames read on a thread of its own and
     /// handed on as commands; key and switch states go back.
     /// </summary>
-    internal class bu : IDisposable
+    internal class PendantLink : IDisposable
     {
         /// <summary>
         /// Raised on the link's thread for each command the service sends.
         /// </summary>
-        public event EventHandler<CommandReceivedEventArgs> csb;
+        public event EventHandler<CommandReceivedEventArgs> CommandReceived;
 
         /// <summary>
         /// Raised on the link's thread when the service asks for a string to be checked; the handler
         /// sets the index that goes back.
         /// </summary>
-        public event EventHandler<CheckStringEventArgs> wy;
+        public event EventHandler<CheckStringEventArgs> CheckString;
 
         private const int MaxFrameLength = 300;
         private readonly NetworkStream stream;
@@ -56,7 +56,7 @@ namespace Zenrolia.Robotics.Sp1
         /// <param name="address">Address of the service.</param>
         /// <param name="port">Port of the service.</param>
         /// <param name="backgroundCommunication">Whether the reading thread is a background thread.</param>
-        public bu(NetworkStream stream, string address, ushort port, bool backgroundCommunication)
+        public PendantLink(NetworkStream stream, string address, ushort port, bool backgroundCommunication)
         {
             this.stream = stream ?? throw new ArgumentNullException(nameof(stream));
             this.address = address;
@@ -77,7 +77,7 @@ namespace Zenrolia.Robotics.Sp1
         /// <summary>
         /// Sends a key press.
         /// </summary>
-        public void yh(HT414_KEY key)
+        public void KeyDown(HT414_KEY key)
         {
             Send(ByteCode.Code40, (byte)key);
         }
@@ -85,7 +85,7 @@ namespace Zenrolia.Robotics.Sp1
         /// <summary>
         /// Sends a key release.
         /// </summary>
-        public void yi(HT414_KEY key)
+        public void KeyUp(HT414_KEY key)
         {
             Send(ByteCode.Code41, (byte)key);
         }
@@ -93,7 +93,7 @@ namespace Zenrolia.Robotics.Sp1
         /// <summary>
         /// Sends one line.
         /// </summary>
-        public void xx(string line)
+        public void WriteLine(string line)
         {
             byte[] data = Encoding.UTF8.GetBytes(line + "\n");
             lock (writeLock)
@@ -106,7 +106,7 @@ namespace Zenrolia.Robotics.Sp1
         /// Reads one line; null when the service closed the connection first.
         /// </summary>
         /// <exception cref="IOException"/>
-        public string xy()
+        public string ReadLine()
         {
             List<byte> line = new List<byte>();
             int b;
@@ -128,7 +128,7 @@ namespace Zenrolia.Robotics.Sp1
         /// <summary>
         /// Starts reading frames.
         /// </summary>
-        public void xz()
+        public void StartReading()
         {
             running = true;
             reader = new Thread(Run) { IsBackground = background, Name = "Sp1 " + address + ":" + port };
@@ -138,7 +138,7 @@ namespace Zenrolia.Robotics.Sp1
         /// <summary>
         /// Stops handing on frames.
         /// </summary>
-        public void xw()
+        public void StopReading()
         {
             running = false;
         }
@@ -207,7 +207,7 @@ namespace Zenrolia.Robotics.Sp1
                 case ByteCode.Code72:
                     {
                         CheckStringEventArgs args = new CheckStringEventArgs(frame.text.SText);
-                        wy?.Invoke(this, args);
+                        CheckString?.Invoke(this, args);
                         Send(ByteCode.Code72, (byte)(args.index >> 8), (byte)args.index);
                     }
                     break;
@@ -216,7 +216,7 @@ namespace Zenrolia.Robotics.Sp1
 
         private void Raise(Command command, object data)
         {
-            csb?.Invoke(this, new CommandReceivedEventArgs(command, data));
+            CommandReceived?.Invoke(this, new CommandReceivedEventArgs(command, data));
         }
 
         /// <summary>
