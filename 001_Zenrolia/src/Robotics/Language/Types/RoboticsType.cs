@@ -109,7 +109,7 @@ namespace Zenrolia.Robotics.Language.Types
                     var context2 = (DataDeserializationContextV2)context;
                     foreach (var e in context2.current.Elements(XData.Name + "value"))
                     {
-                        var key = e.bv("key");
+                        var key = e.ReadRequiredAttribute("key");
                         result[key] = CreateValue(new DataDeserializationContextV2(context2, e));
                     }
                     break;
@@ -136,22 +136,22 @@ namespace Zenrolia.Robotics.Language.Types
                     var name = context0.context.getValueName(this);
                     // convert to 1D array base on max indices
                     var indexed_values = context0.current.Elements(name).ToArray();
-                    dimension = indexed_values.Length > 0 ? new[] { indexed_values.Max(e => e.bi("key")) + 1 } : new[] { 1 };
+                    dimension = indexed_values.Length > 0 ? new[] { indexed_values.Max(e => e.ReadRequiredInt("key")) + 1 } : new[] { 1 };
                     result = new Value[dimension[0]];
                     foreach (var e in context0.current.Elements(name))
                     {
-                        var index = e.bi("key");
+                        var index = e.ReadRequiredInt("key");
                         result[index] = CreateValue(new DataDeserializationContextV0(context0, e));
                     }
                     foreach (var index in result.Select((v, i) => v == null ? i : -1).Where(i => i >= 0)) result[index] = CreateValue();
                     break;
                 case DataFormat.DATA_V2:
                     var context2 = (DataDeserializationContextV2)context;
-                    dimension = context2.current.bv("dimension").StringToList(' ', s => Convert.ToInt32(s, CultureInfo.InvariantCulture));
+                    dimension = context2.current.ReadRequiredAttribute("dimension").StringToList(' ', s => Convert.ToInt32(s, CultureInfo.InvariantCulture));
                     result = new Value[Zenrolia.Robotics.Collections.ArrayCollection.getCount(dimension)];
                     foreach (var e in context2.current.Elements(XData.Name + "element"))
                     {
-                        var index = e.bv("key").StringToList(',', s => Convert.ToInt32(s, CultureInfo.InvariantCulture));
+                        var index = e.ReadRequiredAttribute("key").StringToList(',', s => Convert.ToInt32(s, CultureInfo.InvariantCulture));
                         var flat_index = Zenrolia.Robotics.Collections.ArrayCollection.flat(dimension, index, true);
                         result[flat_index] = CreateValue(new DataDeserializationContextV2(context2, e));
                     }

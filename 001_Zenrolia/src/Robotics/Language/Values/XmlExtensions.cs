@@ -57,7 +57,7 @@ namespace Zenrolia.Robotics.Language.Values
 
 		/// <summary>Gets the text of a required attribute.</summary>
 		/// <exception cref="RoboticsException">The attribute is missing.</exception>
-		public static string bv(this XElement x, XName name)
+		public static string ReadRequiredAttribute(this XElement x, XName name)
 		{
 			var value = x.ReadAttribute(name);
 			if (value == null)
@@ -66,9 +66,9 @@ namespace Zenrolia.Robotics.Language.Values
 		}
 
 		/// <summary>Gets the integer of a required attribute.</summary>
-		public static int bi(this XElement x, XName name)
+		public static int ReadRequiredInt(this XElement x, XName name)
 		{
-			return int.Parse(x.bv(name), NumberStyles.Integer, CultureInfo.InvariantCulture);
+			return int.Parse(x.ReadRequiredAttribute(name), NumberStyles.Integer, CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>Gets a string attribute, or the default.</summary>
