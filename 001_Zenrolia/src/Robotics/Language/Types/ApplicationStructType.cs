@@ -177,7 +177,7 @@ namespace Zenrolia.Robotics.Language.Types
 
     private static IEnumerable<TypeField> computeTypeFields(IEnumerable<GlobalData> data)
     {
-      return data.Where(f => f.access == Access.PUBLIC).Select(c => ir.createField(c));
+      return data.Where(f => f.access == Access.PUBLIC).Select(c => TypeFieldBuilder.createField(c));
     }
 
     void addTypeField(IEnumerable<GlobalData> data)
@@ -259,7 +259,7 @@ namespace Zenrolia.Robotics.Language.Types
     /// Maps a global datum to the field kind matching its collection; the visit fills result for
     /// the datum in current.
     /// </summary>
-    sealed class ir : ICollectionVisitor
+    sealed class TypeFieldBuilder : ICollectionVisitor
     {
       [NonSerialized]
       TypeField result;
@@ -272,22 +272,18 @@ namespace Zenrolia.Robotics.Language.Types
       /// not reentrant or thread-safe.
       /// </summary>
       [NonSerialized]
-      static ir singleton;
+      static TypeFieldBuilder singleton;
 
-      ir() { }
+      TypeFieldBuilder() { }
 
       public static TypeField createField(GlobalData dataField)
       {
         if (singleton == null)
         {
-          singleton = new ir();
+          singleton = new TypeFieldBuilder();
         }
-        var v = singleton;
-        var d = dataField;
-        {
-          v.current = d;
-          dataField.collection.accept(singleton);
-        }
+        singleton.current = dataField;
+        dataField.collection.accept(singleton);
         var ret = singleton.result;
         // Cleared so the shared instance holds no references between calls.
         singleton.result = null;
