@@ -1,145 +1,424 @@
-using Zenrolia.Robotics;
-
 namespace Zenrolia.Robotics.Language.Types
 {
   /// <summary>
-  /// Visitor that returns a value per concrete type; every Visit defaults to DefaultVisit, so
-  /// subclasses override only the types they care about.
+  /// Routes the category callbacks of the typed visitor interfaces down to one Visit per concrete
+  /// type; unmatched subtypes are silently ignored.
   /// </summary>
-  public abstract class AllTypeVisitor<T>
+  public abstract class AllTypeVisitor : ITypeVisitor, ISimpleTypeVisitor, IIoTypeVisitor, IGeometricTypeVisitor
   {
-    public T Accept(RoboticsType type)
-    {
-      // A fresh helper per call holds the result, so nested or concurrent Accept calls on the same
-      // visitor do not share state.
-      var visitHelper = new AllTypeVisitorHelper<T>(this);
-      type.Accept(visitHelper);
-      // Stays default(T) when the dispatch reaches no typed Visit overload, for example an enum
-      // type or a non-screen type routed through the generic RoboticsType entry.
-      return visitHelper.Result;
-    }
-
-    public virtual T Visit(UnresolvedType type)
-    {
-      return DefaultVisit(type);
-    }
-
     // Simple
-    public virtual T Visit(NumType type)
+    public virtual void Visit(UnresolvedType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(StringType type)
+    public virtual void Visit(NumType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(BooleanType type)
+    public virtual void Visit(StringType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(ScreenType type)
+    public virtual void Visit(BooleanType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
+    }
+    public virtual void Visit(ScreenType type)
+    {
+      DefaultVisit(type);
     }
 
     // Geometric
-    public virtual T Visit(TrsfType type)
+    public virtual void Visit(TrsfType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(FrameType type)
+    public virtual void Visit(FrameType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(AnthroPointType type)
+    public virtual void Visit(AnthroPointType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(ScaraPointType type)
+    public virtual void Visit(ScaraPointType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
 
     // Mechanical description
-    public virtual T Visit(MDescV0Type type)
+    public virtual void Visit(MDescV0Type type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(MDescV1Type type)
+    public virtual void Visit(MDescV1Type type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
 
     // I/O
-    public virtual T Visit(AioV0Type type)
+    public virtual void Visit(AioV0Type type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(DioV0Type type)
+    public virtual void Visit(DioV0Type type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(SioV0Type type)
+    public virtual void Visit(SioV0Type type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(AioV1Type type)
+    public virtual void Visit(AioV1Type type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(DioV1Type type)
+    public virtual void Visit(DioV1Type type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(SioV1Type type)
+    public virtual void Visit(SioV1Type type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
 
     // Structures
-    public virtual T Visit(StructType type)
+    public virtual void Visit(StructType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
 
     // Tool
-    public virtual T Visit(ToolV0Type type)
+    public virtual void Visit(ToolV0Type type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(ToolV1Type type)
+    public virtual void Visit(ToolV1Type type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
 
     // Configuration and joints
-    public virtual T Visit(AnthroConfigType type)
+    public virtual void Visit(AnthroConfigType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(ScaraConfigType type)
+    public virtual void Visit(ScaraConfigType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(AnthroJointType type)
+    public virtual void Visit(AnthroJointType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(ScaraJointType type)
+    public virtual void Visit(ScaraJointType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
     }
-    public virtual T Visit(Anthro5JointType type)
+    public virtual void Visit(Anthro5JointType type)
     {
-      return DefaultVisit(type);
+      DefaultVisit(type);
+    }
+
+    public virtual void DefaultVisit(RoboticsType type)
+    {
+      // Default: Do nothing;
     }
 
     /// <summary>
-    /// Fallback for every unoverridden type; returns default(T), so null for reference results.
+    /// Only ScreenType is recognised here; any other type arriving through this entry reaches no
+    /// Visit and no DefaultVisit.
     /// </summary>
-    public virtual T DefaultVisit(RoboticsType type)
+    void ITypeVisitor.Visit(RoboticsType type)
     {
-      return default(T);
+      var screen = type as ScreenType;
+      if (screen != null)
+      {
+        Visit(screen);
+      }
+    }
+
+    void ITypeVisitor.Visit(SystemStructType type)
+    {
+      // MDescV1Type is tested before MDescV0Type; if one derives from the other, swapping the
+      // order would send the derived type to the wrong overload.
+      if (type is TrsfType)
+      {
+        Visit((TrsfType)type);
+      }
+      else if (type is MDescV1Type)
+      {
+        Visit((MDescV1Type)type);
+      }
+      else if (type is MDescV0Type)
+      {
+        Visit((MDescV0Type)type);
+      }
+      else if (type is JointType)
+      {
+        // Joint is tested before config, so a type that is both is visited only as a joint.
+        visitConfig((JointType)type);
+      }
+      else if (type is ConfigType)
+      {
+        visitConfig((ConfigType)type);
+      }
+    }
+
+    /// <summary>
+    /// Enum types get no callback, not even DefaultVisit.
+    /// </summary>
+    void ITypeVisitor.Visit(EnumType type)
+    {
+      // Default implementation
+    }
+
+    void ITypeVisitor.Visit(GeometricType type)
+    {
+      // Re-dispatches through the geometric interface so the type itself picks the PointType or
+      // ToolType branch.
+      type.Accept((IGeometricTypeVisitor)this);
+    }
+
+    void ITypeVisitor.Visit(IoType type)
+    {
+      type.Accept((IIoTypeVisitor)this);
+    }
+
+    void ITypeVisitor.Visit(SimpleType type)
+    {
+      type.Accept((ISimpleTypeVisitor)this);
+    }
+
+    private void visitConfig(ConfigType type)
+    {
+      if (type is AnthroConfigType)
+      {
+        Visit((AnthroConfigType)type);
+      }
+      else if (type is ScaraConfigType)
+      {
+        Visit((ScaraConfigType)type);
+      }
+    }
+
+    private void visitConfig(JointType type)
+    {
+      if (type is AnthroJointType)
+      {
+        Visit((AnthroJointType)type);
+      }
+      else if (type is ScaraJointType)
+      {
+        Visit((ScaraJointType)type);
+      }
+
+      // Separate if, not else-if: a type that is both an AnthroJointType and an Anthro5JointType
+      // is visited twice, and the second result wins in the generic helper.
+      if (type is Anthro5JointType)
+      {
+        Visit((Anthro5JointType)type);
+      }
+    }
+
+    void ISimpleTypeVisitor.Visit(EnumType type)
+    {
+    }
+
+    void IIoTypeVisitor.Visit(IoV0Type type)
+    {
+      if (type is AioV0Type)
+      {
+        Visit((AioV0Type)type);
+      }
+      else if (type is DioV0Type)
+      {
+        Visit((DioV0Type)type);
+      }
+
+      // Separate if, so a serial type that also matches the analog or digital test gets a second
+      // visit whose result overwrites the first.
+      if (type is SioV0Type)
+      {
+        Visit((SioV0Type)type);
+      }
+    }
+
+    void IIoTypeVisitor.Visit(IoV1Type type)
+    {
+      if (type is AioV1Type)
+      {
+        Visit((AioV1Type)type);
+      }
+      else if (type is DioV1Type)
+      {
+        Visit((DioV1Type)type);
+      }
+
+      // Same double-visit rule as for the V0 serial type.
+      if (type is SioV1Type)
+      {
+        Visit((SioV1Type)type);
+      }
+    }
+
+    void IGeometricTypeVisitor.Visit(PointType type)
+    {
+      if (type is AnthroPointType)
+      {
+        Visit((AnthroPointType)type);
+      }
+      else if (type is ScaraPointType)
+      {
+        Visit((ScaraPointType)type);
+      }
+    }
+
+    void IGeometricTypeVisitor.Visit(ToolType type)
+    {
+      if (type is ToolV0Type)
+      {
+        Visit((ToolV0Type)type);
+      }
+      else if (type is ToolV1Type)
+      {
+        Visit((ToolV1Type)type);
+      }
+    }
+  }
+
+  /// <summary>
+  /// Bridges the void visitor to AllTypeVisitor&lt;T&gt;: each override forwards to the parent and
+  /// keeps its return value as Result.
+  /// </summary>
+  internal class AllTypeVisitorHelper<T> : AllTypeVisitor
+  {
+    private readonly AllTypeVisitor<T> m_parentVisitor;
+    private T m_result;
+
+    /// <summary>
+    /// Holds the last value set; when several Visit calls happen for one type, the latest one wins.
+    /// </summary>
+    public T Result { get => m_result; private set => m_result = value; }
+    private AllTypeVisitor<T> ParentVisitor { get => m_parentVisitor; }
+
+    public AllTypeVisitorHelper(AllTypeVisitor<T> parentVisitor)
+    {
+      m_parentVisitor = parentVisitor;
+    }
+
+    // Simple
+    override public void Visit(UnresolvedType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(NumType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(StringType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(BooleanType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(ScreenType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+
+    // Geometric
+    override public void Visit(TrsfType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(FrameType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(AnthroPointType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(ScaraPointType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+
+    // Mechanical description
+    override public void Visit(MDescV0Type type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(MDescV1Type type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+
+    // I/O
+    override public void Visit(AioV0Type type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(DioV0Type type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(SioV0Type type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(AioV1Type type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(DioV1Type type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(SioV1Type type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+
+    // Structures
+    override public void Visit(StructType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+
+    // Tool
+    override public void Visit(ToolV0Type type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(ToolV1Type type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+
+    // Configuration and joints
+    override public void Visit(AnthroConfigType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(ScaraConfigType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(AnthroJointType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(ScaraJointType type)
+    {
+      Result = ParentVisitor.Visit(type);
+    }
+    override public void Visit(Anthro5JointType type)
+    {
+      Result = ParentVisitor.Visit(type);
     }
   }
 }
