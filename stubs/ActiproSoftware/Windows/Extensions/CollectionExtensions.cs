@@ -1,4 +1,4 @@
-// Part of the working replacement of the editor library (utilities, notes H group 0), written from 002's calls.
+// Part of the working replacement of the editor library (utilities), written from 002's calls.
 using System;
 using System.Collections.Generic;
 
