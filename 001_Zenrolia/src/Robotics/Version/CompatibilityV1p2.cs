@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.Globalization;
 
 
-using j = System.String;
 namespace Zenrolia.Robotics.Versions
 {
     /// <summary>
@@ -110,11 +109,9 @@ namespace Zenrolia.Robotics.Versions
         /// </summary>
         /// <param name='x_partitions'>The partitions providing the correct paths of the controller.</param>
         /// <returns>The arm.cfx file path.</returns>
-        public override j getPathArm(Partitions x_partitions)
+        public override string getPathArm(Partitions x_partitions)
         {
-            // The argument name is passed through j.Copy, so the exception gets a distinct string
-            // with the same text.
-            if (x_partitions == null) throw new ArgumentNullException(j.Copy("x_partitions"));
+            if (x_partitions == null) throw new ArgumentNullException("x_partitions");
 
             // The configuration file always sits in the user configs partition under the fixed
             // name arm.cfx.
@@ -136,12 +133,12 @@ namespace Zenrolia.Robotics.Versions
         #region controller
         public override bool createControllerTemplate(ControllerVersion version, Partitions dstPartitions, CopyFileParameter param)
         {
-            if (version == null) throw new ArgumentNullException(j.Copy("version"));
-            if (dstPartitions == null) throw new ArgumentNullException(j.Copy("dstPartitions"));
-            if (param == null) throw new ArgumentNullException(j.Copy("param"));
+            if (version == null) throw new ArgumentNullException("version");
+            if (dstPartitions == null) throw new ArgumentNullException("dstPartitions");
+            if (param == null) throw new ArgumentNullException("param");
             // The template must come from a controller version governed by this same compatibility
             // instance; reference equality is compared, not version numbers.
-            if (version.compatibility != this) throw new ArgumentException(j.Copy("It is not the same compatibility."));
+            if (version.compatibility != this) throw new ArgumentException("It is not the same compatibility.");
 
             bool returnValue = true;
             Partitions srvPartitions = version.partitions;

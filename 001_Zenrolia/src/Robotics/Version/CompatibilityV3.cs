@@ -5,7 +5,6 @@ using Zenrolia.IO;
 using System;
 using System.Diagnostics;
 
-using j = System.String;
 
 namespace Zenrolia.Robotics.Versions
 {

@@ -4,7 +4,6 @@ using System;
 using System.Diagnostics;
 using System.ServiceModel;
 
-using j = System.String;
 
 namespace Zenrolia.Robotics.Versions
 {

@@ -6,7 +6,6 @@ using Zenrolia.Robotics.Controller;
 using Zenrolia.Robotics.Language;
 using Zenrolia.IO;
 
-using j = System.String;
 
 namespace Zenrolia.Robotics.Versions
 {

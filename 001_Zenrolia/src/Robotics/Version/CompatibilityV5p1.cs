@@ -5,7 +5,6 @@ using System.IO;
 using Zenrolia.Logger;
 using Zenrolia.IO;
 
-using j = System.String;
 namespace Zenrolia.Robotics.Versions
 {
     /// <summary>
@@ -13,7 +12,7 @@ namespace Zenrolia.Robotics.Versions
     /// </summary>
     class CompatibilityV5p1 : CompatibilityV5
     {
-        const j DIR_SYSCONFIG_IOS = "ios";
+        const string DIR_SYSCONFIG_IOS = "ios";
 
         public override System.Version version { get; } = new System.Version(5, 1);
 

@@ -1,7 +1,5 @@
 using sc=System.Collections;
 using scg=System.Collections.Generic;
-using stf = System.Diagnostics;
-using sl=System.Linq;
 using System.Linq;
 using system=System;
 using System.Xml.Linq;

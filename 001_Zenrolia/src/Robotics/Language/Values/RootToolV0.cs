@@ -1,4 +1,3 @@
-using sl = System.Linq;
 
 namespace Zenrolia.Robotics.Language.Values
 {
