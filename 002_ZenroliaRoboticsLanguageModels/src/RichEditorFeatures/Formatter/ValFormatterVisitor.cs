@@ -663,11 +663,11 @@ namespace Zenrolia.Robotics.Language.Models.RichEditorFeatures.Formatter
 
             if (node.Operator.IsBooleanOperator())
             {
-                this.FormatterContext.ReplaceWhitespacesBefore((Predicate<int>)IsOperator);
+                this.FormatterContext.ReplaceWhitespacesBefore(IsOperator);
             }
             else
             {
-                this.FormatterContext.RemoveWhitespacesBefore((Predicate<int>)IsOperator);
+                this.FormatterContext.RemoveWhitespacesBefore(IsOperator);
             }
 
             if (node.RightExpression == null)
