@@ -28,7 +28,7 @@ namespace Zenrolia.Robotics.Language.Services
     {
         readonly IProgramContextFactory m_contextFactory;
         /// <summary>
-        /// Guards m_reader and m_version, which GetReader reads and replaces together.
+        /// Guards m_version, which GetReader reads and replaces.
         /// </summary>
         readonly object m_gate = new object();
         /// <summary>
@@ -41,7 +41,6 @@ namespace Zenrolia.Robotics.Language.Services
         /// </summary>
         List<ValFunction> m_funcs;
         List<ValLibraryFunction> m_funcLibs;
-        ITextSnapshotReader m_reader;
         object m_version;
 
         public FunctionTagger(ICodeDocument document) :
@@ -143,7 +142,6 @@ namespace Zenrolia.Robotics.Language.Services
 
                 // create a new reader for this version
                 m_version = snapshot.Version;
-                m_reader = snapshot.GetReader(offset);
                 return snapshot.GetReader(offset);
             }
         }
