@@ -29,12 +29,7 @@ namespace Zenrolia.Robotics.Language
             : base(CreateExternDataList(library))
         {
             m_library = library;
-            m_libApp = m_library.application;
-            if (m_libApp != null && m_libApp.database != null)
-            {
-                m_libApp.database.CollectionChanged += db_CollectionChanged;
-                m_libApp.database.itemChanged += OnLibraryNotified;
-            }
+            followApplication(m_library.application);
             m_library.PropertyChanged += Lib_PropertyChanged;
         }
 
@@ -64,17 +59,29 @@ namespace Zenrolia.Robotics.Language
             {
                 if (disposing)
                 {
-                    if (m_libApp != null)
-                    {
-                        if (m_libApp.database != null)
-                        {
-                            m_libApp.database.CollectionChanged -= db_CollectionChanged;
-                            m_libApp.database.itemChanged -= OnLibraryNotified;
-                        }
-                    }
+                    followApplication(null);
                     m_library.PropertyChanged -= Lib_PropertyChanged;
                 }
                 m_disposed = true;
+            }
+        }
+
+        /// <summary>
+        /// Moves the database handlers from the application followed so far to x_application (none
+        /// when null).
+        /// </summary>
+        private void followApplication(VALApplication x_application)
+        {
+            if (m_libApp != null && m_libApp.database != null)
+            {
+                m_libApp.database.CollectionChanged -= db_CollectionChanged;
+                m_libApp.database.itemChanged -= OnLibraryNotified;
+            }
+            m_libApp = x_application;
+            if (m_libApp != null && m_libApp.database != null)
+            {
+                m_libApp.database.CollectionChanged += db_CollectionChanged;
+                m_libApp.database.itemChanged += OnLibraryNotified;
             }
         }
 
@@ -84,17 +91,7 @@ namespace Zenrolia.Robotics.Language
             // to the new database.
             if (e.PropertyName == PropertyHelper.ExtractPropertyName(() => m_library.application))
             {
-                if (m_libApp != null && m_libApp.database != null)
-                {
-                    m_libApp.database.CollectionChanged -= db_CollectionChanged;
-                    m_libApp.database.itemChanged -= OnLibraryNotified;
-                }
-                m_libApp = m_library.application;
-                if (m_libApp != null && m_libApp.database != null)
-                {
-                    m_libApp.database.CollectionChanged += db_CollectionChanged;
-                    m_libApp.database.itemChanged += OnLibraryNotified;
-                }
+                followApplication(m_library.application);
                 Clear();
                 foreach (var item in CreateExternDataList(m_library))
                 {
