@@ -14,6 +14,7 @@ using System.Reactive;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
+using System.ServiceModel;
 using System.Threading.Tasks;
 using Punchclock;
 using Zenrolia.Robotics.Soap.Proxies.ServerV0;
@@ -123,6 +124,26 @@ namespace Zenrolia.Robotics.Soap.Proxies
         {
             this.soapServerV0?.Close();
             this.soapServerV0 = null;
+        }
+
+        /// <summary>
+        /// Closes a client; one whose channel faulted or timed out is aborted instead, so the
+        /// closing of the other clients goes on.
+        /// </summary>
+        protected static void CloseOrAbort(ICommunicationObject client)
+        {
+            try
+            {
+                client.Close();
+            }
+            catch (CommunicationException)
+            {
+                client.Abort();
+            }
+            catch (TimeoutException)
+            {
+                client.Abort();
+            }
         }
 
         IObservable<Unit> EnqueueOperation()

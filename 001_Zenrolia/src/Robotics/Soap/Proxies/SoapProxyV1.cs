@@ -81,18 +81,7 @@ namespace Zenrolia.Robotics.Soap.Proxies
             // CloseServers finds null and skips straight to the base close.
             while (_soapServerV1 != null)
             {
-                try
-                {
-                    _soapServerV1.Close();
-                }
-                catch (CommunicationException)
-                {
-                    _soapServerV1.Abort();
-                }
-                catch (TimeoutException)
-                {
-                    _soapServerV1.Abort();
-                }
+                CloseOrAbort(_soapServerV1);
                 _soapServerV1 = null;
             }
 

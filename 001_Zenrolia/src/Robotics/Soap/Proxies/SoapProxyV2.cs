@@ -69,18 +69,7 @@ namespace Zenrolia.Robotics.Soap.Proxies
         {
             if (_soapServerV2 != null)
             {
-                try
-                {
-                    _soapServerV2.Close();
-                }
-                catch (CommunicationException)
-                {
-                    _soapServerV2.Abort();
-                }
-                catch (TimeoutException)
-                {
-                    _soapServerV2.Abort();
-                }
+                CloseOrAbort(_soapServerV2);
                 _soapServerV2 = null;
             }
 
