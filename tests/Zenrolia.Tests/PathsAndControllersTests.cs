@@ -99,6 +99,10 @@ namespace Zenrolia.Tests
             Assert.Equal("./lib/lib.vap", relative);
             Assert.True(NodePathFormatter.isRelative(relative));
             Assert.False(application.getRelativePath(resolver.toNodePath("Disk://other/o.vap"), out _));
+
+            var unnamed = new PathResolver(new RootNode(string.Empty, m_root, m_fm));
+            Assert.True(unnamed.toNodePath("lib/lib.vap").getRelativePath(unnamed.toNodePath("app.vap"), out relative));
+            Assert.Equal("./lib/lib.vap", relative);
         }
 
         [Fact]

@@ -244,7 +244,7 @@ namespace Zenrolia.IO.Path
             if(logicalFullPath.StartsWith(root, node.pathFormatter.comparison))
             {
                 success = true;
-                x_relativePath = logicalFullPath.Remove(0, root.Length - 1).Insert(0, ".");
+                x_relativePath = "." + logicalFormatter.directorySeparatorChar + logicalFullPath.Substring(root.Length);
             }
             return success;
         }
