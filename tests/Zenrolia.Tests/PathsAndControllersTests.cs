@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reactive;
+using System.Reactive.Linq;
 using System.Text;
+using System.Threading;
 using Zenrolia.IO;
 using Zenrolia.IO.Path;
 using Zenrolia.Robotics;
@@ -261,6 +264,18 @@ namespace Zenrolia.Tests
             addons.UpdateAddonFiles(controller, new[] { "vision" });
             Assert.Equal(new[] { "vision" }, addons.GetAddons(partitions.usr));
             Assert.Equal(new[] { "locate" }, controller.Language.functions.Select(f => f.name));
+        }
+
+        [Fact]
+        public void A_copy_job_copies_only_once_subscribed()
+        {
+            var controller = new ControllerFile(null, new Partitions(IOPath.Combine(m_root, "controller")), new ControllerVersion(VersionName, new Version(6, 0), IOPath.Combine(m_root, "version")), null);
+            string destination = IOPath.Combine(m_root, "b.cfx");
+            IObservable<Unit> copy = new CopyFileJob(IOPath.Combine(m_root, "a.cfx"), destination).ExecuteAsync(controller, controller);
+            Thread.Sleep(100);
+            write("a.cfx", "x");
+            copy.Wait();
+            Assert.Equal("x", File.ReadAllText(destination));
         }
 
         [Fact]

@@ -579,8 +579,9 @@ namespace Zenrolia.Robotics.Controller
 				throw new ArgumentNullException("destination");
 			}
 			// Runs on the ReactiveUI task pool, and as a cold observable nothing copies until it
-			// is subscribed; a missing file in both places completes without error.
-			return Observable.Start(delegate
+			// is subscribed, once per subscription; a missing file in both places completes
+			// without error.
+			return Observable.Defer(() => Observable.Start(delegate
 			{
 				// The controller's own file wins; the version's template copy is used only when
 				// requested and the controller lacks the file.
@@ -592,7 +593,7 @@ namespace Zenrolia.Robotics.Controller
 				{
 					FileManagerHelper.CopyFile(source.Version.partitions.fileManager, SourcePath, destination.partitions.fileManager, DestinationPath, CopyParameter);
 				}
-			}, RxApp.TaskpoolScheduler);
+			}, RxApp.TaskpoolScheduler));
 		}
 	}
 }
