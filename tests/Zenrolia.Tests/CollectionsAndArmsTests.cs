@@ -72,6 +72,12 @@ namespace Zenrolia.Tests
 
             Assert.Equal(0, itemChanges);
             Assert.Equal(3, array.Count);
+
+            // A value given twice is removed once, one not held is ignored, and none is no change.
+            array.RemoveRange(new[] { array[0], array[0], new Num(1) });
+            array.RemoveRange(new Value[0]);
+            Assert.Equal(2, array.Count);
+            Assert.Equal("[1]", array[1].Identifier.Name);
         }
 
         [Fact]

@@ -776,8 +776,9 @@ namespace Zenrolia.Robotics.Collections
             {
                 throw new ArgumentNullException("xValues");
             }
-            // Refused whenever the removal would leave the array empty, judged by the number of
-            // values passed in.
+            // Only the values held here count, each once; others are ignored and left alive.
+            x_values = this.m_values.Intersect<Value>(x_values).ToArray<Value>();
+            // Refused whenever the removal would leave the array empty.
             if (x_values.Length >= this.Count)
             {
                 throw new NotSupportedException("Array cannot be empty");
@@ -786,10 +787,13 @@ namespace Zenrolia.Robotics.Collections
             {
                 throw new NotSupportedException("This method is not valid for n dimentions arrays");
             }
+            if (x_values.Length == 0)
+            {
+                return;
+            }
             this.flatIndexOf(x_values[0]);
-            // Except also removes duplicates and ignores values that are not present. The new
-            // length and the dimension below assume that every passed value is present exactly
-            // once.
+            // Every value left to remove is present exactly once, so the new length and the
+            // dimension below match.
             this.m_values = this.m_values.Except<Value>(x_values).ToArray<Value>();
             int[] array = new int[]
             {
