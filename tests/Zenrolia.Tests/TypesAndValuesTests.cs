@@ -48,6 +48,7 @@ namespace Zenrolia.Tests
         {
             Assert.Same(PointBaseType.Instance, AnthroPointType.Instance.BaseType);
             Assert.Same(FrameType.Instance, AnthroPointType.Instance.FatherType);
+            Assert.Contains(FrameType.Instance.BinaryOperators, op => op.Name == "*" && op.ReturnType == FrameType.Instance);
             Assert.Equal(new[] { "shoulder", "elbow", "wrist" }, AnthroConfigType.Instance.Fields.Select(f => f.Name));
             Assert.Contains(Kinematic.ANTHROPOMORPH6, AnthroJointType.Instance.kinematics);
             Assert.Equal(5, Anthro5JointType.Instance.Fields.Count);

@@ -75,7 +75,7 @@ namespace Zenrolia.Robotics.Language.Types
                   m_binaryOperators =
                      new[]
                         {
-                           new BinaryOperator("", Instance, Instance, Instance),
+                           new BinaryOperator("*", Instance, Instance, Instance),
                            // <>
                            // Not equal
                            new BinaryOperator("<>", BooleanType.Instance, Instance, Instance),
