@@ -30,11 +30,12 @@ namespace Zenrolia
                 valstr = string.Empty;
                 valStartPos = curPos = endOfVersion;
 
-                // Scans right to left and gathers at most four numeric parts. It stops at the
-                // first character that is neither a digit nor a dot.
+                // Scans right to left and gathers at most four numeric parts of at most nine
+                // digits, as a version part holds. It stops at the first character that is
+                // neither a digit nor a dot, or at a tenth digit in a row.
                 while (!foundSeparator && ver.Count < 4 && (curPos-- > 0))
                 {
-                    if (char.IsNumber(a, (int)curPos))
+                    if (char.IsNumber(a, (int)curPos) && valstr.Length < 9)
                     {
                         valstr = valstr.Insert(0, a[(int)curPos].ToString());
                     }

@@ -20,6 +20,8 @@ namespace Zenrolia.Tests
             Assert.True(comparer.Compare("v1.9", "v1.10") < 0);
             // One-character prefixes differ: the prefix decides, not the version.
             Assert.True(comparer.Compare("b1.0", "a1.1") > 0);
+            // A run of digits longer than a version part holds still orders.
+            Assert.True(comparer.Compare("log20261218123000", "log20261218123001") < 0);
         }
 
         [Fact]
