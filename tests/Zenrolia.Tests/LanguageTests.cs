@@ -99,6 +99,24 @@ namespace Zenrolia.Tests
         }
 
         [Fact]
+        public void An_application_created_from_a_template_takes_its_relative_libraries_once()
+        {
+            // The template and its library kit lie side by side and each uses the other.
+            writeApplication("tpl", "<Libraries><Library name=\"kit\" filename=\"./kit.vap\"/></Libraries>");
+            File.WriteAllText(usrApp("tpl/kit.vap"), File.ReadAllText(usrApp("tpl/tpl.vap")).Replace("./kit.vap", "./tpl.vap").Replace("tpl.dat", "kit.dat"));
+            File.Copy(usrApp("tpl/tpl.dat"), usrApp("tpl/kit.dat"));
+            VALApplicationFactory factory = m_controller.ApplicationFactory;
+            VALApplication template = factory.getApplication("Disk://tpl/tpl.vap");
+            // A type whose application cannot be had is not taken along.
+            template.types.Add(new ApplicationStructType("goneType", template, "./gone/gone.vap"));
+
+            VALApplication app = factory.createApplication("Disk://new/cell.vap", "Disk://tpl/tpl.vap");
+
+            Assert.True(File.Exists(usrApp("new/kit.vap")));
+            Assert.Equal("./kit.vap", app.libraries.Single().path.path);
+        }
+
+        [Fact]
         public void A_format_0_application_keeps_its_properties_and_libraries_through_a_save()
         {
             var controller = new ControllerFile(null, new Partitions(IOPath.Combine(m_root, "old")), new ControllerVersion("s7.3", new Version(0, 0), IOPath.Combine(m_root, "oldversion")), null);

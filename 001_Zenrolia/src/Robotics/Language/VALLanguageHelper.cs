@@ -70,11 +70,16 @@ namespace Zenrolia.Robotics.Language
 		}
 
 		 
-		public static void saveAllAs(VALApplication application, ReadOnlyNodePath path, ApplicationSaveContext context, ReadOnlyCollection<RoboticsType> types, bool saveLibAndType)
+		public static void saveAllAs(VALApplication application, ReadOnlyNodePath path, ApplicationSaveContext context, ReadOnlyCollection<RoboticsType> types, bool saveLibAndType, HashSet<VALApplication> saving = null)
 		{
 			if (application == null) throw new ArgumentNullException("application");
 			if (context == null) throw new ArgumentNullException("context");
 			if (path == null) throw new ArgumentNullException("path");
+
+			// Applications that reference each other are each saved once, by the first call that
+			// reaches them.
+			saving = saving ?? new HashSet<VALApplication>();
+			if (!saving.Add(application)) return;
 
 			//Copy application's folder in the new directory.
 			FileManagerHelper.CopyDir(application.path.node, application.path.directoryName, path.node, path.directoryName, FileManagerHelper.copyFileNoIHM);
@@ -116,7 +121,7 @@ namespace Zenrolia.Robotics.Language
 						{
 							var path2 = NodePath.logicalFormatter.combine(path.logicalDirectoryName, lib.path.path);
 							ReadOnlyNodePath path3 = new ReadOnlyNodePath(path.pathResolver.toNodePath(path2));
-							VALLanguageHelper.saveAllAs(libApp, path3, context, types, true);
+							VALLanguageHelper.saveAllAs(libApp, path3, context, types, true, saving);
 						}
 					}
 				}
@@ -127,12 +132,13 @@ namespace Zenrolia.Robotics.Language
 
 					// Struct types declared in another application and referenced by a relative
 					// path are saved the same way, so their relative path still resolves after the
-					// move.
-					if (NodePathFormatter.isRelative(type.path))
+					// move; as for libraries, an application that cannot be had is left out.
+					VALApplication typeApp = type.application;
+					if (NodePathFormatter.isRelative(type.path) && typeApp != null)
 					{
 						var path2 = NodePath.logicalFormatter.combine(path.logicalDirectoryName, type.path);
 						ReadOnlyNodePath path3 = new ReadOnlyNodePath(path.pathResolver.toNodePath(path2));
-						VALLanguageHelper.saveAllAs(type.application, path3, context, types, true);
+						VALLanguageHelper.saveAllAs(typeApp, path3, context, types, true, saving);
 					}
 				}
 			}
